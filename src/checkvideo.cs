@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Swaps the clip on the shared "video" AudioSource; each call restarts playback from the start.
+/// </summary>
+public class checkvideo : MonoBehaviour
+{
+    GameObject bgm;
+    public AudioClip bgm1;///bgm资源
+    public AudioClip bgm2;///bgm资源
+    public AudioClip bgm3;///bgm资源
+    AudioSource B;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Start throws if no object tagged "video" exists in the scene.
+        bgm = GameObject.FindGameObjectWithTag("video");
+        B = bgm.GetComponent<AudioSource>();
+        Debug.Log("bug" +bgm.name);
+    }
+    public void BGM1()
+   {
+       B.clip = bgm1;
+       B.Play();
+   }
+   public void BGM2()
+   {
+       B.clip = bgm2;
+       B.Play();
+   }
+     public void BGM3()
+   {
+       B.clip = bgm3;
+       B.Play();
+   }
+   
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts bgm1 on the shared source when this object starts.
+/// </summary>
+public class checkvideo2 : MonoBehaviour
+{
+    GameObject bgm;
+    public AudioClip bgm1;///bgm资源
+     AudioSource B;
+    private void Awake()
+    {
+        // Looked up in Awake so the source is ready before Start plays.
+        bgm = GameObject.FindGameObjectWithTag("video");
+        B=bgm.GetComponent<AudioSource>();
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+        BGM1();
+    }
+    void BGM1()
+   {
+       B.clip = bgm1;
+       B.Play();
+   }
+}

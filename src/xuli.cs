@@ -1,0 +1,139 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+
+
+
+public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler 
+{
+    /// <summary>
+    /// These statics are shared by every xuli and written from pointer events, so the charge state
+    /// is global.
+    /// </summary>
+    public static bool isxuli;
+
+    public static bool isleft;
+    public static bool isright;
+
+    public float nextattack;
+    public float maxforce;
+    public float asd;
+    public float attacktime;
+    public static float throwforce;
+    public GameObject bar;
+    public GameObject bomb;
+    public GameObject rightbornpoint;
+    public GameObject leftbornpoint;
+    public GameObject Player;
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        isxuli = false;
+
+    }
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        // Pointer down starts the charge that anglethrow builds each frame.
+        isxuli = true;
+    }
+
+
+
+
+    // Update is called once per frame
+    void Update()
+    {
+        anglethrow();
+    }
+
+    void anglethrow()
+    {
+        if (isxuli)
+        {
+            Debug.Log("down");
+            // Charging only begins once Time.time passes nextattack, so attacktime sets a cooldown
+            // between charges.
+            if (Time.time > nextattack)
+            {
+
+                bar.SetActive(true);
+                if (throwforce < maxforce)
+                {
+                    // throwforce grows by asd per second. With asd 5 and maxforce 10, a charge
+                    // from 0 reaches full in about 2 seconds.
+                    throwforce += Time.deltaTime * asd;
+                }
+                else
+                {
+                    // Overshoot from the last step is snapped back to maxforce only when it is
+                    // under 0.5. The bar's "full" animation plays at the same time.
+                    if (Mathf.Abs(maxforce - throwforce) < 0.5f)
+                    {
+                        bar.GetComponent<Animator>().SetBool("full", true);
+                        throwforce = maxforce;
+                    }
+                }
+            }
+            Debug.Log("hold" + throwforce);
+            Debug.Log("time" + Time.time);
+
+        }
+
+        if (!isxuli)
+        {
+            // While the button is released, nextattack keeps moving to attacktime past the current
+            // time.
+            if (Time.time > nextattack)
+            {
+                nextattack = Time.time + attacktime;
+            }
+            Debug.Log("righttime" + Time.time);
+
+        }
+
+
+
+
+        // Facing follows the player's flipX. Unflipped throws from the right spawn point and
+        // flipped from the left.
+        if (!isxuli && (Player.GetComponent<SpriteRenderer>().flipX == false))
+        {
+            if (Time.time > nextattack)
+            {
+
+
+                Instantiate(bomb, rightbornpoint.transform.position, Quaternion.identity);
+
+            }
+            bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
+            StartCoroutine("bo");
+           // isleft and isright record the side of the last release, and exactly one of them is
+           // true.
+           isleft = false;
+            isright = true;
+            
+            // Both release branches run every frame while the button is up, keeping the bar hidden
+            // and not full.
+            bar.GetComponent<Animator>().SetBool("full", false);
+            bar.SetActive(false);
+        }
+        if (!isxuli && Player.GetComponent<SpriteRenderer>().flipX == true)
+        {
+            if (Time.time > nextattack)
+            {
+
+
+                Instantiate(bomb, leftbornpoint.transform.position, Quaternion.identity);
+
+            }
+            bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
+            StartCoroutine("bo");
+            isleft = true;
+            isright = false;
+            bar.GetComponent<Animator>().SetBool("full", false);
+            bar.SetActive(false);
+        }
+
+
+    }
+}
