@@ -1,0 +1,74 @@
+// The scenes the start uses, built as the game's scene files hold them: the host's part, since
+// the scenes themselves are not in this repository. Build order: "START" (the menu) at 2, so
+// that its start button's next build index is the first level, "scene7", at 3.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Scenes
+{
+    public const int MenuIndex = 2, FirstLevelIndex = 3;
+
+    public static void AddAll()
+    {
+        SceneManager.AddScene(MenuIndex, "START", Menu);
+        SceneManager.AddScene(FirstLevelIndex, "scene7", FirstLevel);
+    }
+
+    /// <summary>The menu: one canvas object holding START, whose buttons call its handlers.</summary>
+    public static void Menu()
+    {
+        GameObject canvas = Host.Make("Canvas", Vector3.zero, typeof(AudioSource), typeof(START));
+        Host.Fill(canvas.GetComponent<START>());
+    }
+
+    /// <summary>The first level: ground, the player and its bomb.</summary>
+    public static void FirstLevel()
+    {
+        Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(40, 1), "ground");
+        Player(Vector3.zero);
+    }
+
+    /// <summary>The bomb prefab as levels hold it: bomb, bombdestroy, explisionforce, Animator,
+    /// Rigidbody2D, collider and checkpoint child, layer "enemy", tag "on".</summary>
+    public static GameObject Bomb()
+    {
+        GameObject b = Host.Make("Bomb", Vector3.zero, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Animator),
+            typeof(bomb), typeof(bombdestroy), typeof(explisionforce));
+        b.layer = LayerMask.NameToLayer("enemy");
+        b.tag = "on";
+        b.GetComponent<CircleCollider2D>().radius = 0.25f;
+        bomb bo = b.GetComponent<bomb>();
+        bo.checkpoint = Host.Child(b, "checkpoint", new Vector3(0, -0.25f, 0));
+        bo.radius = 0.5f;
+        bo.groundradius = 0.1f;
+        bo.groundlayerMask = LayerMask.GetMask("ground", "tile");
+        explisionforce ex = b.GetComponent<explisionforce>();
+        ex.laymask = LayerMask.GetMask("player", "enemy", "Water");
+        Host.Fill(ex);
+        return Engine.Prefab(b);
+    }
+
+    /// <summary>The player as levels hold it: tagged "player", body, collider, sprite, animator,
+    /// its checkpoint/left/right children and the Bomb prefab.</summary>
+    public static player Player(Vector3 at)
+    {
+        GameObject go = Host.Make("player", at, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(player));
+        go.tag = "player";
+        go.layer = LayerMask.NameToLayer("player");
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1f);
+        go.GetComponent<Rigidbody2D>().gravityScale = 4;
+        player p = go.GetComponent<player>();
+        p.checkpoint = Host.Child(go, "checkpoint", new Vector3(0, -0.5f, 0));
+        p.left = Host.Child(go, "left", new Vector3(-0.7f, 0, 0));
+        p.right = Host.Child(go, "right", new Vector3(0.7f, 0, 0));
+        p.layerMask = LayerMask.GetMask("ground", "tile");
+        p.gslay = LayerMask.GetMask("tile");
+        p.radius = 0.1f;
+        Host.Set(p, "force", 600f);
+        p.attacktime = 5.75f;
+        p.t = 0.3f;
+        p.Bomb = Bomb();
+        Host.Fill(p);
+        return p;
+    }
+}
