@@ -18,6 +18,7 @@ namespace UnityEngine
         internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float wakeAt = -1f;
+        internal int frame;
         internal Coroutine waitFor;
         internal bool done;
     }
@@ -155,6 +156,7 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
+            c.frame = Time.frameCount; // a routine that yields resumes on a later frame
             while (!c.done)
             {
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; break; }
@@ -182,6 +184,7 @@ namespace UnityEngine
                 foreach (Coroutine c in mb.routines.ToList())
                 {
                     if (c.done) { mb.routines.Remove(c); continue; }
+                    if (c.frame == Time.frameCount) continue;
                     if (c.waitFor != null) { if (!c.waitFor.done) continue; c.waitFor = null; }
                     else if (c.wakeAt >= 0 && Time.time < c.wakeAt - 1e-5f) continue;
                     Step(c);
