@@ -48,5 +48,7 @@ public static class Program
         Console.WriteLine(b ? $"bomb placed at {b.transform.position}" : "no bomb placed");
         Engine.Run(bomb.time + 1f);
         Console.WriteLine($"after the blast: bomb {(b ? "still there" : "gone")}, player at {p.transform.position}, dead {player.ani.GetBool("dead")}, hits {explisionforce.sum}");
+        Bald bald = UnityEngine.Object.FindObjectOfType<Bald>();
+        Console.WriteLine($"the blast hits the bald at {bald.transform.position}: dead {bald.GetComponent<Animator>().GetBool("dead")}, bald hits {explisionforce.baldsum}");
     }
 }

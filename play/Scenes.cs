@@ -21,11 +21,47 @@ public static class Scenes
         Host.Fill(canvas.GetComponent<START>());
     }
 
-    /// <summary>The first level: ground, the player and its bomb.</summary>
+    /// <summary>The first level: ground, the player and its bomb, and a Bald further right.</summary>
     public static void FirstLevel()
     {
         Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(40, 1), "ground");
-        Player(Vector3.zero);
+        player p = Player(Vector3.zero);
+        Bald(new Vector3(5.6f, 0, 0), p.gameObject);
+    }
+
+    /// <summary>A Bald as levels hold it: tagged "bald" on the enemies' layer ("Water", which blasts
+    /// and the cold skill reach), body, collider, sprite, animator, its probe children (point at
+    /// its centre, eyes and ground rays at its sides, feet, head) and the player it attacks.</summary>
+    public static Bald Bald(Vector3 at, GameObject player)
+    {
+        GameObject go = Host.Make("bald", at, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(Bald));
+        go.tag = "bald";
+        go.layer = LayerMask.NameToLayer("Water");
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1f);
+        Bald b = go.GetComponent<Bald>();
+        b.point = Host.Child(go, "point", Vector3.zero);
+        b.checkpoint = Host.Child(go, "checkpoint", new Vector3(0, 0.5f, 0));
+        b.groundpoint = Host.Child(go, "groundpoint", new Vector3(0, -0.5f, 0));
+        b.LeftGround = Host.Child(go, "LeftGround", new Vector3(-0.4f, -0.5f, 0));
+        b.RightGround = Host.Child(go, "RightGround", new Vector3(0.4f, -0.5f, 0));
+        b.lefteye = Host.Child(go, "lefteye", new Vector3(-0.45f, 0.2f, 0));
+        b.righteye = Host.Child(go, "righteye", new Vector3(0.45f, 0.2f, 0));
+        b.left = Host.Child(go, "left", new Vector3(-0.4f, 0.5f, 0));
+        b.right = Host.Child(go, "right", new Vector3(0.4f, 0.5f, 0));
+        b.laymask = LayerMask.GetMask("enemy");
+        b.tilelaymask = LayerMask.GetMask("ground", "tile");
+        b.playermask = LayerMask.GetMask("player");
+        Host.Set(b, "CurrentSpeed", 2f);
+        Host.Set(b, "radius", 1f);
+        Host.Set(b, "distance", 3f);
+        Host.Set(b, "checkradius", 4f);
+        Host.Set(b, "groundradius", 0.1f);
+        b.attackdistance = 1f;
+        b.jumpdistance = 2f;
+        b.throwdir = new Vector2(6, 6);
+        b.Player = player;
+        Host.Fill(b);
+        return b;
     }
 
     /// <summary>The bomb prefab as levels hold it: bomb, bombdestroy, explisionforce, Animator,
@@ -44,6 +80,7 @@ public static class Scenes
         bo.groundlayerMask = LayerMask.GetMask("ground", "tile");
         explisionforce ex = b.GetComponent<explisionforce>();
         ex.laymask = LayerMask.GetMask("player", "enemy", "Water");
+        ex.force = 10;
         Host.Fill(ex);
         return Engine.Prefab(b);
     }
