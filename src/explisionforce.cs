@@ -53,6 +53,7 @@ public class explisionforce : MonoBehaviour
         isstar = true;
         isyellow = true;
         ani = GetComponent<Animator>();
+        controller = FindObjectOfType<CameraShake>();
         
 
     }
