@@ -15,8 +15,7 @@ public class BombTests : GameTest
         bomb.isborm = false;
     }
 
-    static GameObject Ground(string tag = "ground", string layer = "ground", float y = -1)
-        => Host.Box(tag, layer, new Vector3(0, y, 0), new Vector2(60, 1), tag);
+    static GameObject Ground(string tag = "ground") => Host.Box(tag, "ground", new Vector3(0, -1, 0), new Vector2(60, 1), tag);
 
     static GameObject Drop(Vector3 at, GameObject prefab = null)
         => Object.Instantiate(prefab ?? Scenes.Bomb(), at, Quaternion.identity);
@@ -104,7 +103,8 @@ public class BombTests : GameTest
         GameObject cam = Host.Make("Main Camera", Vector3.zero, typeof(Camera), typeof(CameraShake));
         GameObject b = Drop(Vector3.zero);
         Engine.Frame();
-        b.GetComponent<explisionforce>().Shake();
+        CameraShake.isshakeCamera = false;
+        b.GetComponent<explisionforce>().Shake(); // the blast clip's event
         Engine.Frame();
         Assert.True(CameraShake.isshakeCamera);
         Assert.NotEqual(Vector3.zero, cam.transform.position);
@@ -148,5 +148,178 @@ public class BombTests : GameTest
         Assert.False(text);
         Engine.Run(0.2f);
         Assert.False(b);
+    }
+
+    /// <summary>The cannon level: ground, START's canvas (its buttons), the camera, and cannon1 with
+    /// its trigger, muzzles, bomb prefab, HUD texts and controls.</summary>
+    static cannon1 CannonLevel(out START menu)
+    {
+        Ground();
+        cannon1.isbegin = cannon1.isre = cannon1.isnear = false;
+        menu = Host.Fill(Host.Make("Canvas", Vector3.zero, typeof(AudioSource), typeof(START)).GetComponent<START>());
+        GameObject go = Host.Make("cannon", Vector3.zero, typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(cannon1));
+        go.tag = "cannon";
+        go.layer = LayerMask.NameToLayer("enemy");
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        go.GetComponent<BoxCollider2D>().size = new Vector2(2, 1);
+        cannon1 c = go.GetComponent<cannon1>();
+        c.left = Host.Child(go, "left", new Vector3(-1, 0.3f, 0));
+        c.right = Host.Child(go, "right", new Vector3(1, 0.3f, 0));
+        c.bomb = Scenes.Bomb();
+        c.camera = Host.Make("Main Camera", new Vector3(0, 0, -10), typeof(Camera), typeof(Animator));
+        return Host.Fill(c);
+    }
+
+    [Fact]
+    public void CannonPromptsControlsTurnsFiresAndShowsItsHud()
+    {
+        cannon1 c = CannonLevel(out START menu);
+        player p = Scenes.Player(new Vector3(-3, 0, 0));
+        Engine.Frame();
+        Assert.Equal("20/20", c.txt.text);
+        Assert.Equal("100/100", c.blood.text);
+        p.transform.position = new Vector3(-1, 0, 0);
+        Engine.Frame();
+        Assert.True(cannon1.isnear && c.pointlight1.activeSelf && c.reduce1.activeSelf);
+        menu.starttouse();
+        Engine.Frame();
+        Assert.True(cannon1.isre && c.canvas.activeSelf && c.leftbutton.activeSelf && c.attackbutton.activeSelf);
+        menu.turnright();
+        Engine.Frame();
+        Assert.True(c.GetComponent<SpriteRenderer>().flipX && cannon1.isright);
+        menu.turnleft();
+        menu.up();
+        Engine.Frame();
+        Assert.True(!c.GetComponent<SpriteRenderer>().flipX && cannon1.isleft && !cannon1.isright);
+        Assert.True(c.camera.GetComponent<Animator>().GetBool("expand"));
+        menu.cannonattack();
+        Engine.Frame();
+        Assert.True(c.GetComponent<Animator>().GetBool("attack"));
+        c.instance(); // the attack clip's event
+        Assert.Equal(-1, GameObject.FindGameObjectsWithTag("on").Single().transform.position.x);
+        Assert.Equal(19, cannon1.account);
+        Engine.Frame();
+        Assert.Equal("19/20", c.txt.text);
+    }
+
+    [Fact]
+    public void FourBlastsDestroyTheCannonAndSpawnFiveBombs()
+    {
+        cannon1 c = CannonLevel(out _);
+        for (int i = 0; i < 4; i++)
+        {
+            Drop(new Vector3(1.5f, 0, 0));
+            Engine.Run(bomb.time + 0.5f);
+        }
+        Assert.Equal(0, explisionforce.cannon);
+        Assert.Equal("0/100", c.blood.text);
+        Assert.False(c);
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("on").Length);
+    }
+
+    static T Field<T>(string name) where T : MonoBehaviour
+        => Host.Fill(Host.Make(name, Vector3.zero, typeof(InputField), typeof(T)).GetComponent<T>());
+
+    [Fact]
+    public void TypedAngleAndPowerAimTheShot()
+    {
+        cannon1 c = CannonLevel(out START menu);
+        Scenes.Player(new Vector3(-1, 0, 0));
+        InputField angle = Field<inputsite>("angle").GetComponent<InputField>(), h = Field<hinput>("hor").GetComponent<InputField>(), v = Field<verticalinput>("ver").GetComponent<InputField>();
+        Engine.Frame();
+        menu.turnright();
+        angle.text = "30";
+        h.text = "10";
+        v.text = "8";
+        Engine.Frame();
+        menu.cannonattack();
+        Engine.Frame();
+        c.instance(); // the attack clip's event
+        Engine.Run(0.1f);
+        GameObject shot = GameObject.FindGameObjectsWithTag("o").Single();
+        Assert.Equal(10 * Mathf.Sqrt(3), shot.GetComponent<Rigidbody2D>().velocity.x, 0.01f);
+        Assert.True(shot.GetComponent<Rigidbody2D>().velocity.y > 6);
+        Assert.False(START.cannonisattack);
+    }
+
+    [Fact]
+    public void OutOfRangeAngleOrPowerWarnsAndClearsTheField()
+    {
+        inputsite angle = Field<inputsite>("angle");
+        hinput h = Field<hinput>("hor");
+        verticalinput v = Field<verticalinput>("ver");
+        Engine.Frame();
+        angle.GetComponent<InputField>().text = "95";
+        h.GetComponent<InputField>().text = "16";
+        v.GetComponent<InputField>().text = "20";
+        Engine.Frame();
+        Assert.True(angle.canvas.activeSelf && h.canvas.activeSelf && v.canvas.activeSelf);
+        Assert.False(angle.attack.activeSelf);
+        Engine.Run(3.1f);
+        Assert.False(angle.canvas.activeSelf || h.canvas.activeSelf || v.canvas.activeSelf);
+        Assert.True(angle.attack.activeSelf);
+        Assert.Equal("", angle.GetComponent<InputField>().text + h.GetComponent<InputField>().text + v.GetComponent<InputField>().text);
+    }
+
+    [Fact]
+    public void EnemyCannonShowsItsCanvasNearThePlayerAndFiresOnAttack()
+    {
+        Ground();
+        START menu = Host.Fill(Host.Make("Canvas", Vector3.zero, typeof(AudioSource), typeof(START)).GetComponent<START>());
+        player p = Scenes.Player(new Vector3(-5, 0, 0));
+        cannon c = Host.Make("cannon", Vector3.zero, typeof(Animator), typeof(cannon)).GetComponent<cannon>();
+        c.right = Host.Child(c.gameObject, "right", new Vector3(1, 0.3f, 0));
+        c.bomb = Scenes.Bomb();
+        c.bomb.GetComponent<bomb>().Force = 8;
+        Host.Fill(c);
+        Engine.Frame();
+        Assert.False(c.canvas.activeSelf);
+        Assert.True(c.button1.activeSelf);
+        p.transform.position = new Vector3(0.6f, 0, 0);
+        Engine.Frame();
+        Assert.True(c.canvas.activeSelf);
+        menu.Attakc();
+        c.attack();
+        Engine.Run(1.05f);
+        Assert.True(c.GetComponent<Animator>().GetBool("attack"));
+        c.attackbomb(); // the attack clip's event
+        GameObject shot = GameObject.FindGameObjectsWithTag("on").Single();
+        Assert.Equal(1, shot.transform.position.x);
+        Engine.Frame();
+        Assert.Equal(8, shot.GetComponent<Rigidbody2D>().velocity.x, 0.01f);
+    }
+
+    [Fact]
+    public void CannonTutorialEndsInScene6AtTheDoor()
+    {
+        START.isteach = cannonteach.isteach = cannon1.isre = false;
+        SceneManager.AddScene(20, "teach", () =>
+        {
+            Ground();
+            cannonteach t = Host.Make("cannon", Vector3.zero, typeof(SpriteRenderer), typeof(cannonteach)).GetComponent<cannonteach>();
+            t.player = Scenes.Player(new Vector3(-3, 0, 0)).gameObject;
+            t.Bomb = Host.Make("Bomb", new Vector3(0, 0, 0), typeof(SpriteRenderer), typeof(Animator));
+            t.camera = Host.Make("Main Camera", new Vector3(0, 0, -10), typeof(Camera), typeof(Animator));
+            Host.Fill(t);
+        });
+        SceneManager.AddScene(21, "scene6", () =>
+        {
+            Ground();
+            chuansongdoor d = Host.Make("csdoor", Vector3.zero, typeof(chuansongdoor)).GetComponent<chuansongdoor>();
+            d.player = Scenes.Player(new Vector3(-5, 0, 0)).gameObject;
+            d.door = Host.Make("door", new Vector3(8, 0, 0));
+            d.door.SetActive(false);
+        });
+        SceneManager.LoadScene("teach");
+        Engine.Frame();
+        Engine.Run(58);
+        Assert.Equal("teach", SceneManager.GetActiveScene().name);
+        Engine.Run(4);
+        Assert.Equal("scene6", SceneManager.GetActiveScene().name);
+        Assert.True(cannon1.isre);
+        Engine.Frame();
+        GameObject door = GameObject.Find("door");
+        Assert.True(door);
+        Assert.Equal(8, Object.FindObjectOfType<player>().transform.position.x);
     }
 }
