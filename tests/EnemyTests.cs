@@ -1,0 +1,229 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using static EnemyScenes;
+
+public class EnemyTests : GameTest
+{
+    public EnemyTests()
+    {
+        START.isblue = false;
+        START.isdestory = false;
+        player.isscene1 = player.isscene2 = 0;
+        player.iswudi = player.ishudun = enemytip2.iswudi = false;
+        whale.isoutbom = false;
+        explisionforce.baldsum = -1;
+    }
+
+    [Fact]
+    public void BaldKicksARestingBombAway()
+    {
+        MonoBehaviour bald = Load("bald");
+        GameObject b = Bomb(3f);
+        Animator ani = bald.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("pick"), a: ani);
+        ani.Play("pick");
+        Event(bald, "pick");
+        Engine.Run(0.5f);
+        Assert.Equal("o", b.tag);
+        Assert.True(b.transform.position.x > 4f);
+    }
+
+    [Fact]
+    public void CucumberBlowsTheFuseOut()
+    {
+        MonoBehaviour cu = Load("cucumber");
+        GameObject b = Bomb(3f);
+        Animator ani = cu.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("blow"), a: ani);
+        ani.Play("blow");
+        Event(cu, "pick");
+        Engine.Frame();
+        Assert.True(b.GetComponent<Animator>().GetBool("off"));
+        Assert.Equal("off", b.tag);
+        Assert.False(b.GetComponent<bomb>().enabled || b.GetComponent<bombdestroy>().enabled || b.GetComponent<explisionforce>().enabled);
+        Engine.Run(bomb.time + 1f);
+        Assert.True(b != null);
+        Assert.Equal(-1f, explisionforce.cucumbersum);
+    }
+
+    [Fact]
+    public void GuyPicksTheBombUpAndThrowsIt()
+    {
+        MonoBehaviour guy = Load("guy");
+        GameObject b = Bomb(3f);
+        Animator ani = guy.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("pick"), a: ani);
+        ani.Play("pick");
+        Event(guy, "pick");
+        Engine.Run(0.3f);
+        Assert.True(Vector3.Distance(((GUY)guy).rightpickpoint.position, b.transform.position) < 0.01f);
+        ani.Play("throw");
+        Event(guy, "throwball");
+        Engine.Run(0.5f);
+        Assert.Equal(RigidbodyType2D.Dynamic, b.GetComponent<Rigidbody2D>().bodyType);
+        Assert.True(b.transform.position.x > 4f);
+    }
+
+    [Fact]
+    public void CaptainFleesALiveBombAndJumpsOntoAPlatform()
+    {
+        MonoBehaviour cap = Load("capatin", more: () => Host.Box("platform", "UI", new Vector3(4, 1.5f, 0), new Vector2(4, 0.2f), "tile"));
+        Bomb(-1f);
+        RunUntil(() => cap.GetComponent<Animator>().GetBool("scare"));
+        RunUntil(() => cap.GetComponent<Rigidbody2D>().velocity.y > 0);
+        Assert.True(cap.transform.position.x > 1.9f);
+        Engine.Run(1.5f);
+        Assert.True(cap.transform.position.y > 1.6f);
+    }
+
+    [Fact]
+    public void CaptainFleeingIntoAWallDisarmsTheBombAndWalksOffTheWall()
+    {
+        GameObject wall = null;
+        var cap = (capatin)Load("capatin", more: () => wall = Host.Box("wall", "wall", new Vector3(2.5f, 0.5f, 0), new Vector2(0.5f, 3)));
+        cap.rightwall = wall;
+        GameObject b = Bomb(-1f);
+        RunUntil(() => b.tag == "offf");
+        float x = cap.transform.position.x;
+        Engine.Run(1f);
+        Assert.True(cap.transform.position.x < x - 1f && cap.GetComponent<SpriteRenderer>().flipX);
+    }
+
+    [Fact]
+    public void WhaleSwallowsTheBombAndSpitsANewOne()
+    {
+        var wh = (whale)Load("whale");
+        GameObject b = Bomb(3f);
+        Animator ani = wh.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("swallow"), a: ani);
+        ani.Play("swallow");
+        wh.pick();
+        Engine.Frame();
+        Assert.True(b == null);
+        wh.outbombanimation();
+        Engine.Run(0.2f);
+        GameObject spat = GameObject.FindGameObjectsWithTag("on").Single();
+        Assert.True(spat.transform.position.x > wh.shoot1.position.x && spat.GetComponent<Rigidbody2D>().velocity.x > 0);
+        whale.isoutbom = false;
+    }
+
+    [Theory]
+    [InlineData("bald")]
+    [InlineData("cucumber")]
+    [InlineData("guy")]
+    [InlineData("capatin")]
+    [InlineData("whale")]
+    public void AttacksThePlayerInRangeAndKillsIt(string kind)
+    {
+        MonoBehaviour e = Load(kind, playerX: 0.85f);
+        GameObject p = GameObject.FindGameObjectWithTag("player");
+        Animator ani = e.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("attack"));
+        ani.Play(kind == "bald" ? "attack 0" : "attack");
+        Engine.Run(1.2f);
+        Assert.True(p.transform.position.x > 1.5f);
+        Event(e, "checkattack");
+        Assert.Equal(0, explisionforce.sum);
+        Assert.True(p.GetComponent<Animator>().GetBool("dead"));
+    }
+
+    [Theory]
+    [InlineData("bald")]
+    [InlineData("cucumber")]
+    [InlineData("guy")]
+    [InlineData("capatin")]
+    [InlineData("whale")]
+    public void ABlastStunsItForTwoSeconds(string kind)
+    {
+        MonoBehaviour e = Load(kind);
+        Animator ani = e.GetComponent<Animator>();
+        Bomb(0.7f, bomb.time);
+        RunUntil(() => ani.GetBool("dead"), 0.2f);
+        Assert.False(Flag(kind));
+        Assert.Equal(0f, Count(kind));
+        Engine.Run(1.8f);
+        Assert.True(ani.GetBool("dead"));
+        Engine.Run(0.3f);
+        Assert.False(ani.GetBool("dead"));
+        Assert.True(Flag(kind));
+    }
+
+    [Theory]
+    [InlineData("bald", 5, 23)]
+    [InlineData("cucumber", 3, 25)]
+    [InlineData("guy", 5, 26)]
+    [InlineData("capatin", 3, 24)]
+    [InlineData("whale", 3, 27)]
+    public void AtItsGoalItFadesAndIsDestroyedOutsideItsKeptLevel(string kind, int goal, int kept)
+    {
+        foreach (int index in new[] { Level, kept })
+        {
+            MonoBehaviour e = Load(kind, index);
+            SetCount(kind, goal - 1);
+            Engine.Frame();
+            Assert.Equal("1 / " + (goal + 1), ((UnityEngine.UI.Text)e.GetType().GetField("txt").GetValue(e)).text);
+            Bomb(0.7f, bomb.time);
+            RunUntil(() => Count(kind) == goal, 0.2f);
+            Engine.Run(0.1f);
+            float alpha = e.GetComponent<SpriteRenderer>().color.a;
+            Engine.Run(2f);
+            Assert.Equal(index == kept, e != null);
+            Assert.Equal(index == kept, alpha == 1f);
+        }
+    }
+
+    [Fact]
+    public void PatrolWalksBetweenAAndBAndTurns()
+    {
+        GameObject go = Host.Make("partol", Vector3.zero, typeof(SpriteRenderer), typeof(partol));
+        partol pa = go.GetComponent<partol>();
+        pa.a = Host.Make("a", new Vector3(-2, 0, 0)).transform;
+        pa.b = Host.Make("b", new Vector3(2, 0, 0)).transform;
+        pa.speed = 2;
+        SpriteRenderer sp = go.GetComponent<SpriteRenderer>();
+        RunUntil(() => sp.flipX);
+        Assert.True(go.transform.position.x < -1.4f);
+        RunUntil(() => !sp.flipX);
+        Assert.True(go.transform.position.x > 1.4f);
+    }
+
+    [Fact]
+    public void TutorialWalkerPlacesABombAtPutAndLeaves()
+    {
+        GameObject walker = Host.Make("walker", Vector3.zero, typeof(SpriteRenderer), typeof(Animator));
+        enemy en = Host.Make("enemy", Vector3.zero, typeof(enemy)).GetComponent<enemy>();
+        en.player = walker;
+        en.Enemy = Host.Make("bald", new Vector3(6, 0, 0));
+        en.bomb = Scenes.Bomb();
+        en.put = Host.Make("put", new Vector3(3, 0, 0)).transform;
+        en.putend = Host.Make("putend", new Vector3(-3, 0, 0)).transform;
+        en.end = Host.Make("end", new Vector3(10, 0, 0)).transform;
+        en.speed = 4;
+        en.isput = en.isleave = true;
+        Host.Fill(en);
+        RunUntil(() => en.image.activeSelf, 7f);
+        GameObject b = GameObject.FindGameObjectsWithTag("on").Single();
+        Assert.True(Mathf.Abs(b.transform.position.x - 3) < 0.5f);
+        RunUntil(() => walker.transform.position.x < 0);
+        Assert.True(walker.GetComponent<SpriteRenderer>().flipX);
+    }
+
+    [Fact]
+    public void GuaHidesTheSceneEnemiesOnceTestWasPressed()
+    {
+        Scenes.AddAll();
+        SceneManager.LoadScene("START");
+        Engine.Frame();
+        Object.FindObjectOfType<START>().test();
+        MonoBehaviour cap = null;
+        MonoBehaviour bald = Load("bald", 8, name: "scene1", more: () =>
+        {
+            Host.Make("gua", Vector3.zero, typeof(gua));
+            cap = Enemy("capatin", new Vector3(5, 0, 0), GameObject.FindGameObjectWithTag("player"));
+        });
+        Assert.False(bald.gameObject.activeSelf || cap.gameObject.activeSelf);
+        START.isdestory = false;
+    }
+}
