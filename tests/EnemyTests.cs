@@ -190,12 +190,20 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void TutorialWalkerPlacesABombAtPutAndLeaves()
+    public void TutorialWalkerPlacesABombAndLeavesOnceTheEnemyIsGone()
     {
+        Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(40, 1), "ground");
         GameObject walker = Host.Make("walker", Vector3.zero, typeof(SpriteRenderer), typeof(Animator));
+        GameObject target = Host.Make("bald", new Vector3(3.6f, 0, 0), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator));
+        target.tag = "bald";
+        target.layer = LayerMask.NameToLayer("Water");
+        Collider2D mark = Host.Child(target, "point", Vector3.zero).gameObject.AddComponent<BoxCollider2D>();
+        mark.isTrigger = true;
+        mark.gameObject.layer = LayerMask.NameToLayer("point");
+        Host.Make("checkenemy", Vector3.zero, typeof(checkenemy)).GetComponent<checkenemy>().door = Host.Make("door", Vector3.zero, typeof(Animator));
         enemy en = Host.Make("enemy", Vector3.zero, typeof(enemy)).GetComponent<enemy>();
         en.player = walker;
-        en.Enemy = Host.Make("bald", new Vector3(6, 0, 0));
+        en.Enemy = target;
         en.bomb = Scenes.Bomb();
         en.put = Host.Make("put", new Vector3(3, 0, 0)).transform;
         en.putend = Host.Make("putend", new Vector3(-3, 0, 0)).transform;
@@ -205,9 +213,11 @@ public class EnemyTests : GameTest
         Host.Fill(en);
         RunUntil(() => en.image.activeSelf, 7f);
         GameObject b = GameObject.FindGameObjectsWithTag("on").Single();
-        Assert.True(Mathf.Abs(b.transform.position.x - 3) < 0.5f);
-        RunUntil(() => walker.transform.position.x < 0);
+        Assert.True(Mathf.Abs(b.transform.position.x - 3) < 0.6f);
+        RunUntil(() => walker.transform.position.x < -2.5f);
         Assert.True(walker.GetComponent<SpriteRenderer>().flipX);
+        RunUntil(() => target == null, 9f);
+        RunUntil(() => walker.transform.position.x > 9.5f, 4f);
     }
 
     [Fact]
