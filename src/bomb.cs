@@ -66,13 +66,13 @@ public class bomb :  MonoBehaviour
         // starts from that value.
         if(xuli.isright)
         {
-            rig.velocity+=new Vector2(player.throwforce,player.throwforce);
+            rig.velocity+=new Vector2(xuli.throwforce,xuli.throwforce);
             xuli.throwforce=6;//初始化
 
         }
         if(xuli.isleft)
         {
-            rig.velocity+=new Vector2(-player.throwforce,player.throwforce);
+            rig.velocity+=new Vector2(-xuli.throwforce,xuli.throwforce);
             xuli.throwforce=6;//初始化
 
 

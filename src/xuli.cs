@@ -98,7 +98,7 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
         // flipped from the left.
         if (!isxuli && (Player.GetComponent<SpriteRenderer>().flipX == false))
         {
-            if (Time.time > nextattack)
+            if (bar.activeSelf)
             {
 
 
@@ -106,7 +106,7 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 
             }
             bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
-            StartCoroutine("bo");
+            Player.GetComponent<player>().StartCoroutine("bo");
            // isleft and isright record the side of the last release, and exactly one of them is
            // true.
            isleft = false;
@@ -119,7 +119,7 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
         }
         if (!isxuli && Player.GetComponent<SpriteRenderer>().flipX == true)
         {
-            if (Time.time > nextattack)
+            if (bar.activeSelf)
             {
 
 
@@ -127,7 +127,7 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 
             }
             bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
-            StartCoroutine("bo");
+            Player.GetComponent<player>().StartCoroutine("bo");
             isleft = true;
             isright = false;
             bar.GetComponent<Animator>().SetBool("full", false);
