@@ -22,6 +22,8 @@ public class PlayerJobsTests : GameTest, IDisposable
         START.isload = START.isload1 = START.isload2 = START.isload3 = START.isload4 = START.isload5 = START.isload6 = START.isload7 = false;
         player.isscene1 = player.isscene2 = 0;
         explisionforce.S = 1;
+        START.iscold = START.isspeed = START.istime = START.isrange = START.isreboom = START.isblood = START.isputtime = START.isprotect = false;
+        bomb.time = 5.75f; bombdestroy.t = 6f; explisionforce.radius = 2.5f; player.movespeed = 4f;
     }
 
     /// <summary>A level: wide ground, the player standing on it; the scene's own extras are added by the caller.</summary>
@@ -85,5 +87,134 @@ public class PlayerJobsTests : GameTest, IDisposable
         var longThrow = Release();
         Assert.Equal(14, longThrow.v);
         Assert.True(longThrow.x > shortThrow.x + 1);
+    }
+    /// <summary>A shot (bullet or ball) in flight toward the player from x, fired by its turret (tag "head" or "pink").</summary>
+    static GameObject Shot(Type kind, string turret, float x)
+    {
+        GameObject head = Host.Make(turret, new Vector3(x + 1, 0, 0), typeof(SpriteRenderer));
+        head.tag = turret;
+        GameObject s = Host.Make(kind.Name, new Vector3(x, 0, 0), typeof(Rigidbody2D), typeof(CircleCollider2D), kind);
+        s.GetComponent<Rigidbody2D>().gravityScale = 0;
+        s.GetComponent<CircleCollider2D>().isTrigger = true;
+        s.GetComponent<CircleCollider2D>().radius = 0.2f;
+        Host.Set(s.GetComponent(kind), "force", 300f);
+        Host.Set(s.GetComponent(kind), "t", 3f);
+        return s;
+    }
+
+    [Fact]
+    public void B7_EachHitKillsHidesALifeAndRevivesInvulnerableUntilTheThirdStopsTheGame()
+    {
+        player p = Level();
+        GameObject[] lives = { new GameObject("life0"), new GameObject("life1"), new GameObject("life2") };
+        spriterend hud = Host.Make("lives", Vector3.zero, typeof(spriterend)).GetComponent<spriterend>();
+        hud.Player = p.gameObject;
+        hud.canvas = lives;
+        Game game = Host.Fill(Host.Make("Game", Vector3.zero, typeof(Game)).GetComponent<Game>());
+        Engine.Run(0.5f);
+        for (int hit = 0; hit < 3; hit++)
+        {
+            if (hit == 0) p.checkattack();
+            else Shot(typeof(bullet), "head", p.transform.position.x + 3);
+            Engine.Run(hit == 0 ? bomb.time + 0.1f : 1f);
+            Assert.True(player.ani.GetBool("dead"));
+            Assert.Equal(hit, explisionforce.sum);
+            Assert.False(lives[hit].activeSelf);
+            Assert.Equal(hit == 2, game.caanvas.activeSelf);
+            Engine.Run(2f);
+            Assert.False(player.ani.GetBool("dead"));
+            if (hit == 2) break;
+            Assert.True(player.iswudi && p.bar.activeSelf);
+            Engine.Run(6f);
+            Assert.False(player.iswudi || p.bar.activeSelf);
+        }
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(lives[0].activeSelf || lives[1].activeSelf);
+    }
+    /// <summary>A skill level: the player with its skills' cooldowns, the START canvas of the skill buttons.</summary>
+    static player SkillLevel(int index, Action extras = null) => Load(index, () =>
+    {
+        player p = UnityEngine.Object.FindObjectOfType<player>();
+        p.coldattack = 6; p.reboomattack = 6; p.bloodattack = 25; p.protectattack = 10;
+        Host.Fill(Host.Make("Canvas", Vector3.zero, typeof(AudioSource), typeof(START)).GetComponent<START>());
+        extras?.Invoke();
+    });
+
+    static GameObject Enemy(string tag, string layer, Vector3 at)
+    {
+        GameObject e = Host.Make(tag, at, typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator));
+        e.tag = tag;
+        e.layer = LayerMask.NameToLayer(layer);
+        return e;
+    }
+
+    [Fact]
+    public void B8_EachEquippedSkillWorksInItsScenesAndShowsItsCooldown()
+    {
+        player p = SkillLevel(6, () => { Enemy("bald", "Water", new Vector3(3, 0, 0)); Enemy("head", "Water", new Vector3(4, 0, 0)); });
+        START menu = UnityEngine.Object.FindObjectOfType<START>();
+        Animator bald = GameObject.FindGameObjectWithTag("bald").GetComponent<Animator>();
+        menu.speedskill();
+        Engine.Frame();
+        Assert.Equal(4, player.movespeed);
+        Assert.False(p.Speed.activeSelf);
+        menu.coldskillload();
+        menu.coldskill();
+        Engine.Run(1f);
+        Assert.True(p.cold.activeSelf);
+        Assert.Equal(0, bald.speed);
+        Assert.Equal(1, GameObject.FindGameObjectWithTag("head").GetComponent<Animator>().speed);
+        Assert.InRange(p.coldcd.fillAmount, 0.8f, 0.9f);
+        Engine.Run(2.5f);
+        Assert.Equal(1, bald.speed);
+        menu.speedskillload();
+        menu.speedskill();
+        Engine.Frame();
+        Assert.Equal(8, player.movespeed);
+
+        SkillLevel(9);
+        menu = UnityEngine.Object.FindObjectOfType<START>();
+        menu.timeskillload();
+        menu.timeskill();
+        menu.rangeskill();
+        Engine.Frame();
+        Assert.Equal(3.75f, bomb.time);
+        Assert.Equal(2.5f, explisionforce.radius);
+        menu.rangeskillload();
+        Engine.Frame();
+        Assert.Equal(3.5f, explisionforce.radius);
+
+        p = SkillLevel(12, () => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(3, 0, 0), Quaternion.identity));
+        menu = UnityEngine.Object.FindObjectOfType<START>();
+        GameObject b = Bombs().Single();
+        b.tag = "off";
+        b.GetComponent<Animator>().SetBool("off", true);
+        b.GetComponent<bomb>().enabled = b.GetComponent<explisionforce>().enabled = b.GetComponent<bombdestroy>().enabled = false;
+        menu.boomskillload();
+        menu.boomskill();
+        Engine.Run(1f);
+        Assert.Equal("on", b.tag);
+        Assert.True(b.GetComponent<bomb>().enabled && b.GetComponent<bomb>().IsBorm && b.GetComponent<explisionforce>().enabled);
+        Assert.InRange(p.reboomcd.fillAmount, 0.8f, 0.9f);
+        explisionforce.sum = 1;
+        menu.bloodskillload();
+        menu.bloodskill();
+        Engine.Run(1f);
+        Assert.Equal(0, explisionforce.sum);
+        Assert.InRange(p.bloodcd.fillAmount, 0.95f, 0.97f);
+
+        p = SkillLevel(15);
+        menu = UnityEngine.Object.FindObjectOfType<START>();
+        menu.putskillload();
+        menu.putskill();
+        Engine.Frame();
+        Assert.Equal(4.75f, p.attacktime);
+        menu.protectskillload();
+        menu.protectskill();
+        Engine.Run(1f);
+        Assert.True(player.ishudun && p.defend.activeSelf);
+        Assert.InRange(p.protectcd.fillAmount, 0.85f, 0.95f);
+        Engine.Run(1.1f);
+        Assert.False(player.ishudun || p.defend.activeSelf);
     }
 }
