@@ -6,7 +6,7 @@ public class passiveskill : MonoBehaviour
     public float alpha;
 
     [HideInInspector]
-    public bool ispick, isnice, isconfirm, isenter;
+    public bool ispick, isnice = true, isconfirm, isenter;
 
     public GameObject canvas, canvas1, canvas2;
 

@@ -217,4 +217,105 @@ public class PlayerJobsTests : GameTest, IDisposable
         Engine.Run(1.1f);
         Assert.False(player.ishudun || p.defend.activeSelf);
     }
+    [Fact]
+    public void B9_TheChosenSkillsPictureEntersTheExitShrinksAndTheNextLevelLoads()
+    {
+        GameObject mark = null;
+        SceneManager.AddScene(6, "scene6", () => { });
+        SceneManager.AddScene(5, "skilll", () =>
+        {
+            Host.Fill(Host.Make("Canvas", Vector3.zero, typeof(AudioSource), typeof(START)).GetComponent<START>());
+            Host.Make("skill", Vector3.zero, typeof(skill));
+            Transform exit = Host.Make("exit", new Vector3(8, 0, 0)).transform;
+            skillpicture cold = Host.Make("cold", new Vector3(-3, 2, 0), typeof(skillpicture)).GetComponent<skillpicture>();
+            skillpicture1 speed = Host.Make("speed", new Vector3(3, 2, 0), typeof(skillpicture1)).GetComponent<skillpicture1>();
+            cold.exit = speed.exit = exit;
+            cold.mark = mark = new GameObject("mark");
+            Host.Fill(cold);
+            Host.Fill(speed);
+            Host.Fill(Host.Make("fade", Vector3.zero, typeof(skillbutton), typeof(skillreduce), typeof(skillreduce1)).GetComponent<skillbutton>());
+            Host.Fill(GameObject.Find("fade").GetComponent<skillreduce>());
+            Host.Fill(GameObject.Find("fade").GetComponent<skillreduce1>());
+        });
+        SceneManager.LoadScene(5);
+        Engine.Frame();
+        UnityEngine.Object.FindObjectOfType<START>().coldskillload();
+        Engine.Run(2.5f);
+        GameObject fade = GameObject.Find("fade");
+        Assert.True(fade.GetComponent<skillbutton>().black.color.a >= 1 && fade.GetComponent<skillreduce>().black.color.a >= 1
+            && fade.GetComponent<skillreduce1>().black.color.a >= 1);
+        Transform cold = GameObject.Find("cold").transform;
+        Assert.Equal(new Vector3(8, 0, 0), cold.position);
+        Assert.True(cold.localScale.x < 0.8f);
+        Assert.False(mark.activeSelf);
+        Assert.Equal(new Vector3(3, 2, 0), GameObject.Find("speed").transform.position);
+        Engine.Run(2f);
+        Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(skillpicture.enter);
+    }
+    [Fact]
+    public void B10_CheckselectRecordsTheSceneReached()
+    {
+        player.isscene6 = 0;
+        Load(3);
+        Assert.Equal(1, player.isscene1);
+        Assert.Equal(1, PlayerPrefs.GetInt("isscene"));
+        Load(10);
+        Assert.Equal(6, player.isscene6);
+    }
+
+    /// <summary>A pickup or hazard with a trigger collider at a place (the player's by default).</summary>
+    static T Thing<T>(Vector3 at, params Type[] more) where T : Component
+    {
+        GameObject go = Host.Make(typeof(T).Name, at, new[] { typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(T) }.Concat(more).ToArray());
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        return Host.Fill(go.GetComponent<T>());
+    }
+
+    [Fact]
+    public void B11_PickupsHealSpeedUpPauseForTheChoiceAndTheChickenHealsOrEndsTheGame()
+    {
+        player p = Load(7);
+        Vector3 at = p.transform.position;
+        addblood full = Thing<addblood>(at);
+        Engine.Run(0.2f);
+        Assert.True(full && explisionforce.sum == -1);
+        explisionforce.sum = 1;
+        addblood heal = Thing<addblood>(at);
+        subcd fast = Thing<subcd>(at);
+        Engine.Run(0.2f);
+        Assert.False(heal || fast);
+        Assert.Equal(0, explisionforce.sum);
+        Assert.Equal(8, player.movespeed);
+
+        chicken hen = Thing<chicken>(at);
+        Engine.Run(0.5f);
+        Assert.Equal(-1, explisionforce.sum);
+        Assert.True(hen.canvas1.activeSelf);
+        Engine.Run(2f);
+        Assert.False(hen.canvas1.activeSelf || hen.gameObject.activeSelf);
+
+        passiveskill choice = Thing<passiveskill>(at);
+        choice.alpha = 1;
+        Engine.Run(0.2f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(choice.canvas.activeSelf);
+        choice.confirm();
+        Engine.Frame();
+        Assert.True(!choice.canvas.activeSelf && choice.canvas1.activeSelf);
+        choice.question();
+        Engine.Frame();
+        Assert.True(!choice.canvas1.activeSelf && choice.canvas2.activeSelf);
+        choice.confirm1();
+        Engine.Run(1f);
+        Assert.False(choice.canvas2.activeSelf || choice);
+        Assert.Equal(1, Time.timeScale);
+
+        hen = Thing<chicken>(at);
+        Engine.Run(0.5f);
+        Assert.True(hen.canvas.activeSelf);
+        Engine.Run(2f);
+        Assert.Equal(2, explisionforce.sum);
+        Assert.Equal(0, Time.timeScale);
+    }
 }
