@@ -17,7 +17,7 @@ public class PlayerJobsTests : GameTest, IDisposable
         xuli.isxuli = xuli.isleft = xuli.isright = false;
         xuli.throwforce = 6;
         player.iswudi = player.isinwudi = player.ishudun = false;
-        spriterend.isrestart = false;
+        spriterend.isrestart = walltrigger.issmall = false;
         START.isblue = START.isstar = START.isdynamic = START.isnodynamic = false;
         START.isload = START.isload1 = START.isload2 = START.isload3 = START.isload4 = START.isload5 = START.isload6 = START.isload7 = false;
         player.isscene1 = player.isscene2 = 0;
@@ -44,6 +44,16 @@ public class PlayerJobsTests : GameTest, IDisposable
     }
 
     static GameObject[] Bombs() => GameObject.FindGameObjectsWithTag("on");
+
+    /// <summary>A bomb put out (as the cucumber leaves it): tag "off", Animator "off", its scripts off.</summary>
+    static GameObject PutOut(Vector3 at)
+    {
+        GameObject b = UnityEngine.Object.Instantiate(Scenes.Bomb(), at, Quaternion.identity);
+        b.tag = "off";
+        b.GetComponent<Animator>().SetBool("off", true);
+        b.GetComponent<bomb>().enabled = b.GetComponent<explisionforce>().enabled = b.GetComponent<bombdestroy>().enabled = false;
+        return b;
+    }
 
     [Fact]
     public void B6_HoldingXuliChargesAndReleasingThrowsOneBombWithThatForce()
@@ -184,12 +194,9 @@ public class PlayerJobsTests : GameTest, IDisposable
         Engine.Frame();
         Assert.Equal(3.5f, explisionforce.radius);
 
-        p = SkillLevel(12, () => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(3, 0, 0), Quaternion.identity));
+        p = SkillLevel(12);
         menu = UnityEngine.Object.FindObjectOfType<START>();
-        GameObject b = Bombs().Single();
-        b.tag = "off";
-        b.GetComponent<Animator>().SetBool("off", true);
-        b.GetComponent<bomb>().enabled = b.GetComponent<explisionforce>().enabled = b.GetComponent<bombdestroy>().enabled = false;
+        GameObject b = PutOut(new Vector3(3, 0, 0));
         menu.boomskillload();
         menu.boomskill();
         Engine.Run(1f);
@@ -317,5 +324,78 @@ public class PlayerJobsTests : GameTest, IDisposable
         Engine.Run(2f);
         Assert.Equal(2, explisionforce.sum);
         Assert.Equal(0, Time.timeScale);
+    }
+    [Fact]
+    public void B12_SpikeBallAndBulletHurtUnlessInvulnerable()
+    {
+        player p = Level();
+        spike sp = Thing<spike>(new Vector3(0, -3, 0));
+        sp.point_off = Host.Make("off", new Vector3(0, -3, 0)).transform;
+        sp.point_on = Host.Make("on", Vector3.zero).transform;
+        sp.speed = 6;
+        Engine.Frame();
+        player.iswudi = true;
+        Shot(typeof(ball), "pink", 3);
+        Shot(typeof(bullet), "head", 3);
+        Engine.Run(1f);
+        Assert.Equal(-1, explisionforce.sum);
+        Assert.False(player.ani.GetBool("dead"));
+
+        player.iswudi = false;
+        Engine.Run(0.6f);
+        Assert.Equal(0, explisionforce.sum);
+        Assert.True(player.ani.GetBool("dead") && spike.isblood);
+        Shot(typeof(ball), "pink", 3);
+        Engine.Run(1f);
+        Assert.Equal(1, explisionforce.sum);
+        Shot(typeof(bullet), "head", 3);
+        Engine.Run(1f);
+        Assert.Equal(2, explisionforce.sum);
+    }
+
+    [Fact]
+    public void B12_WaterBoxSinksThePlayerIntoTheSeaBobsAndTheWallTriggerSetsIssmall()
+    {
+        Host.Box("ground", "ground", new Vector3(0, -9, 0), new Vector2(40, 1), "ground");
+        Host.Box("water", "waterbox", new Vector3(0, -1, 0), new Vector2(2, 1)).AddComponent<SpriteRenderer>();
+        player p = Scenes.Player(Vector3.zero);
+        standinwaterbox sink = p.gameObject.AddComponent<standinwaterbox>();
+        sink.ground = p.checkpoint;
+        sink.t = 1;
+        Thing<seatrigger>(new Vector3(0, -5, 0)).GetComponent<BoxCollider2D>().size = new Vector2(40, 1);
+        Thing<walltrigger>(Vector3.zero);
+        Host.Make("bob", new Vector3(5, 0, 0), typeof(waterbox)).GetComponent<waterbox>().perRadian = 0.1f;
+        Engine.Run(0.8f);
+        Assert.True(walltrigger.issmall);
+        Assert.Equal(0, p.transform.position.y, 1);
+        Assert.Equal(-1, explisionforce.sum);
+        Assert.InRange(GameObject.Find("bob").transform.position.y, -0.8f, 0.8f);
+        Assert.NotEqual(0.8f, GameObject.Find("bob").transform.position.y, 2);
+        Engine.Run(2f);
+        Assert.True(p.transform.position.y < -5);
+        Assert.Equal(2, explisionforce.sum);
+    }
+    [Fact]
+    public void B13_Scene15PicksUpPutOutBombsForTheCannonHintsShowAndTheScene3BoxAppears()
+    {
+        START.isblue = START.isstar = true;
+        cannon1.account = 10;
+        player p = Load(15);
+        GameObject b = PutOut(p.transform.position);
+        Engine.Run(0.3f);
+        Assert.Equal(11, cannon1.account);
+        Assert.False(b);
+        Assert.True(p.wcanvas.activeSelf && p.cw.activeSelf && p.cw1.activeSelf);
+        Engine.Run(1.5f);
+        Assert.False(p.wcanvas.activeSelf);
+        cannon1.account = 20;
+        b = PutOut(p.transform.position);
+        Engine.Run(0.3f);
+        Assert.True(b);
+
+        p = Load(3);
+        Assert.False(p.box.activeSelf || p.cw1.activeSelf);
+        Engine.Run(2f);
+        Assert.True(p.box.activeSelf);
     }
 }
