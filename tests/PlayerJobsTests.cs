@@ -17,7 +17,7 @@ public class PlayerJobsTests : GameTest, IDisposable
         xuli.isxuli = xuli.isleft = xuli.isright = false;
         xuli.throwforce = 6;
         player.iswudi = player.isinwudi = player.ishudun = false;
-        spriterend.isrestart = walltrigger.issmall = false;
+        spriterend.isrestart = walltrigger.issmall = spike.isblood = false;
         START.isblue = START.isstar = START.isdynamic = START.isnodynamic = false;
         START.isload = START.isload1 = START.isload2 = START.isload3 = START.isload4 = START.isload5 = START.isload6 = START.isload7 = false;
         player.isscene1 = player.isscene2 = 0;
@@ -55,8 +55,8 @@ public class PlayerJobsTests : GameTest, IDisposable
         return b;
     }
 
-    [Fact]
-    public void B6_HoldingXuliChargesAndReleasingThrowsOneBombWithThatForce()
+    /// <summary>The charge button (xuli) of a level with the player: its bar, the bomb and spawn points.</summary>
+    static xuli Thrower(float attacktime)
     {
         player p = Level();
         xuli x = Host.Make("xuli", Vector3.zero, typeof(xuli)).GetComponent<xuli>();
@@ -64,9 +64,16 @@ public class PlayerJobsTests : GameTest, IDisposable
         x.bomb = p.Bomb;
         x.rightbornpoint = Host.Child(p.gameObject, "rightbornpoint", new Vector3(0.8f, 0.3f, 0)).gameObject;
         x.leftbornpoint = Host.Child(p.gameObject, "leftbornpoint", new Vector3(-0.8f, 0.3f, 0)).gameObject;
-        x.maxforce = 14; x.asd = 4; x.attacktime = 0;
+        x.maxforce = 14; x.asd = 4; x.attacktime = attacktime;
         Host.Fill(x).bar.AddComponent<Animator>();
         Engine.Run(0.5f);
+        return x;
+    }
+
+    [Fact]
+    public void B6_HoldingXuliChargesAndReleasingThrowsOneBombWithThatForce()
+    {
+        xuli x = Thrower(0);
 
         (float v, float x) Release()
         {
@@ -110,6 +117,24 @@ public class PlayerJobsTests : GameTest, IDisposable
         Host.Set(s.GetComponent(kind), "force", 300f);
         Host.Set(s.GetComponent(kind), "t", 3f);
         return s;
+    }
+
+    [Fact]
+    public void XuliNeitherChargesNorThrowsUntilAttacktimeAfterTheLastThrow()
+    {
+        xuli x = Thrower(2);
+        x.OnPointerDown(null);
+        Engine.Run(2.5f);
+        x.OnPointerUp(null);
+        Engine.Run(0.2f);
+        UnityEngine.Object.Destroy(Bombs().Single());
+        x.OnPointerDown(null);
+        Engine.Run(1f);
+        Assert.False(x.bar.activeSelf);
+        Assert.Equal(6, xuli.throwforce);
+        x.OnPointerUp(null);
+        Engine.Run(0.2f);
+        Assert.Empty(Bombs());
     }
 
     [Fact]
@@ -224,6 +249,26 @@ public class PlayerJobsTests : GameTest, IDisposable
         Engine.Run(1.1f);
         Assert.False(player.ishudun || p.defend.activeSelf);
     }
+    [Fact]
+    public void ASkillPressedDuringItsCooldownIsDropped()
+    {
+        player p = SkillLevel(12);
+        START menu = UnityEngine.Object.FindObjectOfType<START>();
+        menu.bloodskillload();
+        explisionforce.sum = 1;
+        for (int press = 0; press < 2; press++)
+        {
+            menu.bloodskill();
+            Engine.Run(1f);
+        }
+        Assert.Equal(0, explisionforce.sum);
+        Assert.False(START.isblood);
+        Engine.Run(p.bloodattack);
+        menu.bloodskill();
+        Engine.Frame();
+        Assert.Equal(-1, explisionforce.sum);
+    }
+
     [Fact]
     public void B9_TheChosenSkillsPictureEntersTheExitShrinksAndTheNextLevelLoads()
     {
