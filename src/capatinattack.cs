@@ -138,7 +138,7 @@ public class capatinattack : MonoBehaviour
         platform = GameObject.FindGameObjectsWithTag("tile");
         explisionforce.capatin = 0;
         alpha = 1;
-        explisionforce.isyellow = true;
+        explisionforce.iscapatin = true;
         ischeckwall = false;
         isdowntomove = true;
         isborm = true;

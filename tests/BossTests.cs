@@ -1,0 +1,120 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static BossScenes;
+
+public class BossTests : GameTest
+{
+    static object Counter(MonoBehaviour boss) => boss is capatinattack c ? c.I.fillAmount : (object)((Text)boss.GetType().GetField("txt").GetValue(boss)).text;
+    static bool Stunned(string kind) => !(bool)typeof(explisionforce).GetField("is" + kind.ToLower()).GetValue(null);
+
+    [Theory]
+    [InlineData("BLUE", "3 / 4", 4)]
+    [InlineData("YELLOW", "3 / 4", 4)]
+    [InlineData("CAPATIN", 5f / 6f, 6)]
+    [InlineData("STAR", "3 / 4", 4)]
+    public void BossThrowsBombsAttacksIsStunnedAndFallsAtItsGoal(string kind, object afterOneHit, int hits)
+    {
+        explisionforce.isblue = explisionforce.isyellow = explisionforce.iscapatin = explisionforce.isstar = false; // left stunned by the last fight
+        player p = Arena(new Vector3(-3, 0, 0));
+        MonoBehaviour boss = Boss(kind, Vector3.zero, p);
+        GameObject b = Bomb(0.9f);
+        Assert.True(Run(3, () => b.tag == "o"));
+        Assert.True(b.GetComponent<Rigidbody2D>().velocity.x > 0);
+        Run(1);
+
+        Input.SetAxis("Horizontal", 1);
+        Assert.True(Run(3, () => p.GetComponent<Animator>().GetBool("dead")));
+        Input.SetAxis("Horizontal", 0);
+        Assert.True(p.GetComponent<Rigidbody2D>().velocity.x < 0);
+        Assert.Equal(0, explisionforce.sum);
+
+        Animator ani = boss.GetComponent<Animator>();
+        Bomb(boss.transform.position.x);
+        Assert.True(Run(7, () => ani.GetBool("dead")));
+        Run(0.1f);
+        Assert.Equal(afterOneHit, Counter(boss));
+        Assert.True(Stunned(kind));
+        Assert.True(Run(3, () => !ani.GetBool("dead")));
+        Assert.False(Stunned(kind));
+
+        for (int i = 1; i < hits; i++) { Bomb(boss.transform.position.x); Run(0.3f); }
+        Assert.True(Run(10, () => boss == null));
+    }
+
+    [Fact]
+    public void PinkShootsThePlayerInItsRayEatsBombsAndFallsToBlasts()
+    {
+        player p = Arena(new Vector3(4, 0, 0));
+        pinkattack pink = Pink(Vector3.zero, p);
+        Run(1.9f);
+        Assert.True(pink.GetComponent<SpriteRenderer>().flipX);
+        Assert.Null(GameObject.Find("ball(Clone)"));
+        Assert.True(Run(0.2f, () => GameObject.Find("ball(Clone)")));
+        Assert.True(Run(1, () => p.GetComponent<Animator>().GetBool("dead")));
+        Assert.Equal(0, explisionforce.sum);
+
+        GameObject near = Bomb(0.8f);
+        Assert.True(Run(1, () => near == null));
+
+        for (int i = 0; i < 3; i++) { Bomb(-2.3f); Run(0.3f); }
+        Assert.True(Run(6, () => pink.txt.text == "2 / 3"));
+        Assert.True(pink.GetComponent<Animator>().GetBool("dead"));
+        Assert.True(Run(2, () => pink == null));
+    }
+
+    [Fact]
+    public void HeadFadesInFiresEveryTSecondsAndGoesAfterFourBlasts()
+    {
+        player p = Arena(new Vector3(-4, 0, 0));
+        headattack head = Head(Vector3.zero, 3);
+        SpriteRenderer sp = head.GetComponent<SpriteRenderer>();
+        Run(0.1f);
+        Assert.True(sp.color.a < 0.5f);
+        Run(2.8f);
+        Assert.True(sp.color.a >= 1);
+        Assert.Null(GameObject.Find("bullet(Clone)"));
+        Assert.True(Run(0.2f, () => GameObject.Find("bullet(Clone)")));
+        Assert.True(Run(1, () => p.GetComponent<Animator>().GetBool("dead")));
+        Assert.Equal("2 / 2", head.txt.text);
+
+        for (int i = 0; i < 4; i++) { Bomb(2.3f); Run(0.3f); }
+        Assert.True(Run(6, () => head.txt.text == 1.5f + " / 2"));
+        Assert.True(Run(2, () => head == null));
+    }
+
+    [Fact]
+    public void BossFightShowsItsPanelsControlsAndLaughsAndClosesAfterTheSixthHit()
+    {
+        START.isdynamic = false;
+        START.isnodynamic = true;
+        player p = Arena(new Vector3(-3, 0, 0));
+        MonoBehaviour boss = Boss("CAPATIN", Vector3.zero, p);
+        bosssolo d = Director(boss.gameObject);
+        Run(1);
+        for (int i = 0; i < 3; i++, Run(4))
+        {
+            Assert.Equal(i, Array.FindIndex(d.canvas, g => g.activeSelf));
+            Assert.Single(d.canvas, g => g.activeSelf);
+        }
+        Assert.DoesNotContain(d.canvas, g => g.activeSelf);
+        Assert.True(d.door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("open"));
+        Assert.True(d.nodynamtic.activeSelf && d.button.activeSelf && d.sliderblood.activeSelf && !d.joy.activeSelf);
+
+        Input.SetAxis("Horizontal", 1);
+        Assert.True(Run(3, () => d.laugh1.activeSelf));
+        Input.SetAxis("Horizontal", 0);
+        Bomb(boss.transform.position.x);
+        Assert.True(Run(7, () => d.laugh2.activeSelf));
+        Assert.False(d.laugh.activeSelf);
+        Assert.True(Run(30, () => d.laugh.activeSelf));
+
+        for (int i = 1; i < 6; i++) { Bomb(boss.transform.position.x); Run(0.3f); }
+        Assert.True(Run(7, () => d.Canavs[0].activeSelf));
+        Assert.False(d.sliderblood.activeSelf || d.a.activeSelf);
+        Assert.True(Run(4.1f, () => d.Canavs[1].activeSelf));
+        Assert.True(d.a.activeSelf && d.b.activeSelf && d.c.activeSelf);
+    }
+}
