@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class BossScenes
 {
@@ -24,12 +23,10 @@ public static class BossScenes
         Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(20, 1), "ground");
         Host.Box("wall", "ground", new Vector3(-10, 2, 0), new Vector2(1, 6));
         Host.Box("wall", "ground", new Vector3(10, 2, 0), new Vector2(1, 6));
-        player p = Scenes.Player(playerAt);
-        Controls(p.GetComponent<Animator>(), a => a.GetBool("dead") ? "dead" : a.GetFloat("speed") > 0 ? "run" : "idle");
-        return p;
+        return Scenes.Player(playerAt);
     }
 
-    public static void Controls(Animator a, Func<Animator, string> state, Dictionary<string, Action> events = null)
+    static void Controls(Animator a, Func<Animator, string> state, Dictionary<string, Action> events = null)
         => controllers.Add((a, state, events ?? new Dictionary<string, Action>()));
 
     /// <summary>Runs frames, playing the Animators' part after each, until the condition holds; false if it never did.</summary>
@@ -77,9 +74,9 @@ public static class BossScenes
         Host.Set(b, "tilelaymask", (LayerMask)LayerMask.GetMask("ground", "tile"));
         Host.Set(b, "Player", p.gameObject);
         Host.Fill(b);
-        var clip = (Action)Delegate.CreateDelegate(typeof(Action), b, "pick") + (Action)Delegate.CreateDelegate(typeof(Action), b, "checkattack");
+        dynamic events = b;
         Controls(go.GetComponent<Animator>(), a => a.GetBool("dead") ? "dead" : a.GetBool("attack") ? "attack" : a.GetFloat("speed") >= 1 ? "run" : "idle",
-            new Dictionary<string, Action> { ["attack"] = clip });
+            new Dictionary<string, Action> { ["attack"] = () => { events.pick(); events.checkattack(); } });
         return b;
     }
 
@@ -91,7 +88,7 @@ public static class BossScenes
         s.GetComponent<CircleCollider2D>().isTrigger = true;
         s.GetComponent<CircleCollider2D>().radius = 0.2f;
         Host.Set(s.GetComponent(script), "force", 300f);
-        Host.Set(s.GetComponent(script), "t", 3f);
+        Host.Set(s.GetComponent(script), "t", 2f);
         return Engine.Prefab(s);
     }
 

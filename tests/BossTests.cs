@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,7 +16,7 @@ public class BossTests : GameTest
     [InlineData("STAR", "3 / 4", 4)]
     public void BossThrowsBombsAttacksIsStunnedAndFallsAtItsGoal(string kind, object afterOneHit, int hits)
     {
-        explisionforce.isblue = explisionforce.isyellow = explisionforce.iscapatin = explisionforce.isstar = false; // left stunned by the last fight
+        explisionforce.isblue = explisionforce.isyellow = explisionforce.iscapatin = explisionforce.isstar = false; // a fight left mid-stun: each boss's Start clears its own
         player p = Arena(new Vector3(-3, 0, 0));
         MonoBehaviour boss = Boss(kind, Vector3.zero, p);
         GameObject b = Bomb(0.9f);
@@ -73,11 +72,14 @@ public class BossTests : GameTest
         SpriteRenderer sp = head.GetComponent<SpriteRenderer>();
         Run(0.1f);
         Assert.True(sp.color.a < 0.5f);
-        Run(2.8f);
+        Assert.True(Run(3.2f, () => GameObject.Find("bullet(Clone)")));
+        float first = Time.time;
+        Assert.Equal(3, first, 1);
         Assert.True(sp.color.a >= 1);
-        Assert.Null(GameObject.Find("bullet(Clone)"));
-        Assert.True(Run(0.2f, () => GameObject.Find("bullet(Clone)")));
         Assert.True(Run(1, () => p.GetComponent<Animator>().GetBool("dead")));
+        Assert.True(Run(3, () => !GameObject.Find("bullet(Clone)")));
+        Assert.True(Run(2, () => GameObject.Find("bullet(Clone)")));
+        Assert.Equal(3, Time.time - first, 1);
         Assert.Equal("2 / 2", head.txt.text);
 
         for (int i = 0; i < 4; i++) { Bomb(2.3f); Run(0.3f); }
@@ -116,5 +118,27 @@ public class BossTests : GameTest
         Assert.False(d.sliderblood.activeSelf || d.a.activeSelf);
         Assert.True(Run(4.1f, () => d.Canavs[1].activeSelf));
         Assert.True(d.a.activeSelf && d.b.activeSelf && d.c.activeSelf);
+    }
+
+    [Fact]
+    public void BossLeavesThePlayerAloneWhileABombRestsInItsReach()
+    {
+        player p = Arena(new Vector3(-3, 0, 0));
+        Boss("BLUE", Vector3.zero, p);
+        Bomb(0); // under the boss, where its eyes' rays do not see it: it stays
+        Input.SetAxis("Horizontal", 1);
+        Run(2);
+        Assert.True(p.transform.position.x > 2);
+        Assert.False(p.GetComponent<Animator>().GetBool("dead"));
+    }
+
+    [Fact]
+    public void PinkHoldsFireWhileThePlayerIsOutOfItsRay()
+    {
+        player p = Arena(new Vector3(-9, 0, 0));
+        pinkattack pink = Pink(Vector3.zero, p);
+        Run(3);
+        Assert.False(pink.GetComponent<SpriteRenderer>().flipX);
+        Assert.Null(GameObject.Find("ball(Clone)"));
     }
 }
