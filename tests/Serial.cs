@@ -1,6 +1,8 @@
 // The game keeps its state in statics, as in Unity, so test classes never run in parallel; each
-// test starts from a reset engine.
+// test starts from a reset engine and with the game's statics as a fresh run has them.
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +10,15 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-    protected GameTest() { Engine.Reset(); }
+    static readonly (FieldInfo field, object value)[] fresh = typeof(player).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .Select(f => (f, f.GetValue(null))).ToArray();
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        foreach (var (field, value) in fresh) field.SetValue(null, value);
+    }
     public void Dispose() { Engine.Reset(); }
 }

@@ -62,9 +62,18 @@ namespace UnityEngine
             if (m == null) return;
             object r;
             try { r = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Report(mb, name, e.InnerException); return; }
             if (r is IEnumerator e2) StartRoutine(mb, e2);
         }
+
+        /// <summary>As in Unity, a script's exception is logged and the frame goes on; each
+        /// different error is written once to the error stream.</summary>
+        static void Report(MonoBehaviour mb, string method, Exception e)
+        {
+            string what = mb.GetType().Name + "." + method + ": " + e.GetType().Name + ": " + e.Message;
+            if (reported.Add(what)) Console.Error.WriteLine(what);
+        }
+        static readonly HashSet<string> reported = new HashSet<string>();
 
         /// <summary>Sends a message to every enabled script on an object (collision and trigger messages).</summary>
         internal static void SendToObject(GameObject go, string name, object arg)
@@ -161,7 +170,10 @@ namespace UnityEngine
             {
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; break; }
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Report(c.owner, c.method, e); c.done = true; break; }
+                if (!more)
                 {
                     c.stack.Pop();
                     if (c.stack.Count == 0) c.done = true;
