@@ -12,11 +12,9 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float deltaTime { get => Engine.inFixed ? fixedDeltaTime : delta; internal set => delta = value; }
-        internal static void Reset() { delta = 0; time = 0; unscaledTime = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+        internal static void Reset() { delta = 0; time = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
     }
 
     public enum KeyCode { None = 0, Space = 32, A = 97, D = 100, S = 115, W = 119 }
@@ -27,7 +25,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
@@ -51,7 +48,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => store[key] = value;
         public static float GetFloat(string key, float defaultValue = 0f) => store.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static bool HasKey(string key) => store.ContainsKey(key);
-        public static void DeleteKey(string key) => store.Remove(key);
         public static void DeleteAll() => store.Clear();
         public static void Save() { }
     }

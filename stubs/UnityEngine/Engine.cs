@@ -14,7 +14,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
         internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float wakeAt = -1f;
@@ -149,7 +148,7 @@ namespace UnityEngine
         // ---------- coroutines and invokes ----------
         internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine)
         {
-            var c = new Coroutine { owner = mb, root = routine, method = MethodName(routine) };
+            var c = new Coroutine { owner = mb, method = MethodName(routine) };
             c.stack.Push(routine);
             mb.routines.Add(c);
             Step(c);
@@ -183,7 +182,6 @@ namespace UnityEngine
                 if (y is WaitForSeconds w) { c.wakeAt = Time.time + w.seconds; return; }
                 if (y is Coroutine other) { c.waitFor = other; return; }
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-                if (y is AsyncOperation op) { c.wakeAt = -1; return; }
                 c.wakeAt = -1;
                 return;
             }
@@ -324,7 +322,6 @@ namespace UnityEngine
             FlushAwake();
             Photon.Pun.PhotonNetwork.Tick();
             float scaled = dt * Time.timeScale;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = scaled;
             Time.frameCount++;
             foreach (MonoBehaviour mb in Scripts())
@@ -339,7 +336,6 @@ namespace UnityEngine
                 inFixed = false;
             }
             Time.time += scaled;
-            Time.unscaledTime += dt;
             foreach (Animator a in LiveComponents<Animator>()) if (a.enabled) a.Advance(scaled);
             foreach (MonoBehaviour mb in Scripts()) if (mb.started) Send(mb, "Update");
             RunRoutines();

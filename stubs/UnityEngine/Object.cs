@@ -105,11 +105,9 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);
         public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
-        public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
@@ -121,7 +119,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public bool CompareTag(string t) => gameObject.tag == t;
         /// <summary>Copies the component's own mutable state for Instantiate (shallow by default).</summary>
         internal virtual Component CloneFor(GameObject go) { var c = (Component)MemberwiseClone(); c.gameObject = go; return c; }
@@ -135,7 +132,6 @@ namespace UnityEngine
             get => en;
             set { if (en == value) return; en = value; Engine.EnabledChanged(this); }
         }
-        public bool isActiveAndEnabled => en && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -150,10 +146,6 @@ namespace UnityEngine
             if (m == null) throw new MissingMethodException(GetType().Name, methodName);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines) if (c.root == routine) c.done = true; }
-        public void StopCoroutine(string methodName) { foreach (Coroutine c in routines) if (c.method == methodName) c.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in routines) c.done = true; }
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
         internal override Component CloneFor(GameObject go)

@@ -30,7 +30,6 @@ namespace UnityEngine
             for (i = 8; i < 32; i++) if (names[i] == null) { names[i] = layerName; return i; }
             return -1;
         }
-        public static string LayerToName(int layer) => names[layer] ?? "";
         public static int GetMask(params string[] layerNames)
         {
             int m = 0;
@@ -43,15 +42,13 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         internal Vector2 force;
-        public Vector2 position => transform.position;
 
         public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
         {
             if (bodyType != RigidbodyType2D.Dynamic) return;
-            if (mode == ForceMode2D.Impulse) velocity += f / mass;
+            if (mode == ForceMode2D.Impulse) velocity += f;
             else force += f;
         }
     }
@@ -86,10 +83,8 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit2D
@@ -97,7 +92,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
         public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
@@ -118,7 +112,6 @@ namespace UnityEngine
             if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
             else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
         }
-        public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => ignored.Contains((a, b));
 
         // ---------- queries ----------
         static Vector2 Closest(Collider2D c, Vector2 p)
@@ -222,7 +215,7 @@ namespace UnityEngine
             {
                 if (rb.bodyType == RigidbodyType2D.Static) continue;
                 if (rb.bodyType == RigidbodyType2D.Dynamic)
-                    rb.velocity += (gravity * rb.gravityScale + rb.force / rb.mass) * dt;
+                    rb.velocity += (gravity * rb.gravityScale + rb.force) * dt;
                 rb.force = Vector2.zero;
                 rb.transform.position += (Vector3)(rb.velocity * dt);
             }
@@ -270,8 +263,8 @@ namespace UnityEngine
             }
             else
             {
-                Engine.SendToObject(p.a.gameObject, "OnCollision" + phase, new Collision2D { collider = p.b, otherCollider = p.a });
-                Engine.SendToObject(p.b.gameObject, "OnCollision" + phase, new Collision2D { collider = p.a, otherCollider = p.b });
+                Engine.SendToObject(p.a.gameObject, "OnCollision" + phase, new Collision2D { collider = p.b });
+                Engine.SendToObject(p.b.gameObject, "OnCollision" + phase, new Collision2D { collider = p.a });
             }
         }
     }

@@ -2,21 +2,15 @@
 // replacement. Nothing is drawn or heard; each holds the state that scripts set and read.
 namespace UnityEngine
 {
-    public class Sprite : Object { }
     public class AudioClip : Object { }
     public class Renderer : Component { public bool enabled = true; }
     public class SpriteRenderer : Renderer
     {
-        public bool flipX, flipY;
+        public bool flipX;
         public Color color = new Color(1, 1, 1, 1);
-        public Sprite sprite;
     }
     public class TrailRenderer : Renderer { }
-    public class Camera : Behaviour
-    {
-        public float orthographicSize = 5f;
-        public static Camera main => FindObjectOfType<Camera>();
-    }
+    public class Camera : Behaviour { }
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -24,15 +18,13 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
     }
-    public class Canvas : Behaviour { }
-    public class RectTransform : Transform { }
 }
 
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour { public Color color = new Color(1, 1, 1, 1); }
     public class Text : Graphic { public string text = ""; }
-    public class Image : Graphic { public float fillAmount = 1f; public Sprite sprite; }
+    public class Image : Graphic { public float fillAmount = 1f; }
     public class InputField : Behaviour { public string text = ""; }
     public class CanvasScaler : Behaviour { public float matchWidthOrHeight; }
     public class ScrollRect : Behaviour { public float horizontalNormalizedPosition; }

@@ -7,10 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -26,7 +23,6 @@ namespace UnityEngine.SceneManagement
         static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
         static Scene active = new Scene { name = "", buildIndex = -1 };
         static (int index, string name, Action build)? pending;
-        static AsyncOperation pendingOp;
 
         /// <summary>Every scene load, in order, as "index:name" (for the host to read).</summary>
         public static readonly List<string> loaded = new List<string>();
@@ -45,7 +41,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             LoadScene(sceneName);
-            return pendingOp = new AsyncOperation();
+            return new AsyncOperation();
         }
 
         static (int, string, Action) Find(Func<(int index, string name, Action build), bool> match, string what)
@@ -65,12 +61,11 @@ namespace UnityEngine.SceneManagement
             active = new Scene { name = s.name, buildIndex = s.index };
             loaded.Add(s.index + ":" + s.name);
             Engine.Build(s.build);
-            if (pendingOp != null) { pendingOp.isDone = true; pendingOp = null; }
         }
 
         internal static void Reset()
         {
-            scenes.Clear(); loaded.Clear(); pending = null; pendingOp = null;
+            scenes.Clear(); loaded.Clear(); pending = null;
             active = new Scene { name = "", buildIndex = -1 };
         }
     }
