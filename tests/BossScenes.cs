@@ -147,4 +147,7 @@ public static class BossScenes
 
     /// <summary>A bomb lit at a point, from the levels' bomb prefab.</summary>
     public static GameObject Bomb(float x) => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, -0.25f, 0), Quaternion.identity);
+
+    /// <summary>Lights a bomb at a point and runs until it has blown and gone, as a player waits out each bomb.</summary>
+    public static void Blast(float x) { GameObject b = Bomb(x); Run(7, () => b == null); }
 }

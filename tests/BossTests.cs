@@ -58,9 +58,12 @@ public class BossTests : GameTest
         GameObject near = Bomb(0.8f);
         Assert.True(Run(1, () => near == null));
 
-        for (int i = 0; i < 3; i++) { Bomb(-2.3f); Run(0.3f); }
-        Assert.True(Run(6, () => pink.txt.text == "2 / 3"));
+        Input.SetAxis("Horizontal", 1); // the player runs to the wall, out of the ray, and waits out one bomb at a time
+        Blast(-2.3f);
+        Assert.Equal("2 / 3", pink.txt.text);
         Assert.True(pink.GetComponent<Animator>().GetBool("dead"));
+        Blast(-2.3f);
+        Blast(-2.3f);
         Assert.True(Run(2, () => pink == null));
     }
 
@@ -82,8 +85,10 @@ public class BossTests : GameTest
         Assert.Equal(3, Time.time - first, 1);
         Assert.Equal("2 / 2", head.txt.text);
 
-        for (int i = 0; i < 4; i++) { Bomb(2.3f); Run(0.3f); }
-        Assert.True(Run(6, () => head.txt.text == 1.5f + " / 2"));
+        Input.SetAxis("Horizontal", 1); // the player runs through the head, out of its line of fire, and waits out one bomb at a time
+        Blast(-2.3f);
+        Assert.Equal(1.5f + " / 2", head.txt.text);
+        for (int i = 1; i < 4; i++) Blast(-2.3f);
         Assert.True(Run(2, () => head == null));
     }
 
