@@ -8,14 +8,6 @@ using Xunit;
 
 public class BombTests : GameTest
 {
-    public BombTests()
-    {
-        // Statics a fresh game starts with, which other scenes' objects may have left set.
-        cannon.IsShout = xuli.isright = xuli.isleft = whale.isoutbom = START.cannonisattack = player.iswudi = false;
-        bomb.isborm = false;
-        explisionforce.sum = -1;
-    }
-
     static GameObject Ground(string tag = "ground") => Host.Box(tag, "ground", new Vector3(0, -1, 0), new Vector2(60, 1), tag);
 
     static GameObject Drop(Vector3 at, GameObject prefab = null)

@@ -6,16 +6,6 @@ using static EnemyScenes;
 
 public class EnemyTests : GameTest
 {
-    public EnemyTests()
-    {
-        START.isblue = false;
-        START.isdestory = false;
-        player.isscene1 = player.isscene2 = 0;
-        player.iswudi = player.ishudun = enemytip2.iswudi = false;
-        whale.isoutbom = false;
-        explisionforce.baldsum = -1;
-    }
-
     [Fact]
     public void BaldKicksARestingBombAway()
     {

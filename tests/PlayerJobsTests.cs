@@ -6,25 +6,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class PlayerJobsTests : GameTest, IDisposable
+public class PlayerJobsTests : GameTest
 {
-    public PlayerJobsTests() { Statics(); }
-    void IDisposable.Dispose() { Statics(); Engine.Reset(); }
-
-    // The game's statics outlive scenes (as in Unity); these tests set some, so they start and end clean.
-    static void Statics()
-    {
-        xuli.isxuli = xuli.isleft = xuli.isright = false;
-        xuli.throwforce = 6;
-        player.iswudi = player.isinwudi = player.ishudun = false;
-        spriterend.isrestart = walltrigger.issmall = spike.isblood = false;
-        START.isblue = START.isstar = START.isdynamic = START.isnodynamic = false;
-        START.isload = START.isload1 = START.isload2 = START.isload3 = START.isload4 = START.isload5 = START.isload6 = START.isload7 = false;
-        player.isscene1 = player.isscene2 = 0;
-        explisionforce.S = 1;
-        START.iscold = START.isspeed = START.istime = START.isrange = START.isreboom = START.isblood = START.isputtime = START.isprotect = false;
-        bomb.time = 5.75f; bombdestroy.t = 6f; explisionforce.radius = 2.5f; player.movespeed = 4f;
-    }
+    // A throw resets the charge to 6 (bomb.Start), so the charge starts there as after the first throw.
+    public PlayerJobsTests() { xuli.throwforce = 6; }
 
     /// <summary>A level: wide ground, the player standing on it; the scene's own extras are added by the caller.</summary>
     static player Level()
