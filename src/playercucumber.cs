@@ -556,7 +556,7 @@ public class playercucumber : MonoBehaviourPun
 			{
 			// Turns off the bomb's timer, explosion and destroy behaviours so a defused bomb stays
 			// harmless.
-			io.GetComponent<destory>().enabled = false;
+			io.GetComponent<bombdestroy>().enabled = false;
 			io.GetComponent<bomb>().enabled = false;
 			io.GetComponent<explisionforce>().enabled = false;
 			io.gameObject.GetComponent<bomb>().IsBorm = false;

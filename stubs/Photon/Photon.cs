@@ -1,7 +1,7 @@
 // Stand-in for Photon PUN 2 and its cloud server (Photon.Pun, Photon.Realtime, Photon.Chat,
 // ExitGames.Client.Photon): not Photon's code, a plain replacement that keeps the server in this
 // process. Connecting and joining answer on the next frame; Instantiate clones the prefab the host
-// registered under that name, owned by the local player.
+// registered under that name, owned by the local player; NewClient starts another client.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,6 +76,9 @@ namespace Photon.Pun
         public static GameObject InstantiateRemote(string prefabName, Vector3 position, Quaternion rotation, string nickName)
             => Spawn(prefabName, position, rotation, new Player { NickName = nickName });
 
+        /// <summary>The host's call: another client starts (a new local player, not connected); the server keeps its rooms.</summary>
+        public static void NewClient() { IsConnected = false; CurrentRoom = null; LocalPlayer = new Player(); }
+
         public static bool ConnectUsingSettings()
         {
             replies.Add(() => { IsConnected = true; Callback(c => c.OnConnectedToMaster()); });
@@ -112,9 +115,13 @@ namespace Photon.Pun
         {
             if (!prefabs.TryGetValue(prefabName, out GameObject prefab))
                 throw new ArgumentException("PhotonNetwork.Instantiate: no prefab named " + prefabName);
+            bool active = prefab.activeSelf;
+            prefab.SetActive(false); // the copy wakes only once its view has its owner, so Awake reads IsMine
             GameObject go = UnityEngine.Object.Instantiate(prefab, position, rotation);
+            prefab.SetActive(active);
             PhotonView view = go.GetComponent<PhotonView>();
             if (view != null) view.Owner = owner;
+            go.SetActive(active);
             return go;
         }
 
