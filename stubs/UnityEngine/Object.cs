@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.components)
-                    if (c is T t && !(c is Behaviour b && !b.enabled)) return t;
+                    if (c is T t) return t;
             }
             return null;
         }
