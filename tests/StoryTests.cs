@@ -10,6 +10,20 @@ using Xunit;
 public class StoryTests : GameTest
 {
     static GameObject Doll(Vector3 at) => Host.Make("player", at, typeof(Animator), typeof(SpriteRenderer));
+    static Transform Spot(float x) => Host.Make("spot", new Vector3(x, 0, 0)).transform;
+    static GameObject Door() => Host.Make("door", new Vector3(9, 0, 0), typeof(Animator));
+    static void Ground() => Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(40, 1), "ground");
+
+    /// <summary>The tutorials' player: a body that their scripts walk, tagged and layered as the player.</summary>
+    static GameObject Body(Vector3 at, params Type[] more)
+    {
+        GameObject go = Host.Make("player", at, new[] { typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer) }.Concat(more).ToArray());
+        go.tag = "player";
+        go.layer = LayerMask.NameToLayer("player");
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 1f);
+        go.GetComponent<Rigidbody2D>().gravityScale = 4;
+        return go;
+    }
 
     [Fact]
     public void G6_EndingShakesWaitsForTheCaptionThenTheFiveVanishAndThePlayerWalksOutFollowed()
@@ -102,5 +116,90 @@ public class StoryTests : GameTest
         CameraShake.isshakeCamera = false;
         Engine.Frame();
         Assert.True(cam.transform.position == at);
+    }
+
+    [Fact]
+    public void G7_EnemytipWalksThePlayerToTheEndOnceTheBlastedEnemyIsGone()
+    {
+        Ground();
+        GameObject pl = Doll(new Vector3(-6, 0, 0));
+        GameObject enemy = Host.Make("bald", new Vector3(4, 0, 0), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator));
+        enemy.tag = "bald";
+        enemy.layer = LayerMask.NameToLayer("Water");
+        GameObject point = Host.Child(enemy, "point", Vector3.zero).gameObject;
+        point.layer = LayerMask.NameToLayer("point");
+        point.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject door = Door();
+        Host.Make("checkenemy", Vector3.zero, typeof(checkenemy)).GetComponent<checkenemy>().door = door;
+        enemytip tip = Host.Make("tip", Vector3.zero, typeof(enemytip)).GetComponent<enemytip>();
+        (tip.enemy, tip.player, tip.end, tip.speed) = (enemy, pl, Spot(3), 3f);
+        EnemyScenes.Bomb(3, bomb.time - 0.5f);
+
+        Engine.Run(4.5f);
+        Assert.True(!enemy && checkenemy.isnone && door.GetComponent<Animator>().GetBool("open"));
+        Assert.Equal(-6f, pl.transform.position.x);
+        Engine.Run(5f);
+        Assert.InRange(pl.transform.position.x, 2.5f, 3f);
+        Assert.True(pl.GetComponent<Animator>().GetBool("idle") && !pl.GetComponent<Animator>().GetBool("run"));
+    }
+
+    [Fact]
+    public void G7_Enemytip1JumpsOntoTheTileDropsThroughItAndWalksToTheOpenDoor()
+    {
+        Ground();
+        GameObject tile = Host.Box("tile", "tile", new Vector3(4, 2, 0), new Vector2(3, 0.2f), "tile");
+        GameObject pl = Body(Vector3.zero, typeof(enemytip1));
+        enemytip1 tip = pl.GetComponent<enemytip1>();
+        (tip.player, tip.putend, tip.end, tip.door, tip.g1, tip.force, tip.t) = (pl, Spot(4), Spot(10), Door(), new[] { tile }, 1000f, 0.15f);
+        tip.checkpoint = Host.Child(pl, "checkpoint", new Vector3(0, -0.5f, 0)).gameObject;
+        Host.Fill(tip);
+
+        Engine.Run(6.5f);
+        Assert.True(pl.transform.position.y > 2.5f && tip.image2.activeSelf);
+        Engine.Run(3.5f);
+        Assert.True(pl.transform.position.y < 0.1f && tip.image1.activeSelf && pl.GetComponent<Collider2D>().enabled);
+        Assert.InRange(pl.transform.position.x, 3.5f, 4f);
+        Engine.Run(4f);
+        Assert.True(Vector2.Distance(pl.transform.position, tip.end.position) < 0.75f && tip.image3.activeSelf);
+        Assert.True(tip.door.GetComponent<Animator>().GetBool("open"));
+    }
+
+    [Fact]
+    public void G7_Enemytip2PlacesABombDiesRevivesInvulnerableAndWalksOutToTheEndCanvas()
+    {
+        Ground();
+        GameObject pl = Body(Vector3.zero);
+        enemytip2 tip = Host.Make("tip", Vector3.zero, typeof(enemytip2)).GetComponent<enemytip2>();
+        (tip.player, tip.Enemy, tip.bomb, tip.put, tip.end, tip.door, tip.speed) = (pl, Doll(new Vector3(-8, 0, 0)), Scenes.Bomb(), Spot(2), Spot(8), Door(), 3f);
+        Host.Fill(tip);
+        Func<bool> dead = () => pl.GetComponent<Animator>().GetBool("dead");
+
+        Engine.Run(6.5f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("on"));
+        EnemyScenes.RunUntil(dead, 7f);
+        Assert.InRange(pl.transform.position.x, 1.5f, 2f);
+        Engine.Run(2.1f);
+        Assert.True(!dead() && enemytip2.iswudi && tip.bar.activeSelf);
+        Engine.Run(4f);
+        Assert.True(!pl.activeSelf && tip.endcanvas.activeSelf && !tip.Enemy.activeSelf && tip.door.GetComponent<Animator>().GetBool("open"));
+        Assert.True(Vector2.Distance(pl.transform.position, tip.end.position) < 0.75f);
+    }
+
+    [Fact]
+    public void G7_Enemytip3ShowsPauseMenuAndSaveThenRunsToTheEnd()
+    {
+        GameObject pl = Doll(Vector3.zero);
+        enemytip3 tip = Host.Make("tip", Vector3.zero, typeof(enemytip3)).GetComponent<enemytip3>();
+        (tip.player, tip.end, tip.speed) = (pl, Spot(5), 3f);
+        Host.Fill(tip);
+        foreach (var (at, shown) in new[] { (1f, ""), (3f, "pause"), (8f, "pause pausemenu"), (10f, "pause pausemenu save"), (12.5f, "") })
+        {
+            Engine.Run(at - Time.time);
+            Assert.Equal(shown, string.Join(" ", new[] { tip.pause, tip.pausemenu, tip.save }.Where(g => g.activeSelf).Select(g => g.name)));
+        }
+        Assert.Equal(0f, pl.transform.position.x);
+        Engine.Run(5f);
+        Assert.Equal(5f, pl.transform.position.x, 2);
+        Assert.True(pl.GetComponent<Animator>().GetBool("idle") && !pl.GetComponent<Animator>().GetBool("run"));
     }
 }
