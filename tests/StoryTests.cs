@@ -4,11 +4,27 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class StoryTests : GameTest
 {
+    static GameObject Panel(MonoBehaviour s, string name) => (GameObject)s.GetType().GetField(name).GetValue(s);
+
+    /// <summary>Runs the scene to each time (from its start) and checks that just the named panels
+    /// (of all those the steps name) show then.</summary>
+    static void Panels(MonoBehaviour s, params (float at, string shown)[] steps)
+    {
+        string[] all = steps.SelectMany(x => x.shown.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Distinct().ToArray();
+        foreach (var (at, shown) in steps)
+        {
+            Engine.Run(at - Time.time);
+            Assert.Equal(at + ": " + string.Join(" ", all.Where(shown.Split(' ').Contains)), at + ": " + string.Join(" ", all.Where(n => Panel(s, n).activeSelf)));
+        }
+    }
+
+    static T Make<T>() where T : MonoBehaviour => Host.Make(typeof(T).Name, Vector3.zero, typeof(T)).GetComponent<T>();
+
     static GameObject Doll(Vector3 at) => Host.Make("player", at, typeof(Animator), typeof(SpriteRenderer));
     static Transform Spot(float x) => Host.Make("spot", new Vector3(x, 0, 0)).transform;
     static GameObject Door() => Host.Make("door", new Vector3(9, 0, 0), typeof(Animator));
@@ -35,20 +51,14 @@ public class StoryTests : GameTest
         size.Player = pl.transform;
         size.canvas1.SetActive(true);
         CAMERAFOLLOW follow = cam.GetComponent<CAMERAFOLLOW>();
-        follow.player = pl;
-        follow.Margin = new Vector2(1, 1);
-        follow.smoothing = new Vector2(5, 5);
-        follow.min = new Vector3(-20, 0);
-        follow._max = new Vector3(20, 20);
+        (follow.player, follow.Margin, follow.smoothing, follow.min, follow._max) = (pl, Vector2.one, new Vector2(5, 5), new Vector3(-20, 0), new Vector3(20, 20));
         follow.enabled = false;
         Host.Make("caption", Vector3.zero, typeof(font));
         disappear d = Host.Make("ending", Vector3.zero, typeof(disappear)).GetComponent<disappear>();
         GameObject[] five = new[] { "capatin", "bald", "cucumber", "whale", "guy" }.Select(n => Host.Make(n, Vector3.zero)).ToArray();
         (d.capatin, d.bald, d.cucumber, d.whale, d.guy) = (five[0], five[1], five[2], five[3], five[4]);
-        d.door = Host.Make("door", new Vector3(8, -3, 0), typeof(Animator));
+        (d.door, d.Player, d.end) = (Host.Make("door", new Vector3(8, -3, 0), typeof(Animator)), pl, Host.Make("end", new Vector3(10, -3, 0)));
         d.door.SetActive(false);
-        d.Player = pl;
-        d.end = Host.Make("end", new Vector3(10, -3, 0));
         Host.Fill(d);
         cam.GetComponent<camerasmall>().pointlight = d.pointlight;
 
@@ -131,7 +141,7 @@ public class StoryTests : GameTest
         point.AddComponent<BoxCollider2D>().isTrigger = true;
         GameObject door = Door();
         Host.Make("checkenemy", Vector3.zero, typeof(checkenemy)).GetComponent<checkenemy>().door = door;
-        enemytip tip = Host.Make("tip", Vector3.zero, typeof(enemytip)).GetComponent<enemytip>();
+        enemytip tip = Make<enemytip>();
         (tip.enemy, tip.player, tip.end, tip.speed) = (enemy, pl, Spot(3), 3f);
         EnemyScenes.Bomb(3, bomb.time - 0.5f);
 
@@ -169,7 +179,7 @@ public class StoryTests : GameTest
     {
         Ground();
         GameObject pl = Body(Vector3.zero);
-        enemytip2 tip = Host.Make("tip", Vector3.zero, typeof(enemytip2)).GetComponent<enemytip2>();
+        enemytip2 tip = Make<enemytip2>();
         (tip.player, tip.Enemy, tip.bomb, tip.put, tip.end, tip.door, tip.speed) = (pl, Doll(new Vector3(-8, 0, 0)), Scenes.Bomb(), Spot(2), Spot(8), Door(), 3f);
         Host.Fill(tip);
         Func<bool> dead = () => pl.GetComponent<Animator>().GetBool("dead");
@@ -189,17 +199,159 @@ public class StoryTests : GameTest
     public void G7_Enemytip3ShowsPauseMenuAndSaveThenRunsToTheEnd()
     {
         GameObject pl = Doll(Vector3.zero);
-        enemytip3 tip = Host.Make("tip", Vector3.zero, typeof(enemytip3)).GetComponent<enemytip3>();
+        enemytip3 tip = Make<enemytip3>();
         (tip.player, tip.end, tip.speed) = (pl, Spot(5), 3f);
         Host.Fill(tip);
-        foreach (var (at, shown) in new[] { (1f, ""), (3f, "pause"), (8f, "pause pausemenu"), (10f, "pause pausemenu save"), (12.5f, "") })
-        {
-            Engine.Run(at - Time.time);
-            Assert.Equal(shown, string.Join(" ", new[] { tip.pause, tip.pausemenu, tip.save }.Where(g => g.activeSelf).Select(g => g.name)));
-        }
+        Panels(tip, (1f, ""), (3f, "pause"), (8f, "pause pausemenu"), (10f, "pause pausemenu save"), (12.5f, ""));
         Assert.Equal(0f, pl.transform.position.x);
         Engine.Run(5f);
         Assert.Equal(5f, pl.transform.position.x, 2);
         Assert.True(pl.GetComponent<Animator>().GetBool("idle") && !pl.GetComponent<Animator>().GetBool("run"));
+    }
+
+    [Theory]
+    [InlineData(typeof(scene4display), typeof(START), "isblue", 3f)]
+    [InlineData(typeof(scene6display), typeof(START), "isstar", 3.5f)]
+    [InlineData(typeof(scene7display1), typeof(START), "isstar", 3.5f)]
+    [InlineData(typeof(boxdestoy), typeof(START), "isblue", 3f)]
+    [InlineData(typeof(csdoor), typeof(csdoor), "iscs", 5f)]
+    public void G8_CaptionShowsOnceForItsTimeWhenItsFlagIsSet(Type script, Type owner, string flag, float time)
+    {
+        MonoBehaviour s = Host.Fill((MonoBehaviour)Host.Make("caption", Vector3.zero, script).GetComponent(script));
+        Panels(s, (1f, ""));
+        owner.GetField(flag).SetValue(null, true);
+        Panels(s, (1.1f, "canvas"), (time + 0.9f, "canvas"), (time + 1.1f, ""), (time + 4f, ""));
+        Assert.True(script != typeof(boxdestoy) || boxdestoy.isdestroy);
+    }
+
+    [Fact]
+    public void G8_SdisplayShowsItsThirteenPanelsWithThePlayerHeldThenFadesAndOpensTheDoor()
+    {
+        sdisplay s = Make<sdisplay>();
+        (s.player, s.door, s.a, s.c) = (Scenes.Player(Vector3.zero).gameObject, Door(), Doll(Vector3.zero), Doll(Vector3.zero));
+        Host.Fill(s);
+        Panels(s, Enumerable.Range(0, 11).Select(i => (i * 4 + 2f, i == 0 ? "canvas" : "canvas" + i)).ToArray());
+        Assert.True(s.a.GetComponent<SpriteRenderer>().color.a > 0.9f && s.b.color.a > 0.9f && !s.player.GetComponent<player>().enabled);
+        Panels(s, (46f, "canvas11"));
+        Assert.True(s.door.GetComponent<Animator>().GetBool("open") && s.c.GetComponent<SpriteRenderer>().color.a < 0.5f);
+        Panels(s, (49f, "canvas12"), (51f, ""));
+        Assert.True(!s.door.GetComponent<Animator>().GetBool("open") && s.player.GetComponent<player>().enabled);
+    }
+
+    [Fact]
+    public void G8_Scene7displayShowsTheCompanionsPickTalkThenHoldsItAndTheAllClearTalk()
+    {
+        Ground();
+        Scenes.Player(new Vector3(-3, 0, 0));
+        GameObject blue = Host.Make("blue", Vector3.zero, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(Animator), typeof(cwmove));
+        blue.tag = "blue";
+        Host.Fill(blue.GetComponent<cwmove>());
+        scene7display s = Host.Fill(Make<scene7display>());
+        Panels(s, (1f, ""));
+        cwmove.isscene7pick = START.isconfirm = true;
+        Panels(s, (2f, "canvas"), (4f, "canvas1"), (7f, "canvas2"), (10f, "canvas3"), (13f, "canvas4"), (16f, ""));
+        Assert.True(scene7display.iscwtonew && !blue.GetComponent<cwmove>().enabled && blue.GetComponent<Animator>().GetFloat("speed") == 0);
+        checkenemy.isnone = START.isblue = true;
+        Panels(s, (17f, "canvas5"), (20f, "canvas6"), (23f, ""));
+    }
+
+    [Fact]
+    public void G8_Scene7display2TalksWithoutACompanionUntilCancelThenShowsTheRestAndLeavesWithOne()
+    {
+        Scenes.Menu();
+        scene7display2 s = Host.Fill(Make<scene7display2>());
+        Panels(s, (3f, "canvas"), (5f, "canvas1"), (8f, "canvas1"));
+        Object.FindObjectOfType<START>().cancel();
+        Panels(s, (9f, "canvas2"), (13f, "canvas3 image"), (16f, ""));
+        START.isblue = true;
+        Engine.Frame();
+        Assert.False(s.gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void G8_Scene7tipAsksOnceTheCompanionIsHeldAndAnswersNeedOrNoNeed(bool need)
+    {
+        START menu = Host.Fill(Make<START>());
+        scene7tip s = Host.Fill(Make<scene7tip>());
+        s.time = 2f;
+        Panels(s, (1f, ""));
+        scene7display.iscwtonew = true;
+        Panels(s, (1.5f, ""), (2.5f, "canvas"));
+        if (need)
+        {
+            menu.IsNeed();
+            Panels(s, (3f, "canvas1 canvas4"));
+            explisionforce.isblood = false; // the captain's first hit in this scene
+            Panels(s, (4f, "canvas3"), (7f, ""));
+            Assert.False(scene7display.iscwtonew);
+        }
+        else
+        {
+            menu.IsNoNeed();
+            Panels(s, (3f, "canvas2"), (7f, ""));
+        }
+    }
+
+    [Theory]
+    [InlineData(false, true, false, true)]
+    [InlineData(true, false, false, true)]
+    [InlineData(true, true, false, false)]
+    [InlineData(false, false, true, false)]
+    public void G8_DirecttipShowsWithoutTheChosenCompanionOrAnyCompanionUnlessTheCaptainHitsCount(bool cw, bool blue, bool personblood, bool shown)
+    {
+        (START.cw, START.isblue, capatin.ispersonblood) = (cw, blue, personblood);
+        directtip d = Host.Fill(Make<directtip>());
+        d.tip.SetActive(true);
+        Engine.Run(0.5f);
+        Assert.Equal(shown, d.tip.activeSelf);
+    }
+
+    [Fact]
+    public void G8_FontfadeAndCanvasfadeFadeInThenFadeOutClearTheAllClearAndCanvasfadeLoadsTheNextScene()
+    {
+        SceneManager.AddScene(5, "level", () => Host.Fill(Make<canvasfade>()));
+        SceneManager.AddScene(6, "next", () => { });
+        SceneManager.LoadScene(5);
+        Engine.Frame();
+        fontfade f = Host.Fill(Make<fontfade>());
+        canvasfade c = Object.FindObjectOfType<canvasfade>();
+        Engine.Run(0.5f);
+        Assert.InRange(c.black.color.a, 0.4f, 0.6f);
+        Assert.InRange(f.black.color.a, 0.7f, 0.8f);
+        Engine.Run(1.6f);
+        Assert.True(c.black.color.a <= 0 && f.black.color.a <= 0 && f.black.color.g == 0.4f);
+        checkenemy.isnone = true;
+        f.fadeout();
+        Engine.Run(1.5f);
+        Assert.True(checkenemy.isnone && f.black.color.a > 0.7f);
+        Engine.Run(0.6f);
+        Assert.False(checkenemy.isnone);
+        checkenemy.isnone = true;
+        c.fadeout();
+        Engine.Run(0.5f);
+        Assert.Equal("level", SceneManager.GetActiveScene().name);
+        Engine.Run(0.6f);
+        Assert.Equal("next", SceneManager.GetActiveScene().name);
+        Assert.False(checkenemy.isnone);
+    }
+
+    [Fact]
+    public void G8_HalloweenfadeinFadesTheTitleAfterAWaitThenShowsTheSlideAndTheDialogsInTurn()
+    {
+        Halloweenfadein h = Make<Halloweenfadein>();
+        h.dialog = new[] { Doll(Vector3.zero), Doll(Vector3.zero), Doll(Vector3.zero) };
+        foreach (GameObject d in h.dialog) d.SetActive(false);
+        Host.Fill(h).slideimage.SetActive(true);
+        Engine.Run(2.4f);
+        Assert.True(h.txt.color.a == 1 && h.ige.color.a == 1 && !h.slideimage.activeSelf);
+        Engine.Run(1.5f);
+        Assert.True(h.txt.color.a <= 0 && h.ige.color.a <= 0 && h.slideimage.activeSelf && h.slidetest.activeSelf);
+        Assert.Equal(new[] { true, false, false }, h.dialog.Select(d => d.activeSelf));
+        Engine.Run(3f);
+        Assert.Equal(new[] { true, true, false }, h.dialog.Select(d => d.activeSelf));
+        Engine.Run(3f);
+        Assert.All(h.dialog, d => Assert.True(d.activeSelf));
     }
 }
