@@ -1,6 +1,7 @@
 // Multiplayer jobs H1-H5: the online room (roomnet, mutiplyer), the character pick (START,
 // checkidentical, Gamemanage), the networked bald and cucumber and the NPC, in a level whose
-// ground lies under the spawn points, with the network prefabs registered as Resources holds them.
+// platform lies under the spawn points, over the ground, with the network prefabs registered as
+// Resources holds them.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -29,7 +30,8 @@ public class NetTests : GameTest
             ("left", Host.Child(go, "left", new Vector3(-0.6f, 0, 0))), ("right", Host.Child(go, "right", new Vector3(0.6f, 0, 0))),
             ("playername", Host.Child(go, "name", new Vector3(0, 1, 0)).gameObject.AddComponent<Text>()),
             ("txt", Host.Child(go, "txt", new Vector3(0, 1, 0)).gameObject.AddComponent<Text>()),
-            ("layerMask", (LayerMask)LayerMask.GetMask("ground", "tile")), ("gslay", (LayerMask)LayerMask.GetMask("tile")),
+            ("leftarm", Host.Child(go, "leftarm", new Vector3(-0.4f, 0.3f, 0))), ("rightarm", Host.Child(go, "rightarm", new Vector3(0.4f, 0.3f, 0))),
+            ("layerMask", (LayerMask)LayerMask.GetMask("ground", "tile")), ("gslay", (LayerMask)LayerMask.GetMask("ground")),
             ("radius", 0.3f), ("force", 600f), ("movespeed", 4f), ("t", 0.3f), ("blood", 5f), ("bomb", Scenes.Bomb()),
             ("g1", new GameObject[0]), ("gameobject1", new GameObject[0]) };
         foreach (var (field, value) in values)
@@ -39,10 +41,12 @@ public class NetTests : GameTest
         PhotonNetwork.AddPrefab(name, Engine.Prefab(go));
     }
 
-    /// <summary>The level: ground under the spawn points (its top at y -7.5) and the network prefabs.</summary>
+    /// <summary>The level: a tile platform under the spawn points (its top at y -7.5), the ground
+    /// below it (top at -13.5) and the network prefabs.</summary>
     static void Level()
     {
-        Host.Box("ground", "ground", new Vector3(0, -8, 0), new Vector2(40, 1), "ground");
+        Host.Box("platform", "tile", new Vector3(0, -8, 0), new Vector2(40, 1), "ground");
+        Host.Box("ground", "ground", new Vector3(0, -14, 0), new Vector2(40, 1), "ground");
         Character<playerbald>(BaldName, "bald");
         Character<playercucumber>(CucumberName, "cucumber");
         Character<npcmove>("NPC 2", "player");
@@ -73,6 +77,18 @@ public class NetTests : GameTest
     }
 
     static GameObject[] Spawned(string prefab) => Views().Select(v => v.gameObject).Where(g => g.name.StartsWith(prefab)).ToArray();
+
+    /// <summary>A drop just asked for: the character falls through the platform with its collider
+    /// off, then lands on the ground below.</summary>
+    static void Drops(MonoBehaviour me)
+    {
+        Engine.Run(0.1f);
+        Input.SetAxis("Vertical", 0);
+        Assert.False(me.GetComponent<Collider2D>().enabled);
+        Engine.Run(1.5f);
+        Assert.True(me.GetComponent<Collider2D>().enabled);
+        Assert.InRange(me.transform.position.y, -13.1f, -12.9f);
+    }
 
     [Theory]
     [InlineData(typeof(roomnet), "NPC 2", 0.25f, -4.25f)]
@@ -137,7 +153,7 @@ public class NetTests : GameTest
     }
 
     [Fact]
-    public void H3_TheNetworkedBaldShowsItsNameMovesJumpsPlacesAndKicksABomb_ARemoteCopyTakesNoInput()
+    public void H3_TheNetworkedBaldShowsItsNameMovesJumpsPlacesKicksGrabsAndThrowsABombAndDrops_ARemoteCopyTakesNoInput()
     {
         PhotonNetwork.NickName = "Ann";
         playerbald me = Join(typeof(mutiplyer)).GetComponent<playerbald>();
@@ -165,10 +181,20 @@ public class NetTests : GameTest
         me.pick();
         Assert.Equal("o", bomb.tag);
         Assert.Equal(new Vector2(10, 10), bomb.GetComponent<Rigidbody2D>().velocity);
+
+        GameObject held = Object.Instantiate(Scenes.Bomb(), me.transform.position + new Vector3(0.3f, -0.25f, 0), Quaternion.identity);
+        Engine.Frame();
+        me.pickbombtoarm();                          // the grab clip's events
+        Engine.Run(0.2f);
+        Assert.Equal(me.rightarm.position, held.transform.position);
+        me.throwball();
+        Assert.Equal(new Vector2(10, 10), held.GetComponent<Rigidbody2D>().velocity);
+        Input.SetAxis("Vertical", -1);
+        Drops(me);
     }
 
     [Fact]
-    public void H4_TheNetworkedCucumberMovesJumpsAndPutsABombOut()
+    public void H4_TheNetworkedCucumberMovesJumpsPutsOutAndRemovesABombAndDrops()
     {
         START.iscucu = true;
         Ready().readyplay();
@@ -185,10 +211,18 @@ public class NetTests : GameTest
         Engine.Run(1.5f);
 
         GameObject bomb = Object.Instantiate(Scenes.Bomb(), me.transform.position + new Vector3(0.3f, -0.25f, 0), Quaternion.identity);
+        Host.Make("buttonuse", Vector3.zero, typeof(buttonuse)).GetComponent<buttonuse>().checkattack();
         Engine.Frame();
+        Assert.True(playercucumber.ani.GetBool("playerpick"));
+        playercucumber.ani.Play("playerpick");       // the pick clip and its events
         me.pickbomb();
         Assert.Equal("off", bomb.tag);
         Assert.False(bomb.GetComponent<bomb>().enabled || bomb.GetComponent<explisionforce>().enabled || bomb.GetComponent<bombdestroy>().enabled);
+        me.destroybomb();
+        Engine.Frame();
+        Assert.True(bomb == null);
+        me.checkdown();
+        Drops(me);
     }
 
     [Fact]
