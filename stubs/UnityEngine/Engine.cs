@@ -113,19 +113,20 @@ namespace UnityEngine
         }
 
         static IEnumerable<Transform> Tree(Transform t) => new[] { t }.Concat(t.children.ToList().SelectMany(Tree));
+        // the object and those below it that follow its activity (not below an inactive child)
+        static IEnumerable<Transform> ActiveTree(Transform t)
+            => new[] { t }.Concat(t.children.Where(c => c.gameObject.activeSelf).ToList().SelectMany(ActiveTree));
 
         internal static void ActiveChanged(GameObject go, bool wasActive)
         {
             bool now = go.activeInHierarchy;
             if (go.prefab || wasActive == now) return;
-            foreach (Transform t in Tree(go.transform))
+            foreach (Transform t in ActiveTree(go.transform))
             {
-                if (!t.gameObject.activeSelf && t != go.transform) continue;
                 foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (now)
                     {
-                        if (!t.gameObject.activeInHierarchy) continue;
                         if (!mb.awoken) Wake(mb);
                         else if (mb.enabled) Send(mb, "OnEnable");
                     }
