@@ -31,7 +31,6 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static float fixedAccum;
         internal static bool inFixed;
-        internal static int building;
 
 
         internal static IEnumerable<GameObject> Live() => all.Where(g => !g.destroyed).ToList();
@@ -248,7 +247,7 @@ namespace UnityEngine
         }
 
         // ---------- instantiate ----------
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject src = GameObjectOf(original);
             if (src == null) throw new ArgumentException("Instantiate: the object is null");
@@ -256,9 +255,8 @@ namespace UnityEngine
             GameObject copy = CloneTree(src, map);
             foreach (Component c in map.Values.OfType<Component>()) Remap(c, map);
             copy.name = src.name + "(Clone)";
-            copy.prefab = false;
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (Transform t in Tree(copy.transform)) all.Add(t.gameObject);
             foreach (Transform t in Tree(copy.transform))
                 foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToList())
@@ -367,9 +365,7 @@ namespace UnityEngine
 
         internal static void Build(Action build)
         {
-            building++;
-            try { build?.Invoke(); }
-            finally { building--; }
+            build?.Invoke();
             FlushAwake();
         }
 
@@ -378,7 +374,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in all.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             all.Clear(); pendingAwake.Clear(); doomed.Clear(); invokes.Clear();
-            fixedAccum = 0; building = 0;
+            fixedAccum = 0;
             Time.Reset();
             Input.Reset();
             PlayerPrefs.DeleteAll();
