@@ -192,8 +192,6 @@ public class MenuJobsTests : GameTest
     [Fact]
     public void LoadWithoutASaveRestoresNothingButStillGoesOn()
     {
-        player.isscene2 = player.isscene3 = player.isscene4 = 0;
-        START.isload = false;
         Empty(3, "select");
         Open<gamesave>(2, "START", MenuWithLoad).load();
         Engine.Frame();
