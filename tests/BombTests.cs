@@ -50,6 +50,9 @@ public class BombTests : GameTest
         Assert.True(b);
         Engine.Run(bombdestroy.t - bomb.time);
         Assert.False(b);
+        Engine.Run(3f); // friction on the ground brings the shoved bald to rest
+        Assert.Equal(0, bald.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.InRange(bald.transform.position.x, -30, -1.5f);
     }
 
     [Fact]

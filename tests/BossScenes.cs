@@ -68,7 +68,7 @@ public static class BossScenes
             ("RightGround", 0.5f, -0.5f), ("checkpoint", 0f, 0.5f), ("left", -0.5f, 0.5f), ("right", 0.5f, 0.5f) })
             Host.Set(b, n, Host.Child(go, n, new Vector3(x, y, 0)));
         foreach (var (n, v) in new[] { ("CurrentSpeed", 3f), ("radius", 1.2f), ("itemradius", 1f), ("distance", 3f), ("checkradius", 2f), ("force", 5f),
-            ("groundradius", 0.1f), ("forcex", 10f), ("forcey", 500f), ("jumpdistance", 2f), ("attackdistance", 1.2f), ("anglex", 200f) })
+            ("groundradius", 0.1f), ("forcex", 40f), ("forcey", 500f), ("jumpdistance", 2f), ("attackdistance", 1.2f), ("anglex", 200f) })
             Host.Set(b, n, v);
         Host.Set(b, "throwdir", new Vector2(6, 4));
         Host.Set(b, "tilelaymask", (LayerMask)LayerMask.GetMask("ground", "tile"));

@@ -253,7 +253,7 @@ public class LevelTests : GameTest
     {
         win w = null;
         Load(5, p => { w = Win(); w.Player = p.gameObject; });
-        Engine.Run(4);
+        Engine.Run(3.9f);
         Assert.True(w.canvas.activeSelf);
         Assert.Equal(-2, w.a.transform.position.x, 0.01f);
         Assert.Equal(0, w.a.GetComponent<Animator>().GetFloat("speed"));

@@ -15,12 +15,11 @@ public class MenuJobsTests : GameTest
 
     static void Empty(int index, string name) => SceneManager.AddScene(index, name, () => { });
 
-    /// <summary>Adds a scene, loads it and runs a frame past the load, so its scripts have started.</summary>
+    /// <summary>Adds a scene, loads it and runs its first frame, so its scripts have started.</summary>
     static T Open<T>(int index, string name, Action build) where T : Object
     {
         SceneManager.AddScene(index, name, build);
         SceneManager.LoadScene(name);
-        Engine.Frame();
         Engine.Frame();
         return Object.FindObjectOfType<T>();
     }

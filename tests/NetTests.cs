@@ -58,21 +58,24 @@ public class NetTests : GameTest
     {
         SceneManager.AddScene(6, "net", () => { Level(); Host.Make(net.Name, Vector3.zero, net); });
         SceneManager.LoadScene("net");
-        Engine.Run((1 + frames) / 60f);
+        Engine.Run(frames / 60f);
         return Mine();
     }
 
     static PhotonView[] Views() => new[] { "bald", "cucumber", "player" }.SelectMany(GameObject.FindGameObjectsWithTag).Select(g => g.GetComponent<PhotonView>()).ToArray();
     static GameObject Mine() => Views().FirstOrDefault(v => v.IsMine)?.gameObject;
 
-    /// <summary>The ready scene: the level, checkidentical, and Gamemanage with its ready panel showing.</summary>
+    /// <summary>The ready scene: the level, checkidentical, and Gamemanage with its ready panel
+    /// showing, once roomnet has joined the room (PUN spawns only inside one).</summary>
     static Gamemanage Ready()
     {
         Level();
+        Host.Make("roomnet", Vector3.zero, typeof(roomnet));
         Host.Make("checkidentical", Vector3.zero, typeof(checkidentical));
         Gamemanage g = Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>());
         g.ready.SetActive(true);
-        Engine.Frame();
+        Engine.Run(3 / 60f);
+        Assert.NotNull(PhotonNetwork.CurrentRoom);
         return g;
     }
 
@@ -118,6 +121,16 @@ public class NetTests : GameTest
         PhotonNetwork.NewClient();
         Assert.Null(Join(typeof(mutiplyer), 10));
         Assert.Null(PhotonNetwork.CurrentRoom);
+    }
+
+    [Fact]
+    public void RoomRule_NothingIsSpawnedOutsideARoom()
+    {
+        Level();
+        START.isbald = true;
+        Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>()).readyplay();
+        Engine.Frame();
+        Assert.Empty(Spawned(BaldName));
     }
 
     [Fact]

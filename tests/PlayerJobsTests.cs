@@ -151,6 +151,19 @@ public class PlayerJobsTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Assert.False(lives[0].activeSelf || lives[1].activeSelf);
     }
+    [Fact]
+    public void RestartAfterTheThirdHitReloadsTheLevelWithTimeRunning()
+    {
+        player p = Load(9, () => Host.Fill(Host.Make("restart", Vector3.zero, typeof(restartbutton)).GetComponent<restartbutton>()));
+        explisionforce.sum = 1;
+        p.checkattack();
+        Engine.Run(bomb.time + 2.1f);
+        Assert.Equal(0, Time.timeScale);
+        UnityEngine.Object.FindObjectOfType<restartbutton>().restart();
+        Engine.Run(0.5f);
+        Assert.Equal(new[] { "9:level9", "9:level9" }, SceneManager.loaded);
+        Assert.Equal(1, Time.timeScale);
+    }
     /// <summary>A skill level: the player with its skills' cooldowns, the START canvas of the skill buttons.</summary>
     static player SkillLevel(int index, Action extras = null) => Load(index, () =>
     {

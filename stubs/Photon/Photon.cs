@@ -1,7 +1,7 @@
 // Stand-in for Photon PUN 2 and its cloud server (Photon.Pun, Photon.Realtime, Photon.Chat,
 // ExitGames.Client.Photon): not Photon's code, a plain replacement that keeps the server in this
-// process. Connecting and joining answer on the next frame; Instantiate clones the prefab the host
-// registered under that name, owned by the local player; NewClient starts another client.
+// process. Connecting and joining answer on the next frame; Instantiate, in a room only, clones the
+// prefab the host registered under that name, owned by the local player; NewClient starts another client.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,8 +108,12 @@ namespace Photon.Pun
             return true;
         }
 
+        /// <summary>Refused (an error, and null) while the client is in no room, as PUN does.</summary>
         public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group = 0, object[] data = null)
-            => Spawn(prefabName, position, rotation, LocalPlayer);
+        {
+            if (CurrentRoom == null) { Console.Error.WriteLine("PhotonNetwork.Instantiate: " + prefabName + " can't be instantiated outside a room"); return null; }
+            return Spawn(prefabName, position, rotation, LocalPlayer);
+        }
 
         static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, Player owner)
         {

@@ -314,10 +314,11 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Runs one frame: Awake of new objects, Start, fixed steps, Update, coroutines,
+        /// <summary>Runs one frame: a scene load asked between frames, Awake of new objects, Start, fixed steps, Update, coroutines,
         /// LateUpdate, then destroys and scene loads.</summary>
         public static void Frame(float dt = 1f / 60f)
         {
+            SceneManagement.SceneManager.LoadPending(); // a load the host asked for between frames
             FlushAwake();
             Photon.Pun.PhotonNetwork.Tick();
             float scaled = dt * Time.timeScale;
@@ -373,7 +374,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in all.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-            all.Clear(); pendingAwake.Clear(); doomed.Clear(); invokes.Clear();
+            all.Clear(); pendingAwake.Clear(); doomed.Clear(); invokes.Clear(); reported.Clear();
             fixedAccum = 0;
             Time.Reset();
             Input.Reset();

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's 2D physics: not Unity's code, a plain replacement. Box and circle
 // colliders, rigid bodies with gravity and forces, queries from the colliders' shapes, the push-out
 // of dynamic bodies from solid colliders that have no Rigidbody2D, and the trigger and collision
-// messages. No friction, bounce or rotation.
+// messages. A body resting on a solid collider slows sideways with friction 0.4; no bounce or rotation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,7 +98,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
-        const float Touch = 0.01f;
+        const float Touch = 0.01f, Friction = 0.4f;
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
@@ -222,6 +222,8 @@ namespace UnityEngine
             var all = Engine.LiveComponents<Collider2D>().Where(c => c.enabled).ToList();
             var solidStatic = all.Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
             foreach (Rigidbody2D rb in bodies.Where(b => b.bodyType == RigidbodyType2D.Dynamic))
+            {
+                bool resting = false;
                 foreach (Collider2D c in rb.GetComponentsOnObject())
                     foreach (Collider2D s in solidStatic)
                     {
@@ -229,7 +231,12 @@ namespace UnityEngine
                         rb.transform.position += (Vector3)push;
                         if (rb.velocity.x * push.x < 0) rb.velocity = new Vector2(0, rb.velocity.y);
                         if (rb.velocity.y * push.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
+                        resting |= push.y > 0;
                     }
+                // friction 0.4 (Unity's default 2D material) against the body's weight, never past zero
+                float vx = rb.velocity.x, left = Mathf.Max(0, Mathf.Abs(vx) - Friction * -gravity.y * rb.gravityScale * dt);
+                if (resting) rb.velocity = new Vector2(vx < 0 ? -left : left, rb.velocity.y);
+            }
             Contacts(all);
         }
 
