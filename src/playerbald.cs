@@ -15,7 +15,7 @@ public class playerbald : MonoBehaviourPun
     private FixedJoystick joystick;
     public string movestring = "Horizontal";
     private SpriteRenderer sp;
-    public static Animator ani;
+    public Animator ani;
     /// <summary>
     /// Static fields here are shared by every instance of this class, so all player objects in the
     /// scene read and write the same movement, death and invincibility flags.
@@ -572,14 +572,14 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         
         foreach (Collider2D c in col1)
         {
-            if (sp.flipX == true)
+            if (transform.localScale.x > 0)
             {
                 c.GetComponent<Rigidbody2D>().gravityScale = 1;
                 c.GetComponent<Rigidbody2D>().velocity = new Vector2((-transform.right * 10 + transform.up * 10).x, (-transform.right * 10 + transform.up * 10).y);
                 c.gameObject.tag = "o";
                 ani.SetBool("playerpick", false);
             }
-            if (sp.flipX == false)
+            if (transform.localScale.x < 0)
             { 
                 c.GetComponent<Rigidbody2D>().gravityScale = 1;
             c.GetComponent<Rigidbody2D>().velocity = new Vector2((transform.right * 10 + transform.up * 10).x, (transform.right * 10 + transform.up * 10).y);
@@ -633,14 +633,14 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
             foreach (Collider2D col in col1)
             {
 
-                if (sp.flipX == true)
+                if (transform.localScale.x > 0)
                 {
                     col.GetComponent<Collider2D>().enabled = true;
                     col.GetComponent<Rigidbody2D>().gravityScale = 1;
                     col.GetComponent<Rigidbody2D>().velocity = new Vector2((-transform.right * 10 + transform.up * 10).x, (-transform.right * 10 + transform.up * 10).y);
 
                 }
-                if (sp.flipX == false)
+                if (transform.localScale.x < 0)
                 {
                     col.GetComponent<Collider2D>().enabled = true;
                     col.GetComponent<Rigidbody2D>().gravityScale = 1;

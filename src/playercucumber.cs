@@ -14,11 +14,7 @@ public class playercucumber : MonoBehaviourPun
     FixedJoystick joy;
 	 FixedJoystick joystick;
 	 SpriteRenderer sp;
-	 /// <summary>
-	 /// Static, so every playercucumber shares it. The most recent Start wins, and with several
-	 /// players in a room the other code may drive another player's animator.
-	 /// </summary>
-	 public static Animator ani;
+	 public Animator ani;
 	 Collider2D col;
 	 Rigidbody2D rig;
 	[SerializeField]	private float force;
@@ -320,7 +316,7 @@ public class playercucumber : MonoBehaviourPun
 	ani.SetFloat("speed",Mathf.Abs(move));   
 	if(move <0){
 	 transform.Translate(Vector3.right * move* 4  * Time.deltaTime);
-	 // Facing flips through localScale, while the attack direction elsewhere reads sp.flipX.
+	 // Facing flips through localScale, which pick() also reads for the kick direction.
 	 transform.localScale = new Vector3(-1,1,1);
 	}else{
 	 transform.Translate(Vector3.right * move* 4  * Time.deltaTime);
@@ -524,7 +520,7 @@ public class playercucumber : MonoBehaviourPun
 		Collider2D[] hitcolliders = Physics2D.OverlapCircleAll(checkpoint.position, 0.5f,LayerMask.GetMask("enemy"));
 		foreach (var io in hitcolliders)
 		{
-			if(sp.flipX == true)
+			if(transform.localScale.x < 0)
 			{
 			io.GetComponent<Rigidbody2D>().gravityScale = 1f;
 			// Grabbed enemies are launched in the facing direction at (±10, 10) and retagged "o".
@@ -532,7 +528,7 @@ public class playercucumber : MonoBehaviourPun
 			io.gameObject.tag = "o"; 
 			ani.SetBool("playerpick",false);
 			}
-			if(sp.flipX == false){
+			if(transform.localScale.x > 0){
 			io.GetComponent<Rigidbody2D>().gravityScale = 1f;
 			io.GetComponent<Rigidbody2D>().velocity = transform.right * 10 + transform.up * 10;
 			io.gameObject.tag = "o";

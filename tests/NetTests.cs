@@ -78,6 +78,16 @@ public class NetTests : GameTest
 
     static GameObject[] Spawned(string prefab) => Views().Select(v => v.gameObject).Where(g => g.name.StartsWith(prefab)).ToArray();
 
+    /// <summary>In the room: this client's bald (mutiplyer) and its cucumber (Gamemanage's pick), both started.</summary>
+    static (playerbald, playercucumber) BaldAndCucumber()
+    {
+        playerbald bald = Join(typeof(mutiplyer)).GetComponent<playerbald>();
+        START.iscucu = true;
+        Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>()).readyplay();
+        Engine.Frame();
+        return (bald, Spawned(CucumberName).Single().GetComponent<playercucumber>());
+    }
+
     /// <summary>A drop just asked for: the character falls through the platform with its collider
     /// off, then lands on the ground below.</summary>
     static void Drops(MonoBehaviour me)
@@ -213,8 +223,8 @@ public class NetTests : GameTest
         GameObject bomb = Object.Instantiate(Scenes.Bomb(), me.transform.position + new Vector3(0.3f, -0.25f, 0), Quaternion.identity);
         Host.Make("buttonuse", Vector3.zero, typeof(buttonuse)).GetComponent<buttonuse>().checkattack();
         Engine.Frame();
-        Assert.True(playercucumber.ani.GetBool("playerpick"));
-        playercucumber.ani.Play("playerpick");       // the pick clip and its events
+        Assert.True(me.ani.GetBool("playerpick"));
+        me.ani.Play("playerpick");                   // the pick clip and its events
         me.pickbomb();
         Assert.Equal("off", bomb.tag);
         Assert.False(bomb.GetComponent<bomb>().enabled || bomb.GetComponent<explisionforce>().enabled || bomb.GetComponent<bombdestroy>().enabled);
@@ -241,5 +251,32 @@ public class NetTests : GameTest
         button.checkjump();
         Engine.Run(0.2f);
         Assert.True(me.transform.position.y > start.y + 0.5f);
+    }
+
+    [Fact]
+    public void TwoPlayers_EachCharacterDrivesItsOwnAnimator_NotTheOtherPlayersCopy()
+    {
+        var (bald, cucumber) = BaldAndCucumber();
+        Animator[] bobs = new[] { BaldName, CucumberName }.Select(n => PhotonNetwork.InstantiateRemote(n, new Vector3(-3, -6.95f, 0), Quaternion.identity, "Bob").GetComponent<Animator>()).ToArray();
+        Engine.Frame();
+        Input.SetAxis("Horizontal", 1);
+        Engine.Run(0.2f);
+        Assert.Equal((4f, 1f), (bald.GetComponent<Animator>().GetFloat("speed"), cucumber.GetComponent<Animator>().GetFloat("speed")));
+        Assert.All(bobs, a => Assert.Equal(0f, a.GetFloat("speed")));
+    }
+
+    [Fact]
+    public void FacingLeft_TheKickAndTheThrowSendTheBombLeft()
+    {
+        var (bald, cucumber) = BaldAndCucumber();
+        Input.SetAxis("Horizontal", -1);
+        Rigidbody2D[] bombs = new MonoBehaviour[] { bald, cucumber }.Select(p => Object.Instantiate(Scenes.Bomb(), p.transform.position + new Vector3(0, -0.25f, 0), Quaternion.identity).GetComponent<Rigidbody2D>()).ToArray();
+        Engine.Frame();
+        bald.pick();                                 // the kick clip's event
+        Assert.Equal(new Vector2(-10, 10), bombs[0].velocity);
+        bald.throwball();                            // the throw clip's event
+        Assert.Equal(new Vector2(-10, 10), bombs[0].velocity);
+        cucumber.pick();
+        Assert.Equal(new Vector2(-10, 10), bombs[1].velocity);
     }
 }
