@@ -78,7 +78,7 @@ public class bomb :  MonoBehaviour
 
         }
         // These launch checks read static flags that every bomb shares, so any bomb spawned while
-        // a flag is set gets that impulse too.
+        // a flag is set gets that impulse too. The whale's flag is taken back by the bomb it spat.
         if(cannon.IsShout)//如果炮在射炮弹
         {
             rig.AddForce(new Vector2(1 * Force,0), ForceMode2D.Impulse);
@@ -92,6 +92,7 @@ public class bomb :  MonoBehaviour
         {
             rig.AddForce(new Vector2(-1 , 1) * 10, ForceMode2D.Impulse); 
         }
+        whale.isoutbom=false;
         
     }
 

@@ -33,6 +33,7 @@ public class cwmove : MonoBehaviour
     public float time;
      public float cur;
     public float curr;
+    float cura;
     bool iscanjump;
     public Transform a;
     public Transform b;
@@ -113,17 +114,15 @@ public class cwmove : MonoBehaviour
     {
         if (Mathf.Abs(transform.position.x - a.transform.position.x) < 1.5f)
         {
-            // cur is also advanced by scene7pick every physics step, so this wait can finish
-            // earlier than 5 seconds.
-            cur += Time.deltaTime;
-            if (cur >= 5)
+            cura += Time.deltaTime;
+            if (cura >= 5)
             {
                 canvas1.SetActive(true);
                 Debug.Log("hello");
             }
                 
         }
-        else { canvas1.SetActive(false);cur = 0; }
+        else { canvas1.SetActive(false);cura = 0; }
     }
     void checkchange1()
     {

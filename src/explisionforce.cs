@@ -61,12 +61,12 @@ public class explisionforce : MonoBehaviour
     {
 
 
-        // Needs both the shared static and this bomb's own IsBorm. Clearing the static stops other
-        // bombs from exploding until it is set again.
-        if (bomb.isborm&&gameObject.GetComponent<bomb>().IsBorm)
+        // Needs this bomb's own fuse ended ("borm" on its animator) and its own IsBorm, and clears
+        // IsBorm, so each bomb explodes once, when its own fuse ends.
+        if (ani.GetBool("borm")&&gameObject.GetComponent<bomb>().IsBorm)
         {
              Explosion();
-                bomb.isborm = false;
+                gameObject.GetComponent<bomb>().IsBorm = false;
             
 
         }

@@ -14,9 +14,9 @@ public class save : MonoBehaviour
     void Update()
     {
         Debug.Log(gamesave.isclick);
-        // While gamesave.isclick stays true, a new 1.5 s coroutine starts every frame. The notice
-        // hides 1.5 s after the last one starts.
+        // Each save sets gamesave.isclick; it is taken back here, so each save shows the notice once.
         if(gamesave.isclick){
+            gamesave.isclick = false;
             StartCoroutine(delay());
         }
     }

@@ -94,8 +94,8 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 
 
 
-        // Facing follows the player's flipX. Unflipped throws from the right spawn point and
-        // flipped from the left.
+        // The player faces left by turning (eulerAngles y 180), not by flipX, so the right spawn
+        // point turns with it and stays in front; the throw side follows the turn.
         if (!isxuli && (Player.GetComponent<SpriteRenderer>().flipX == false))
         {
             if (bar.activeSelf)
@@ -109,8 +109,8 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
             Player.GetComponent<player>().StartCoroutine("bo");
            // isleft and isright record the side of the last release, and exactly one of them is
            // true.
-           isleft = false;
-            isright = true;
+           isleft = Player.transform.eulerAngles != new Vector3(0, 0, 0);
+            isright = !isleft;
             
             // Both release branches run every frame while the button is up, keeping the bar hidden
             // and not full.

@@ -71,6 +71,19 @@ public class BombTests : GameTest
     }
 
     [Fact]
+    public void BombsWhoseFusesEndCloseTogetherEachExplodeOnce()
+    {
+        Ground();
+        GameObject near = Body("bald", new Vector3(-1, 0, 0)), beside = Body("bald", new Vector3(9, 0, 0));
+        Drop(Vector3.zero);
+        Drop(new Vector3(10, 0, 0)).GetComponent<bomb>().t = -0.1f;
+        float bald0 = explisionforce.baldsum;
+        Engine.Run(bomb.time + 0.2f);
+        Assert.Equal(bald0 + 2, explisionforce.baldsum);
+        Assert.True(near.GetComponent<Animator>().GetBool("dead") && beside.GetComponent<Animator>().GetBool("dead"));
+    }
+
+    [Fact]
     public void BombSensesStairsAndTilesAndRisesThroughUiPlatforms()
     {
         Ground("stair");

@@ -116,6 +116,17 @@ public class CompanionTests : GameTest
         Assert.False(cw.canvas1.activeSelf);
     }
 
+    [Fact]
+    public void F1_InBuild15TheStayNearMarkAIsTimedOnItsOwn()
+    {
+        cwmove cw = null;
+        Level(15, 4, () => { cw = Companion("blue", new Vector3(5, 0, 0)); cw.a = Mark("a", 5, 0); cw.b = Mark("b", -10, 0); });
+        Engine.Run(4.5f);
+        Assert.False(cw.canvas1.activeSelf);
+        Engine.Run(0.6f);
+        Assert.True(cw.canvas1.activeSelf);
+    }
+
     /// <summary>The chase scripts' probes: feet (point), its corners (point1, point2), and the two spots where
     /// the scene counts the ally as stuck (point3, point4), far off here.</summary>
     static void Probes(MonoBehaviour s)

@@ -99,6 +99,18 @@ public class EnemyTests : GameTest
         whale.isoutbom = false;
     }
 
+    [Fact]
+    public void AfterTheWhaleSpitsABombThePlayersOwnBombLiesStill()
+    {
+        var wh = (whale)Load("whale");
+        wh.outbombanimation();
+        Engine.Frame();
+        Object.FindObjectOfType<player>().checkattack();
+        Engine.Run(0.3f);
+        GameObject mine = GameObject.FindGameObjectsWithTag("on").Single(g => g.transform.position.x < -4);
+        Assert.Equal(Vector2.zero, mine.GetComponent<Rigidbody2D>().velocity);
+    }
+
     [Theory]
     [InlineData("bald")]
     [InlineData("cucumber")]

@@ -169,6 +169,22 @@ public class MenuJobsTests : GameTest
     }
 
     [Fact]
+    public void EachSaveShowsTheNoticeForASecondAndAHalfAndNothingElseDoes()
+    {
+        gamesave g = Open<gamesave>(5, "level", SaveLevel);
+        g.save1();
+        Engine.Run(2f);
+        g.save1();
+        Engine.Run(1.4f);
+        Assert.True(g.savecanvas.activeSelf);
+        Engine.Run(0.2f);
+        Assert.False(g.savecanvas.activeSelf);
+        g = Open<gamesave>(6, "level6", SaveLevel);
+        Engine.Run(1f);
+        Assert.False(g.savecanvas.activeSelf);
+    }
+
+    [Fact]
     public void LoadRestoresASavedRunAndTheLevelSelectOpensWhatItReached()
     {
         START.isblue = true;

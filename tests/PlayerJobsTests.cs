@@ -90,6 +90,24 @@ public class PlayerJobsTests : GameTest
         Assert.Equal(14, longThrow.v);
         Assert.True(longThrow.x > shortThrow.x + 1);
     }
+
+    [Fact]
+    public void XuliThrowsInFrontToTheSideThePlayerFaces()
+    {
+        xuli x = Thrower(0);
+        Input.SetAxis("Horizontal", -1);
+        Engine.Run(0.1f);
+        Input.SetAxis("Horizontal", 0);
+        x.OnPointerDown(null);
+        Engine.Run(1f);
+        x.OnPointerUp(null);
+        Engine.Frame();
+        Engine.Frame();
+        GameObject b = Bombs().Single();
+        Assert.True(b.transform.position.x < x.Player.transform.position.x);
+        Assert.Equal(-10, b.GetComponent<Rigidbody2D>().velocity.x, 0);
+    }
+
     /// <summary>A shot (bullet or ball) in flight toward the player from x, fired by its turret (tag "head" or "pink").</summary>
     static GameObject Shot(Type kind, string turret, float x)
     {
