@@ -96,7 +96,6 @@ public class EnemyTests : GameTest
         Engine.Run(0.2f);
         GameObject spat = GameObject.FindGameObjectsWithTag("on").Single();
         Assert.True(spat.transform.position.x > wh.shoot1.position.x && spat.GetComponent<Rigidbody2D>().velocity.x > 0);
-        whale.isoutbom = false;
     }
 
     [Fact]
