@@ -233,9 +233,11 @@ namespace UnityEngine
                         if (rb.velocity.y * push.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
                         resting |= push.y > 0;
                     }
-                // friction 0.4 (Unity's default 2D material) against the body's weight, never past zero
-                float vx = rb.velocity.x, left = Mathf.Max(0, Mathf.Abs(vx) - Friction * -gravity.y * rb.gravityScale * dt);
-                if (resting) rb.velocity = new Vector2(vx < 0 ? -left : left, rb.velocity.y);
+                if (resting) // friction 0.4 (Unity's default 2D material) against the body's weight, never past zero
+                {
+                    float vx = rb.velocity.x, left = Mathf.Max(0, Mathf.Abs(vx) - Friction * -gravity.y * rb.gravityScale * dt);
+                    rb.velocity = new Vector2(vx < 0 ? -left : left, rb.velocity.y);
+                }
             }
             Contacts(all);
         }
