@@ -81,6 +81,16 @@ public static class EnemyScenes
     /// <summary>The host calls an animation event on the enemy, as its clip would.</summary>
     public static void Event(MonoBehaviour e, string method) => e.GetType().GetMethod(method).Invoke(e, null);
 
+    /// <summary>Runs until the enemy's Animator sets the parameter, then plays the state of that name
+    /// and calls the clip's event, as the controller and the clip would.</summary>
+    public static void Plays(MonoBehaviour e, string state, string method)
+    {
+        Animator a = e.GetComponent<Animator>();
+        RunUntil(() => a.GetBool(state), a: a);
+        a.Play(state);
+        Event(e, method);
+    }
+
     /// <summary>Runs frames until done, playing the enemy's controller (if given): "run" while its
     /// "speed" is up, "idle" again once it drops.</summary>
     public static void RunUntil(Func<bool> done, float max = 3f, Animator a = null)

@@ -11,10 +11,7 @@ public class EnemyTests : GameTest
     {
         MonoBehaviour bald = Load("bald");
         GameObject b = Bomb(3f);
-        Animator ani = bald.GetComponent<Animator>();
-        RunUntil(() => ani.GetBool("pick"), a: ani);
-        ani.Play("pick");
-        Event(bald, "pick");
+        Plays(bald, "pick", "pick");
         Engine.Run(0.5f);
         Assert.Equal("o", b.tag);
         Assert.True(b.transform.position.x > 4f);
@@ -25,10 +22,7 @@ public class EnemyTests : GameTest
     {
         MonoBehaviour cu = Load("cucumber");
         GameObject b = Bomb(3f);
-        Animator ani = cu.GetComponent<Animator>();
-        RunUntil(() => ani.GetBool("blow"), a: ani);
-        ani.Play("blow");
-        Event(cu, "pick");
+        Plays(cu, "blow", "pick");
         Engine.Frame();
         Assert.True(b.GetComponent<Animator>().GetBool("off"));
         Assert.Equal("off", b.tag);
@@ -43,13 +37,10 @@ public class EnemyTests : GameTest
     {
         MonoBehaviour guy = Load("guy");
         GameObject b = Bomb(3f);
-        Animator ani = guy.GetComponent<Animator>();
-        RunUntil(() => ani.GetBool("pick"), a: ani);
-        ani.Play("pick");
-        Event(guy, "pick");
+        Plays(guy, "pick", "pick");
         Engine.Run(0.3f);
         Assert.True(Vector3.Distance(((GUY)guy).rightpickpoint.position, b.transform.position) < 0.01f);
-        ani.Play("throw");
+        guy.GetComponent<Animator>().Play("throw");
         Event(guy, "throwball");
         Engine.Run(0.5f);
         Assert.Equal(RigidbodyType2D.Dynamic, b.GetComponent<Rigidbody2D>().bodyType);
@@ -86,10 +77,7 @@ public class EnemyTests : GameTest
     {
         var wh = (whale)Load("whale");
         GameObject b = Bomb(3f);
-        Animator ani = wh.GetComponent<Animator>();
-        RunUntil(() => ani.GetBool("swallow"), a: ani);
-        ani.Play("swallow");
-        wh.pick();
+        Plays(wh, "swallow", "pick");
         Engine.Frame();
         Assert.True(b == null);
         wh.outbombanimation();

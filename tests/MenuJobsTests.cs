@@ -152,7 +152,7 @@ public class MenuJobsTests : GameTest
     }
 
     [Fact]
-    public void SaveWritesItsKeysAndShowsTheNoticeForASecondAndAHalf()
+    public void SaveWritesItsKeysAndEachSaveShowsTheNoticeForASecondAndAHalf_NothingElseDoes()
     {
         gamesave g = Open<gamesave>(5, "level", SaveLevel);
         START.isblue = true;
@@ -161,23 +161,16 @@ public class MenuJobsTests : GameTest
         g.save9();
         Assert.Equal((4, 1, 2, 1, 1), (PlayerPrefs.GetInt("i"), PlayerPrefs.GetInt("skill"), PlayerPrefs.GetInt("skill1"),
             PlayerPrefs.GetInt("cw"), PlayerPrefs.GetInt("s")));
-        Engine.Run(1.4f);
-        Assert.True(g.savecanvas.activeSelf);
-        Engine.Run(0.2f);
-        Assert.False(g.savecanvas.activeSelf);
-    }
-
-    [Fact]
-    public void EachSaveShowsTheNoticeForASecondAndAHalfAndNothingElseDoes()
-    {
-        gamesave g = Open<gamesave>(5, "level", SaveLevel);
+        void ShowsTheNoticeForASecondAndAHalf()
+        {
+            Engine.Run(1.4f);
+            Assert.True(g.savecanvas.activeSelf);
+            Engine.Run(0.2f);
+            Assert.False(g.savecanvas.activeSelf);
+        }
+        ShowsTheNoticeForASecondAndAHalf();
         g.save1();
-        Engine.Run(2f);
-        g.save1();
-        Engine.Run(1.4f);
-        Assert.True(g.savecanvas.activeSelf);
-        Engine.Run(0.2f);
-        Assert.False(g.savecanvas.activeSelf);
+        ShowsTheNoticeForASecondAndAHalf();
         g = Open<gamesave>(6, "level6", SaveLevel);
         Engine.Run(1f);
         Assert.False(g.savecanvas.activeSelf);

@@ -72,12 +72,14 @@ public class NetTests : GameTest
         Level();
         Host.Make("roomnet", Vector3.zero, typeof(roomnet));
         Host.Make("checkidentical", Vector3.zero, typeof(checkidentical));
-        Gamemanage g = Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>());
+        Gamemanage g = Manager();
         g.ready.SetActive(true);
         Engine.Run(3 / 60f);
         Assert.NotNull(PhotonNetwork.CurrentRoom);
         return g;
     }
+
+    static Gamemanage Manager() => Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>());
 
     static GameObject[] Spawned(string prefab) => Views().Select(v => v.gameObject).Where(g => g.name.StartsWith(prefab)).ToArray();
 
@@ -86,7 +88,7 @@ public class NetTests : GameTest
     {
         playerbald bald = Join(typeof(mutiplyer)).GetComponent<playerbald>();
         START.iscucu = true;
-        Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>()).readyplay();
+        Manager().readyplay();
         Engine.Frame();
         return (bald, Spawned(CucumberName).Single().GetComponent<playercucumber>());
     }
@@ -138,7 +140,7 @@ public class NetTests : GameTest
     {
         Level();
         START.isbald = true;
-        Host.Fill(Host.Make("Gamemanage", Vector3.zero, typeof(Gamemanage)).GetComponent<Gamemanage>()).readyplay();
+        Manager().readyplay();
         Engine.Frame();
         Assert.Empty(Spawned(BaldName));
     }
