@@ -35,6 +35,7 @@ public class bombintosea : MonoBehaviour
         while(alpha<1f)
         {
             alpha+=Time.deltaTime/2f;
+            a.gameObject.GetComponent<SpriteRenderer>().color=new Color(1,1,1,alpha);
             yield return new WaitForSeconds(0f);
 
         }

@@ -39,13 +39,14 @@ public class hinput : MonoBehaviour
     System.Collections.IEnumerator canvasdisplay(string c)
     {
         // display stays false for the 3 seconds, so the warning is not restarted every frame.
-        // Clearing the field afterwards ends the over-range reading.
+        // Clearing the field and the power afterwards ends the over-range reading.
         display = false;
         attack.SetActive(false);
         canvas.SetActive(true);
         yield return new WaitForSeconds(3);
         canvas.SetActive(false);
         gameObject.GetComponent<InputField>().text = "";
+        horizontalpower = 0;
         display = true;
         attack.SetActive(true);
     }

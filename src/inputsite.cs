@@ -21,7 +21,7 @@ public class inputsite : MonoBehaviour
             // The character '0' has code 48, so "5" gives 5.
             angle = txt[0] - 48;
             // A lone '-' opens canvas1, the second warning, not the over-range one.
-            if (txt[0] == '-')
+            if (txt[0] == '-' && display)
             {
                 StartCoroutine(canvasdisplay1(txt));
 
@@ -54,8 +54,9 @@ public class inputsite : MonoBehaviour
         yield return new WaitForSeconds(3);
         canvas.SetActive(false);
         // Clearing the field after 3 seconds sends the next Update to the empty case, so angle is
-        // no longer updated from it.
+        // no longer updated from it; the rejected angle is dropped.
         gameObject.GetComponent<InputField>().text = "";
+        angle = 0;
         display = true;
         attack.SetActive(true);
     }
@@ -68,6 +69,7 @@ public class inputsite : MonoBehaviour
         yield return new WaitForSeconds(3);
         canvas1.SetActive(false);
         gameObject.GetComponent<InputField>().text = "";
+        angle = 0;
         display = true;
         attack.SetActive(true);
     }

@@ -8,6 +8,8 @@ public class passiveskill : MonoBehaviour
     [HideInInspector]
     public bool ispick, isnice = true, isconfirm, isenter;
 
+    private bool isfading;
+
     public GameObject canvas, canvas1, canvas2;
 
 
@@ -76,7 +78,11 @@ public class passiveskill : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfading)
+        {
+            isfading = true;
+            StartCoroutine(fadein());
+        }
     }
 
 

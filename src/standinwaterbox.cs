@@ -15,6 +15,7 @@ public class standinwaterbox : MonoBehaviour
     Collider2D col;
     private bool ispick;
     private bool ispick1;
+    private GameObject fadebox;
     void Start()
     {
         ispick = false;
@@ -25,15 +26,16 @@ public class standinwaterbox : MonoBehaviour
         alpha1 = 0;
     }
     /// <summary>
-    /// Alpha is set on the sprite only once, at the start; the loop afterwards only lowers the
-    /// field, which check() compares against 0.1.
+    /// Alpha is set on the sprite at the start and at each step while a is still the box being
+    /// faded; check() compares the field against 0.1.
     /// </summary>
     private IEnumerator fadein(GameObject a)
     {
         a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
-        while (alpha > 0)
+        while (alpha > 0 && fadebox == a)
         {
             alpha -= Time.deltaTime;
+            a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
             yield return new WaitForSeconds(0.0f);
         }
     }
@@ -64,18 +66,18 @@ public class standinwaterbox : MonoBehaviour
             {
                 ispick1 = false;
                 alpha1 = 0f;
-                // ispick keeps the box from being added again each frame while the player stays on
-                // it.
-                if (ispick == false)
+                // ispick and the last-box check keep the box from being added again each frame while
+                // the player stays on it; a box stepped onto from another one becomes the last.
+                if (ispick == false || Box[Box.Count - 1] != _collider.gameObject)
                 {
 
                     ispick = true;
-                    if (Box.Contains(_collider.gameObject) == false)
-                        Box.Add(_collider.gameObject);
+                    Box.Remove(_collider.gameObject);
+                    Box.Add(_collider.gameObject);
                 }
                 cur += Time.deltaTime;
                 // After t seconds on a box, the collider is turned off once alpha drops under 0.1,
-                // and a new fade coroutine is started each frame after that.
+                // and the last box's fade is started once after that.
                 if (cur >= t)
                 {
                     if (Mathf.Abs(alpha) < 0.1f)
@@ -90,15 +92,20 @@ public class standinwaterbox : MonoBehaviour
                         col.enabled = true;
                     }
                     // Only the most recently added box is faded.
-                    StartCoroutine(fadein(Box[Box.Count - 1].gameObject));
+                    if (fadebox != Box[Box.Count - 1])
+                    {
+                        fadebox = Box[Box.Count - 1];
+                        StartCoroutine(fadein(Box[Box.Count - 1].gameObject));
+                    }
                 }
 
             }
             else
             {
-                // Leaving the water resets the timer, alpha and box list so the next box starts
-                // fresh.
+                // Leaving the water resets the timer, alpha and box list and ends the fade, so the
+                // next box starts fresh.
                 col.enabled = true;
+                fadebox = null;
                 ispick = false;
                 cur = 0;
                 alpha = 1f;

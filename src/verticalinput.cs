@@ -47,6 +47,7 @@ public class verticalinput : MonoBehaviour
         yield return new WaitForSeconds(3);
         canvas.SetActive(false);
         gameObject.GetComponent<InputField>().text = "";
+        verticalpower = 0;
         display = true;
         attack.SetActive(true);
     }

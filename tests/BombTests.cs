@@ -268,6 +268,26 @@ public class BombTests : GameTest
         Assert.False(angle.canvas.activeSelf || h.canvas.activeSelf || v.canvas.activeSelf);
         Assert.True(angle.attack.activeSelf);
         Assert.Equal("", angle.GetComponent<InputField>().text + h.GetComponent<InputField>().text + v.GetComponent<InputField>().text);
+        Assert.Equal((0f, 0f, 0f), (inputsite.angle, hinput.horizontalpower, verticalinput.verticalpower));
+    }
+
+    [Fact]
+    public void LoneMinusInTheAngleWarnsOnceAndKeepsNoAngle()
+    {
+        inputsite angle = Field<inputsite>("angle");
+        InputField text = angle.GetComponent<InputField>();
+        Engine.Frame();
+        text.text = "-";
+        Engine.Frame();
+        Assert.True(angle.canvas1.activeSelf);
+        Engine.Run(3.1f);
+        Assert.False(angle.canvas1.activeSelf);
+        Assert.Equal(0, inputsite.angle);
+        text.text = "45";
+        Engine.Run(0.5f);
+        Assert.Equal("45", text.text);
+        Assert.Equal(45, inputsite.angle);
+        Assert.True(angle.attack.activeSelf);
     }
 
     [Fact]

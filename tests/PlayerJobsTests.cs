@@ -375,7 +375,7 @@ public class PlayerJobsTests : GameTest
         Engine.Frame();
         Assert.True(!choice.canvas1.activeSelf && choice.canvas2.activeSelf);
         choice.confirm1();
-        Engine.Run(1f);
+        Engine.Run(2.1f); // the fade takes 2 seconds
         Assert.False(choice.canvas2.activeSelf || choice);
         Assert.Equal(1, Time.timeScale);
 
@@ -435,6 +435,26 @@ public class PlayerJobsTests : GameTest
         Engine.Run(2f);
         Assert.True(p.transform.position.y < -5);
         Assert.Equal(2, explisionforce.sum);
+    }
+    [Fact]
+    public void B12_TheWaterBoxUnderfootFadesAtOneRateBeforeThePlayerSinks()
+    {
+        Host.Box("ground", "ground", new Vector3(0, -9, 0), new Vector2(40, 1), "ground");
+        SpriteRenderer first = Host.Box("water", "waterbox", new Vector3(0, -1, 0), new Vector2(2, 1)).AddComponent<SpriteRenderer>();
+        SpriteRenderer next = Host.Box("water", "waterbox", new Vector3(2, -1, 0), new Vector2(2, 1)).AddComponent<SpriteRenderer>();
+        player p = Scenes.Player(Vector3.zero);
+        standinwaterbox sink = p.gameObject.AddComponent<standinwaterbox>();
+        sink.ground = p.checkpoint;
+        sink.t = 1;
+        Engine.Run(0.5f);
+        p.transform.position = new Vector3(2, 0, 0);
+        Engine.Run(1f);
+        Assert.Equal(1, first.color.a);
+        Assert.InRange(next.color.a, 0.3f, 0.7f);
+        Assert.True(p.GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(0, p.transform.position.y, 1);
+        Engine.Run(1f);
+        Assert.True(next.color.a < 0.1f && p.transform.position.y < -2);
     }
     [Fact]
     public void B13_Scene15PicksUpPutOutBombsForTheCannonHintsShowAndTheScene3BoxAppears()
