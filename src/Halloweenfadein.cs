@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Halloweenfadein : MonoBehaviour
 {
-    bool isbegin;
+    bool isbegin,isdisplay;
     float alpha;
     public Text txt;
     public Image ige;
@@ -26,14 +26,14 @@ public class Halloweenfadein : MonoBehaviour
     }
     void Update()
     {
-        // This starts a new fade coroutine every frame while the flag stays set, so several can
-        // run at once and each lowers alpha further.
+        // The flag is cleared as the fade starts, so only one fade coroutine runs.
         if (isbegin) {
+           isbegin = false;
            StartCoroutine(fadein());
         }
-        // Once alpha drops below zero this holds on every later frame, so another display
-        // coroutine starts each frame.
-        if (alpha < 0) {
+        // Once alpha drops below zero the slide and the dialogs are shown, once.
+        if (alpha < 0 && !isdisplay) {
+            isdisplay = true;
             slideimage.SetActive(true);
             slidetest.SetActive(true);
             StartCoroutine(display());

@@ -346,7 +346,10 @@ public class StoryTests : GameTest
         Host.Fill(h).slideimage.SetActive(true);
         Engine.Run(2.4f);
         Assert.True(h.txt.color.a == 1 && h.ige.color.a == 1 && !h.slideimage.activeSelf);
-        Engine.Run(1.5f);
+        Engine.Run(2f); // halfway through the four-second fade
+        Assert.InRange(h.txt.color.a, 0.45f, 0.6f);
+        Assert.False(h.slideimage.activeSelf);
+        Engine.Run(2.2f);
         Assert.True(h.txt.color.a <= 0 && h.ige.color.a <= 0 && h.slideimage.activeSelf && h.slidetest.activeSelf);
         Assert.Equal(new[] { true, false, false }, h.dialog.Select(d => d.activeSelf));
         Engine.Run(3f);
