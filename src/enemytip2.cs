@@ -16,6 +16,7 @@ public class enemytip2 : MonoBehaviour
     public float speed, cur;
     public bool isput, isleave,isbegin,ismove;
     public static bool iswudi,isinwudi;
+    bool iswaitrelay,isdestory;
     // Start is called before the first frame update
 
     private void Awake()
@@ -36,9 +37,9 @@ public class enemytip2 : MonoBehaviour
     {
         // Revival is skipped once explisionforce.sum reaches 2. Starting from -1, that happens on
         // the third counted player hit.
-        if (player.GetComponent<Animator>().GetBool("dead") && !iswudi&&explisionforce.sum!=2)
+        if (player.GetComponent<Animator>().GetBool("dead") && !iswudi&&explisionforce.sum!=2&&!iswaitrelay)
         {
-
+            iswaitrelay = true;
             StartCoroutine(waitrelay());
 
         }
@@ -47,10 +48,10 @@ public class enemytip2 : MonoBehaviour
     }
     void checkwudi()
     {
-        // WuDi clears isinwudi only at its end, so this check starts it again on every frame until
-        // then.
+        // isinwudi is cleared as WuDi starts, so one WuDi runs per revive.
         if (isinwudi)
         {
+            isinwudi = false;
             StartCoroutine(WuDi());
         
         }
@@ -83,6 +84,7 @@ public class enemytip2 : MonoBehaviour
     IEnumerator waitrelay()
     {
         yield return new WaitForSeconds(2f);
+        iswaitrelay = false;
         // dead is cleared before the invulnerability flags are set, so checkplayerdead stops
         // matching after this frame.
         player.GetComponent<Animator>().SetBool("dead", false);
@@ -98,10 +100,11 @@ public class enemytip2 : MonoBehaviour
     }
     void checkdead()
     {
-        if (explisionforce.baldsum == 0)
+        if (explisionforce.baldsum == 0 && !isdestory)
         {
             // baldsum starts at -1, so one hit in a run where START.isblue is false brings it to 0
-            // and schedules destory.
+            // and schedules destory, once.
+            isdestory = true;
             Invoke("destory", 2f);
         }
 
@@ -109,7 +112,7 @@ public class enemytip2 : MonoBehaviour
     void destory()
     {
         Destroy(Enemy.gameObject);
-        isleave = true;
+        isleave = false;
 
     }
     
@@ -160,7 +163,7 @@ public class enemytip2 : MonoBehaviour
     {
         ismove = false;
         speed = 0;
-        Enemy.SetActive(false);
+        if (Enemy) Enemy.SetActive(false);
         player.gameObject.GetComponent<Animator>().SetTrigger("doorin");
         player.gameObject.GetComponent<Animator>().SetFloat("speed", 0f);
         door.GetComponent<Animator>().SetBool("open", true);

@@ -196,6 +196,30 @@ public class StoryTests : GameTest
     }
 
     [Fact]
+    public void G7_Enemytip2WalksOutOnceAndStopsAtTheDoorAlsoWhenTheBombKillsTheEnemy()
+    {
+        Ground();
+        GameObject pl = Body(Vector3.zero);
+        GameObject enemy = Host.Make("bald", new Vector3(3, 0, 0), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer));
+        enemy.tag = "bald";
+        enemy.layer = LayerMask.NameToLayer("Water");
+        enemytip2 tip = Make<enemytip2>();
+        (tip.player, tip.Enemy, tip.bomb, tip.put, tip.end, tip.door, tip.speed) = (pl, enemy, Scenes.Bomb(), Spot(2), Spot(6), Door(), 3f);
+        Host.Fill(tip);
+        Animator ani = pl.GetComponent<Animator>();
+
+        EnemyScenes.RunUntil(() => ani.GetBool("doorin"), 20f);
+        Assert.True(!enemy && ani.GetBool("doorin"));
+        float x = pl.transform.position.x;
+        ani.SetBool("doorin", false); // the controller takes the trigger
+        Engine.Run(1f);
+        Assert.Equal(x, pl.transform.position.x);
+        Assert.False(ani.GetBool("doorin"));
+        Engine.Run(1.1f);
+        Assert.True(!pl.activeSelf && tip.endcanvas.activeSelf);
+    }
+
+    [Fact]
     public void G7_Enemytip3ShowsPauseMenuAndSaveThenRunsToTheEnd()
     {
         GameObject pl = Doll(Vector3.zero);
