@@ -15,6 +15,7 @@ public class enemytip1 : MonoBehaviour
     public float speed, cur,t,force;
     public bool isput, isleave,iscandown,isjump,iscanmove,isdown,ismovetoend;
     public static bool isopen;
+    bool iswaitswitch;
     Animator ani;
     Rigidbody2D rig;
     public GameObject[] g1;
@@ -60,8 +61,8 @@ public class enemytip1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Once ignore() has finished, iscanmove and ismovetoend are both true, so move() and
-        // movetoend() each move the player in the same frame.
+        // Once ignore() has finished, ismovetoend is true and move() stands aside, so only
+        // movetoend() moves the player.
         move();
         ignorecube();
         gravity();
@@ -123,7 +124,7 @@ public class enemytip1 : MonoBehaviour
     }
     void move()
     {
-        if(iscanmove)
+        if(iscanmove&&!ismovetoend)
         {
             image3.SetActive(true);
             player.GetComponent<SpriteRenderer>().flipX = false;
@@ -176,7 +177,7 @@ public class enemytip1 : MonoBehaviour
     }
     /// <summary>
     /// Turns off the player's collider for t seconds so it falls through the ground, then turns it
-    /// back on. One second later it starts both walks.
+    /// back on. One second later it starts the walk to end.
     /// </summary>
     IEnumerator ignore()
     {
@@ -220,10 +221,11 @@ public class enemytip1 : MonoBehaviour
         }
         else
         {
-                // Every physics step spent falling starts another 3 s timer. The first one to
-                // finish sets iscandown.
-                if (rig.velocity.y < 0)
+                // The first physics step spent falling starts the one 3 s timer that sets
+                // iscandown.
+                if (rig.velocity.y < 0 && !iswaitswitch)
                 {
+                    iswaitswitch = true;
                     StartCoroutine(waitswitch());
 
                     
