@@ -120,9 +120,8 @@ public class START : MonoBehaviour
             selectsuccess.SetActive(false);
         }
         ison = true;
-        // Chinese is the default language each time this component wakes, which overrides an
-        // earlier English choice.
-        ischinese = true;
+        // Chinese is the default language unless English was chosen; the two flags stay exclusive.
+        ischinese = !isenglish;
     }
     /// <summary>
     /// Resets the selection flags and loads the next scene in build order, so the scene order in

@@ -77,8 +77,7 @@ public class endpass : MonoBehaviour
         canvas2.SetActive(true);
         yield return new WaitForSeconds(6);
         win.SetActive(false);
-        // Hides canvas, not canvas2.
-        canvas.SetActive(false);
+        canvas2.SetActive(false);
         yield return new WaitForSeconds(2);
         green.gameObject.SetActive(true);
         glight.GetComponent<Animator>().SetBool("glisten", false);
@@ -102,10 +101,12 @@ public class endpass : MonoBehaviour
     void pickbook()
     {
        Collider2D c= Physics2D.OverlapCircle(transform.position, 0.5f, LayerMask.GetMask("player"));
-        // winaudio plays and Destroy(book) repeats every frame the player overlaps.
+        // The pickup happens once; with the book gone, bookdown stops moving it.
         if(iscanpick&&c!=null)
         {winaudio.Play();
             Destroy(book);
+            iscanpick = false;
+            ismove = false;
             if(ischeck2)
             { StartCoroutine(greendelay());
             }

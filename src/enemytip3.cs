@@ -65,7 +65,7 @@ public class enemytip3 : MonoBehaviour
             player.gameObject.transform.position = Vector2.MoveTowards(player.transform.position, new Vector2(end.transform.position.x, player.gameObject.transform.position.y), speed * Time.deltaTime);
             player.gameObject.GetComponent<Animator>().SetBool("run", true);
             player.gameObject.GetComponent<Animator>().SetBool("idle", false);
-            if (Vector2.Distance(player.transform.position, end.transform.position) < 0.75f)
+            if (Vector2.Distance(player.transform.position, new Vector2(end.transform.position.x, player.gameObject.transform.position.y)) < 0.75f)
             {
                 
                 // speed keeps the value 9 for the rest of the scene.

@@ -44,25 +44,24 @@ public class sdisplay : MonoBehaviour
     }
   
     /// <summary>
-    /// Each call sets the colour once from the shared alpha, then only advances alpha; a later call
-    /// picks up the newer value.
+    /// Each frame advances the shared alpha and sets the colour from it.
     /// </summary>
     private IEnumerator fadeout(GameObject a)
     {
-        a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
         // At Time.deltaTime / 2 per frame, alpha goes from 0 to 1 in about two seconds.
         while (alpha < 1)
         {
             alpha += Time.deltaTime / 2.0f;
+            a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
             yield return new WaitForSeconds(0.0f);
         }
     }
     private IEnumerator fadeout1(Text a)
     {
-        a.color = new Color(0.84f, 0.4f, 0.03f, alpha1);
         while (alpha1 < 1)
         {
             alpha1 += Time.deltaTime / 2.0f;
+            a.color = new Color(0.84f, 0.4f, 0.03f, alpha1);
             yield return new WaitForSeconds(0.0f);
         }
     }
@@ -99,8 +98,7 @@ public class sdisplay : MonoBehaviour
         canvas4.SetActive(false);
         canvas5.SetActive(true);
         yield return new WaitForSeconds(4.0f);
-        // From here Update starts new fade coroutines every frame while isfadeout stays true, and
-        // nothing resets it.
+        // Update starts the two fade coroutines once and clears the flag.
         isfadeout = true;
         canvas5.SetActive(false);
         canvas6.SetActive(true);
@@ -137,8 +135,7 @@ public class sdisplay : MonoBehaviour
         display();
         if (isfadeout)
         {
-            // A new coroutine starts each frame, and each one advances the shared alpha, so the
-            // fade speeds up as they pile up.
+            isfadeout = false;
             StartCoroutine(fadeout(a.gameObject));
             StartCoroutine(fadeout1(b));
         }

@@ -107,9 +107,9 @@ public class switchscene : MonoBehaviour
 
             yield return new WaitForSeconds(0);
         }
-        // The loop ends with alpha1 at or just below zero, so a small last step passes this test
-        // and the object is hidden.
-        if(Mathf.Abs(alpha1) < 0.01f)
+        // The loop ends with alpha1 at or below zero, however large the last step, so the object
+        // is hidden.
+        if(alpha1 <= 0f)
         {
             a.SetActive(false);
         }

@@ -113,16 +113,16 @@ public class win : MonoBehaviour
 
     IEnumerator fadeout(GameObject a)
     {
-        a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha1);
         // Rises from 0 to 1 over about 2 seconds, at half of deltaTime per frame.
         while (alpha1 < 1)
         {
             alpha1 += Time.deltaTime / 2;
+            a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha1);
             yield return new WaitForSeconds(0f);
         }
         if(alpha1>=1)
         {
-            // Clearing isappear stops Update from starting more fadeout coroutines on e.
+            // Update already cleared isappear when it started this fade; it stays clear.
             isappear = false;
         }
         
@@ -132,10 +132,10 @@ public class win : MonoBehaviour
 
     void Update()
     {
-        // While isappear is true, a new fadeout coroutine on e starts every frame.
+        // isappear starts one fadeout coroutine on e and is cleared at once.
         if(isappear)
         {
-          
+            isappear = false;
             StartCoroutine(fadeout(e));
         }
 
