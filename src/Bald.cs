@@ -94,6 +94,8 @@ public class Bald : MonoBehaviour
     public bool isdelay = true;
     public bool ischeck = true;
     public bool iscontinue = true;
+    private bool isfade;
+    private bool isdead;
     public float force;
     public float forcex;
     public float forcey;
@@ -319,17 +321,17 @@ public class Bald : MonoBehaviour
         Collider2D checkgrounds = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
         if (bomb.isstair == false && islow == true && IsStair == true && rig.velocity.y >-0.001f && rig.velocity.y <0.001f)
         {
-            // coll[0] is read without a length check. If nothing on the enemy layer lies within 4
-            // of point, this throws IndexOutOfRangeException.
+            // Nothing on the enemy layer may lie within 4 of point, so coll is checked before
+            // coll[0] is read.
             Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, 4, LayerMask.GetMask("enemy"));
             // ischeck is false for one second after any angle jump. Both jumps here can start in
             // the same call only if the x positions are equal, which neither strict comparison
             // allows.
-            if (ischeck == true && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && coll[0].gameObject.transform.position.x < transform.position.x && coll[0].gameObject.tag!="off")
+            if (ischeck == true && coll.Length != 0 && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && coll[0].gameObject.transform.position.x < transform.position.x && coll[0].gameObject.tag!="off")
             {
                StartCoroutine(leftAngleJump());               
             }
-            if (ischeck == true && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && coll[0].gameObject.transform.position.x > transform.position.x && coll[0].gameObject.tag != "off")
+            if (ischeck == true && coll.Length != 0 && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && coll[0].gameObject.transform.position.x > transform.position.x && coll[0].gameObject.tag != "off")
             {
                 StartCoroutine(rightAngleJump());
             }
@@ -356,9 +358,9 @@ public class Bald : MonoBehaviour
         }
     }
     /// <summary>
-    /// Called every frame once the count reaches five. Each call starts another fadein coroutine
-    /// and copies the current alpha to the sprite. The object is destroyed on the first frame alpha
-    /// falls below 0.01.
+    /// Called every frame once the count reaches five. The first call starts the fadein coroutine,
+    /// and each call copies the current alpha to the sprite. The object is destroyed on the first
+    /// frame alpha falls below 0.01.
     /// </summary>
     void destory()
     {
@@ -367,24 +369,33 @@ public class Bald : MonoBehaviour
         {
             Destroy(this.gameObject);
         }
-        StartCoroutine(fadein());
+        if (isfade == false)
+        {
+            isfade = true;
+            StartCoroutine(fadein());
+        }
     }
     void checkdead()
     {
         if (ani.GetBool("dead") == true)
         {
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (isdead == false)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
     /// <summary>
-    /// Clears the dead flag two seconds after it is seen. checkdead starts a new copy of this every
-    /// frame while the flag stays true, so several copies may all finish near the same time.
+    /// Clears the dead flag two seconds after it is first seen. checkdead starts one copy of this
+    /// per death, and the next death can start it again once it has finished.
     /// </summary>
     IEnumerator dead()
     {
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.bal = true;
     }
     /// <summary>
@@ -809,8 +820,7 @@ void AnimationInAnytime()
         RaycastHit2D checkground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D checkgrouns = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        // coll[0] is read without a length check.
-        if (isoffset && ischeck == true && coll[0].gameObject.transform.position.x - transform.position.x <= 1.5f && coll[0].gameObject.transform.position.x - transform.position.x >=0 && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset && ischeck == true && coll.Length != 0 && coll[0].gameObject.transform.position.x - transform.position.x <= 1.5f && coll[0].gameObject.transform.position.x - transform.position.x >=0 && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -820,7 +830,7 @@ void AnimationInAnytime()
                 }
             }                    
         }
-        if (isoffset && ischeck == true && transform.position.x - coll[0].gameObject.transform.position.x <= 1.5f && transform.position.x - coll[0].gameObject.transform.position.x >=0 && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset && ischeck == true && coll.Length != 0 && transform.position.x - coll[0].gameObject.transform.position.x <= 1.5f && transform.position.x - coll[0].gameObject.transform.position.x >=0 && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -852,6 +862,10 @@ void AnimationInAnytime()
                 ani.SetFloat("speed", 0f);
                 speed = 0f;
                 yield return new WaitForSeconds(0.5f);
+                if (coll[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(coll[0].gameObject);
                 JumpOrNot();
             }
@@ -860,6 +874,10 @@ void AnimationInAnytime()
                 ani.SetFloat("speed", 0f);
                 speed = 0f;
                 yield return new WaitForSeconds(0.5f);
+                if (coll[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(coll[0].gameObject);
                 JumpOrNot();
             }
@@ -1264,7 +1282,7 @@ void AnimationInAnytime()
     void Attack()
 {
         Collider2D[] colls = Physics2D.OverlapCircleAll(transform.position, attackdistance, LayerMask.GetMask("player"));
-        if (colls.Length != 0 && Player.GetComponent<Animator>().GetBool("dead")==false&& player.ishudun==false && player.iswudi==false &&enemytip2.iswudi==false && colls[0].gameObject.tag=="player"&& Mathf.Abs(transform.position.y-Player.gameObject.transform.position.y)<0.5f)
+        if (colls.Length != 0 && ani.GetBool("attack")==false && isattack1==false && Player.GetComponent<Animator>().GetBool("dead")==false&& player.ishudun==false && player.iswudi==false &&enemytip2.iswudi==false && colls[0].gameObject.tag=="player"&& Mathf.Abs(transform.position.y-Player.gameObject.transform.position.y)<0.5f)
         {
             Player.GetComponent<Animator>().SetFloat("speed", 0);
             ani.SetFloat("speed", 0);

@@ -55,6 +55,7 @@ public class GUY : MonoBehaviour
     public GameObject Warning;
     public GameObject floatr;
     public bool isattack = false;
+    public bool iscanattack = false;
     [SerializeField] private float distance;
     public bool iseat = false;
     public bool ischeck = true;
@@ -120,6 +121,8 @@ public class GUY : MonoBehaviour
     public float checktime;
     public float alpha;
     public bool ismove = false;
+    private bool isfade = false;
+    private bool isdead = false;
 
 
 
@@ -181,7 +184,7 @@ public class GUY : MonoBehaviour
 
 
                 // These checks run every frame in a fixed order: later ones read the flags
-                // (isjump, isattack, ishight, islow, isnear) that earlier ones have just set, so
+                // (isjump, ishight, islow, isnear) that earlier ones have just set, so
                 // reordering them changes which branch below fires in the same frame.
                 checkplayer();
                 CheckAroundIsExist();
@@ -335,9 +338,8 @@ public class GUY : MonoBehaviour
         if (!bomb.isstair && islow && coll1 != null && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f)
         {
             Collider2D[] coll2 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
-            // Indexes coll2[0] without a length check; this relies on islow having been set, which
-            // only happens when a bomb is inside the check circle.
-            if (ischeck && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
+            // islow comes from the larger check circle, so this one may be empty.
+            if (ischeck && coll2.Length != 0 && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
                 coll2[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
                 coll2[0].gameObject.transform.position.x < transform.position.x &&
                 coll2[0].gameObject.tag != "off")
@@ -345,7 +347,7 @@ public class GUY : MonoBehaviour
                 StartCoroutine(leftAngleJump());
             }
 
-            if (ischeck && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
+            if (ischeck && coll2.Length != 0 && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
                 coll2[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
                 coll2[0].gameObject.transform.position.x > transform.position.x &&
                 coll2[0].gameObject.tag != "off")
@@ -427,7 +429,7 @@ public class GUY : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame after the last bomb; each call starts another fadein, and the object is
+    /// Called every frame after the last bomb; the first call starts fadein, and the object is
     /// removed once alpha drops below 0.01.
     /// </summary>
     void destory()
@@ -438,12 +440,16 @@ public class GUY : MonoBehaviour
             Destroy(gameObject);
         }
 
-        StartCoroutine(fadein());
+        if (!isfade)
+        {
+            isfade = true;
+            StartCoroutine(fadein());
+        }
     }
 
     /// <summary>
     /// The "dead" animator flag is cleared 2 s later by dead(), so this is a temporary stun rather
-    /// than a final death; it starts a new coroutine every frame it is set.
+    /// than a final death; it starts one dead() per stun.
     /// </summary>
     void checkdead()
     {
@@ -452,7 +458,11 @@ public class GUY : MonoBehaviour
             ani.SetBool("pick", false);
             ani.SetBool("throw", false);
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
 
@@ -460,6 +470,7 @@ public class GUY : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.guy = true;
     }
 
@@ -469,9 +480,7 @@ public class GUY : MonoBehaviour
         // something is inside the radius circle.
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
         Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
-        // The first check tests velocity.x, not .y, against the lower bound, so the enemy may be
-        // moving right.
-        if (isnear && rig.velocity.x >= -0.001f && rig.velocity.y <= 0.001f &&
+        if (isnear && rig.velocity.y >= -0.001f && rig.velocity.y <= 0.001f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
@@ -936,7 +945,7 @@ public class GUY : MonoBehaviour
 
 
     /// <summary>
-    /// isjump requires an active bomb at rest, while isattack is set for any active bomb; both
+    /// isjump requires an active bomb at rest, while iscanattack is set for any active bomb; both
     /// clear only when the circle is empty.
     /// </summary>
     void CheckAroundIsExist()
@@ -955,7 +964,7 @@ public class GUY : MonoBehaviour
 
                 if (item.gameObject.tag != "off")
                 {
-                    isattack = true;
+                    iscanattack = true;
 
                 }
             }
@@ -964,7 +973,7 @@ public class GUY : MonoBehaviour
         if (coll.Length == 0)
         {
             isjump = false;
-            isattack = false;
+            iscanattack = false;
             ani.SetFloat("speed", 0f);
             ani.SetBool("run", false);
         }
@@ -1012,7 +1021,7 @@ public class GUY : MonoBehaviour
         Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         // Angle jumps only when the bomb is within 1.5 units horizontally, at rest, at most 45°
         // off vertical (isoffset), and no previous jump is within its 1 s lock (ischeck).
-        if (isoffset == true && ischeck && coll3[0].gameObject.transform.position.x - transform.position.x <= 1.5f &&
+        if (isoffset == true && ischeck && coll3.Length != 0 && coll3[0].gameObject.transform.position.x - transform.position.x <= 1.5f &&
             coll3[0].gameObject.transform.position.x - transform.position.x >= 0f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
@@ -1027,7 +1036,7 @@ public class GUY : MonoBehaviour
             }
         }
 
-        if (isoffset == true && ischeck && transform.position.x - coll3[0].gameObject.transform.position.x <= 1.5f &&
+        if (isoffset == true && ischeck && coll3.Length != 0 && transform.position.x - coll3[0].gameObject.transform.position.x <= 1.5f &&
             transform.position.x - coll3[0].gameObject.transform.position.x >= 0f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
@@ -1064,6 +1073,10 @@ public class GUY : MonoBehaviour
                 ani.SetFloat("speed", 0);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (coll[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(coll[0].gameObject);
                 JumpOrNot();
             }
@@ -1074,6 +1087,10 @@ public class GUY : MonoBehaviour
                 ani.SetFloat("speed", 0);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (coll[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(coll[0].gameObject);
                 JumpOrNot();
             }

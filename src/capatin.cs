@@ -69,6 +69,8 @@ public class capatin : MonoBehaviour
     public bool isright;
     public bool isattack;
     public bool iscancontinue;
+    private bool isfade;
+    private bool isdead;
     private Vector2 dir;
     private Vector2 normaldir;
     private Vector2 D;
@@ -161,11 +163,10 @@ public class capatin : MonoBehaviour
             {
                 // While falling faster than 1 unit per second the obstacle jump check is skipped,
                 // so no jump force stacks on a fall.
-                if (rig.velocity.y <= -1)
+                if (rig.velocity.y > -1)
                 {
-                    return;
+                    publiccheck();
                 }
-                publiccheck();
             }
             if (!isjump && !ani.GetBool("scare") && !ani.GetBool("dead"))
             {
@@ -183,7 +184,7 @@ public class capatin : MonoBehaviour
     {
 
         // The fade coroutine only lowers alpha; the colour is reapplied each frame by destory(),
-        // which calls it again every Update.
+        // which Update calls every frame.
         gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         while (alpha > 0)
         {
@@ -205,9 +206,12 @@ public class capatin : MonoBehaviour
             Destroy(gameObject);
 
         }
-        // Since Update calls destory every frame, a new fadein starts each frame and they all
-        // subtract from alpha together, so the fade speeds up the longer it runs.
-        StartCoroutine(fadein());
+        // Update calls destory every frame, so only the first call starts fadein.
+        if (!isfade)
+        {
+            isfade = true;
+            StartCoroutine(fadein());
+        }
     }
     private void checkdead()
     {
@@ -221,7 +225,11 @@ public class capatin : MonoBehaviour
             iswallright = false;
             iswallleft = false;
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
     IEnumerator dead()
@@ -231,6 +239,7 @@ public class capatin : MonoBehaviour
         explisionforce.cap = false;
         yield return new WaitForSeconds(2);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.cap = true;
     }
     void CheckAroundIsExist()
@@ -672,7 +681,7 @@ public class capatin : MonoBehaviour
         // The player must be within 0.5 units and within 0.5 units vertically; shielded (ishudun)
         // or invincible (iswudi) players are skipped.
         Collider2D[] c = Physics2D.OverlapCircleAll((Vector2)transform.position, 0.5f, LayerMask.GetMask("player"));
-        if (c.Length != 0)
+        if (c.Length != 0 && !isattack)
         {
             if (!Player.GetComponent<Animator>().GetBool("dead")&& !player.ishudun && !player.iswudi)
             {

@@ -89,6 +89,9 @@ public class cucumber : MonoBehaviour
     public bool isdown; 
     public bool isdowntomove; 
     public bool iscanattack; 
+    private bool isattacking;
+    private bool isfade;
+    private bool isdead;
     public bool isjump;
     public bool isbegin; 
     public bool isoffset;
@@ -327,9 +330,12 @@ public class cucumber : MonoBehaviour
             coloregg.SetActive(true);
             Destroy(this.gameObject);
         }
-        // A new fade coroutine is started every frame, so several run together and the fade speeds
-        // up over time.
-        StartCoroutine(fadein());      
+        // destory runs every frame, so only the first call starts the fade coroutine.
+        if (!isfade)
+        {
+            isfade = true;
+            StartCoroutine(fadein());
+        }
     }
     private void checkdead()
     {
@@ -339,7 +345,11 @@ public class cucumber : MonoBehaviour
         {
             ani.SetBool("blow", false);
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
 
@@ -347,6 +357,7 @@ public class cucumber : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.cum = true;
     }
 
@@ -358,16 +369,15 @@ public class cucumber : MonoBehaviour
         // cloud platform.
         if (islow && IsStair)
         {
-            // Indexes olist[0] without checking for an empty result, so this relies on a bomb
-            // being within 4 units whenever islow is set.
+            // islow comes from the larger check circle, so olist may be empty.
             Collider2D[] olist = Physics2D.OverlapCircleAll(point.position, 4f, LayerMask.GetMask("enemy"));
                 // A bomb is treated as resting when its vertical speed is within ±0.001; falling
                 // bombs are ignored.
-                if (ischeck && olist[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && olist[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && olist[0].gameObject.transform.position.x < transform.position.x && olist[0].gameObject.tag != "off")
+                if (ischeck && olist.Length != 0 && olist[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && olist[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && olist[0].gameObject.transform.position.x < transform.position.x && olist[0].gameObject.tag != "off")
                 {
                     StartCoroutine(leftAngleJump());
                 }
-                if (ischeck && olist[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && olist[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && olist[0].gameObject.transform.position.x > transform.position.x && olist[0].gameObject.tag != "off")
+                if (ischeck && olist.Length != 0 && olist[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f && olist[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f && olist[0].gameObject.transform.position.x > transform.position.x && olist[0].gameObject.tag != "off")
                 {
                     StartCoroutine(rightAngleJump());
                 }
@@ -436,14 +446,14 @@ public class cucumber : MonoBehaviour
         Collider2D[] olist = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));     
                 // Starts the switch-off only when nearly stopped horizontally (velocity x at most
                 // 0.1) and the closest bomb in radius is resting.
-                if (isnear && rig.velocity.x <= 0.1f && cdd.collider != null && sp.flipX == false&&cdd.collider.gameObject.tag!="off" && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                if (isnear && rig.velocity.x <= 0.1f && cdd.collider != null && sp.flipX == false&&cdd.collider.gameObject.tag!="off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                 {
                     speed = 0;
                     ani.SetFloat("speed", 0);
                     warn.SetActive(true);
                     StartCoroutine(triger());
                 }
-                else if (isnear && rig.velocity.x <= 0.1f && cdd1.collider != null && sp.flipX == true&& cdd1.collider.gameObject.tag != "off" && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) 
+                else if (isnear && rig.velocity.x <= 0.1f && cdd1.collider != null && sp.flipX == true&& cdd1.collider.gameObject.tag != "off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) 
                 {
                     speed = 0;
                     ani.SetFloat("speed", 0);
@@ -969,7 +979,7 @@ public class cucumber : MonoBehaviour
         RaycastHit2D groundhit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] olist = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (isoffset && ischeck && olist[0].gameObject.transform.position.x - transform.position.x <= 1.5f && olist[0].gameObject.transform.position.x - transform.position.x >= 0
+        if (isoffset && ischeck && olist.Length != 0 && olist[0].gameObject.transform.position.x - transform.position.x <= 1.5f && olist[0].gameObject.transform.position.x - transform.position.x >= 0
             && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
@@ -981,7 +991,7 @@ public class cucumber : MonoBehaviour
                 }
             }
         }
-        if (isoffset && ischeck && transform.position.x - olist[0].gameObject.transform.position.x <= 1.5f && transform.position.x - olist[0].gameObject.transform.position.x >= 0
+        if (isoffset && ischeck && olist.Length != 0 && transform.position.x - olist[0].gameObject.transform.position.x <= 1.5f && transform.position.x - olist[0].gameObject.transform.position.x >= 0
             && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
@@ -1012,6 +1022,10 @@ public class cucumber : MonoBehaviour
                 ani.SetFloat("speed", 0);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (colls[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(colls[0].gameObject);
                 JumpOrNot(); 
             }
@@ -1020,6 +1034,10 @@ public class cucumber : MonoBehaviour
                 ani.SetFloat("speed", 0);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (colls[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(colls[0].gameObject);
                 JumpOrNot();
             }
@@ -1188,7 +1206,7 @@ public class cucumber : MonoBehaviour
     private void Attack()
     {
         Collider2D[] colls = Physics2D.OverlapCircleAll(transform.position, attackdistance, LayerMask.GetMask("player"));
-        if (colls.Length!=0)
+        if (colls.Length!=0 && !isattacking)
         {
             // The player is only attacked when alive, not shielded or invincible, and within 0.5
             // vertically.
@@ -1198,6 +1216,7 @@ public class cucumber : MonoBehaviour
             {
                 Player.GetComponent<Animator>().SetFloat("speed", 0);
                 ani.SetFloat("speed", 0);
+                isattacking = true;
                 StartCoroutine(ti());
                 player.iscanmove = false;
                 if (Player.transform.position.x > transform.position.x)
@@ -1225,6 +1244,7 @@ public class cucumber : MonoBehaviour
         isout = false;
         yield return new WaitForSeconds(4f);
         isattack = false;
+        isattacking = false;
         speed = CurrentSpeed;
     }
     /// <summary>

@@ -10,16 +10,14 @@ public class gua : MonoBehaviour
     void Update()
     {
 
-        // Each block assumes every listed tag is present and active in that scene.
-        // FindGameObjectWithTag returns null for inactive objects, so the second frame after
-        // hiding them throws NullReferenceException on SetActive unless the flag or the scene
-        // changes first.
+        // FindGameObjectWithTag returns null once no active object has the tag, as on the frames
+        // after the scene's enemies were hidden, so a missing one is skipped.
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene1")
             {
-                GameObject.FindGameObjectWithTag("bald").SetActive(false);
-                GameObject.FindGameObjectWithTag("capatin").SetActive(false);
+                GameObject.FindGameObjectWithTag("bald")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("capatin")?.SetActive(false);
             }
         }
 
@@ -27,7 +25,7 @@ public class gua : MonoBehaviour
         {
             if (SceneManager.GetActiveScene().name == "scene2")
             {
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
             }
         }
 
@@ -35,22 +33,22 @@ public class gua : MonoBehaviour
         {
             if (SceneManager.GetActiveScene().name == "scene3")
             {
-                GameObject.FindGameObjectWithTag("whale").SetActive(false);
+                GameObject.FindGameObjectWithTag("whale")?.SetActive(false);
             }
         }
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene4")
             {
-                GameObject.FindGameObjectWithTag("guy").SetActive(false);
+                GameObject.FindGameObjectWithTag("guy")?.SetActive(false);
             }
         }
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene5")
             {
-                GameObject.FindGameObjectWithTag("bald").SetActive(false);
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
+                GameObject.FindGameObjectWithTag("bald")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
             }
         }
         if (START.isdestory)
@@ -58,36 +56,36 @@ public class gua : MonoBehaviour
             if (SceneManager.GetActiveScene().name == "scene6")
             {
 
-                GameObject.FindGameObjectWithTag("bald").SetActive(false);
-                GameObject.FindGameObjectWithTag("capatin").SetActive(false);
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
-                GameObject.FindGameObjectWithTag("guy").SetActive(false);
-                GameObject.FindGameObjectWithTag("whale").SetActive(false);
+                GameObject.FindGameObjectWithTag("bald")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("capatin")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("guy")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("whale")?.SetActive(false);
             }
         }
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene7")
             {
-                GameObject.FindGameObjectWithTag("capatin").SetActive(false);
+                GameObject.FindGameObjectWithTag("capatin")?.SetActive(false);
             }
         }
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene8")
             {
-                GameObject.FindGameObjectWithTag("capatin").SetActive(false);
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
-                GameObject.FindGameObjectWithTag("guy").SetActive(false);
+                GameObject.FindGameObjectWithTag("capatin")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("guy")?.SetActive(false);
             }
         }
         if (START.isdestory)
         {
             if (SceneManager.GetActiveScene().name == "scene9")
             {
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
-                GameObject.FindGameObjectWithTag("guy").SetActive(false);
-                GameObject.FindGameObjectWithTag("whale").SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("guy")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("whale")?.SetActive(false);
             }
         }
         if (START.isdestory)
@@ -95,11 +93,11 @@ public class gua : MonoBehaviour
             // "borm" is handled like "scene6" and hides all five tags.
             if (SceneManager.GetActiveScene().name == "borm")
             {
-                GameObject.FindGameObjectWithTag("bald").SetActive(false);
-                GameObject.FindGameObjectWithTag("capatin").SetActive(false);
-                GameObject.FindGameObjectWithTag("cucumber").SetActive(false);
-                GameObject.FindGameObjectWithTag("guy").SetActive(false);
-                GameObject.FindGameObjectWithTag("whale").SetActive(false);
+                GameObject.FindGameObjectWithTag("bald")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("capatin")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("cucumber")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("guy")?.SetActive(false);
+                GameObject.FindGameObjectWithTag("whale")?.SetActive(false);
             }
         }
 

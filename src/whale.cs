@@ -96,6 +96,8 @@ public class whale : MonoBehaviour
     public bool isdowntomove;
     public bool isoutbomb;
     public bool iscanattack = false;
+    private bool isfade = false;
+    private bool isdead = false;
     public bool isjump = false;
     public bool isbegin = false;
     public bool isoffset = false;
@@ -323,8 +325,8 @@ public class whale : MonoBehaviour
 
 
     /// <summary>
-    /// The first collider in the 5-unit overlap is taken as the target, so this needs at least one
-    /// enemy-layer object near point whenever islow and IsStair are both set.
+    /// The first collider in the 5-unit overlap is taken as the target; with none there, no jump
+    /// starts.
     /// </summary>
     private void checklow()
     {
@@ -334,11 +336,11 @@ public class whale : MonoBehaviour
             Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, 5f, LayerMask.GetMask("enemy"));
             // |velocity.y| < 0.001 is treated as standing on ground; the jump side follows the
             // target's x relative to the whale.
-            if (ischeck && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f && enemy[0].gameObject.transform.position.x < transform.position.x && enemy[0].gameObject.tag != "off")
+            if (ischeck && enemy.Length != 0 && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f && enemy[0].gameObject.transform.position.x < transform.position.x && enemy[0].gameObject.tag != "off")
             {
                 StartCoroutine(leftAngleJump());
             }
-            if (ischeck && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f && enemy[0].gameObject.transform.position.x > transform.position.x && enemy[0].gameObject.tag != "off")
+            if (ischeck && enemy.Length != 0 && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f && enemy[0].gameObject.transform.position.x > transform.position.x && enemy[0].gameObject.tag != "off")
             {
                 StartCoroutine(rightAngleJump());
             }
@@ -423,9 +425,8 @@ public class whale : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame once defeated. Each call applies the current alpha, destroys the object
-    /// once alpha is below 0.01, and starts one more fadein coroutine. Several running at once fade
-    /// it faster.
+    /// Called every frame once defeated. Each call applies the current alpha and destroys the
+    /// object once alpha is below 0.01; the first call starts the fadein coroutine.
     /// </summary>
     private void destory()
     {
@@ -435,19 +436,26 @@ public class whale : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfade)
+        {
+            isfade = true;
+            StartCoroutine(fadein());
+        }
     }
 
     /// <summary>
-    /// While "dead" is set, a new dead() coroutine starts every frame. Each clears the flag 2 s
-    /// later.
+    /// When "dead" is set, one dead() coroutine starts; it clears the flag 2 s later.
     /// </summary>
     private void checkdead()
     {
         if (ani.GetBool("dead"))
         {
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
 
@@ -455,6 +463,7 @@ public class whale : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.wha = true;
     }
 
@@ -1051,15 +1060,15 @@ public class whale : MonoBehaviour
 
     /// <summary>
     /// isGround1 and isGround2 are the same ray. isoffset means the target is within 45° of
-    /// vertical, so this angled jump is for bombs above within 1.5 units horizontally. PL[0] needs
-    /// a target in range.
+    /// vertical, so this angled jump is for bombs above within 1.5 units horizontally. With no
+    /// target in range it does not jump.
     /// </summary>
     private void JumpOrNot()
     {
         RaycastHit2D isGround1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D isGround2 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (isoffset)
+        if (isoffset && PL.Length != 0)
         {
             if (ischeck)
             {
@@ -1082,7 +1091,7 @@ public class whale : MonoBehaviour
                 }
             }
         }
-        if (isoffset)
+        if (isoffset && PL.Length != 0)
         {
             if (ischeck)
             {
@@ -1135,12 +1144,16 @@ public class whale : MonoBehaviour
         Collider2D[] L = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         if (L.Length != 0)
         {
-            // L[0] is read again after the wait; it may have been destroyed in the meantime.
+            // L[0] is read again after the wait; if it was destroyed in the meantime, the jump stops.
             if (L[0].gameObject.transform.position.x - transform.position.x <= 1.5f && L[0].gameObject.transform.position.x - transform.position.x >= 0f)
             {
                 ani.SetFloat("speed", 0f);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (L[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(L[0].gameObject);
                 JumpOrNot();
             }
@@ -1150,6 +1163,10 @@ public class whale : MonoBehaviour
                 ani.SetFloat("speed", 0f);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
+                if (L[0] == null)
+                {
+                    yield break;
+                }
                 checkangle(L[0].gameObject);
                 JumpOrNot();
             }
@@ -1389,7 +1406,7 @@ public class whale : MonoBehaviour
     private void Attack()
     {
         Collider2D[] P1L = Physics2D.OverlapCircleAll(transform.position, attackdistance, LayerMask.GetMask("player"));
-        if (P1L.Length != 0)
+        if (P1L.Length != 0 && !isattack)
         {
             if (!Player.GetComponent<Animator>().GetBool("dead") && !player.ishudun && !player.iswudi && P1L[0].gameObject.tag == "player")
             {

@@ -3,6 +3,7 @@
 // SpriteRenderer, its point/eye/ground children, warn, txt and the Player, with inspector values.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -54,14 +55,14 @@ public static class EnemyScenes
         return e;
     }
 
-    /// <summary>Loads a level (ground, the player, the enemy) at a build index and runs its first frame.</summary>
-    public static MonoBehaviour Load(string kind, int index = Level, float playerX = -8f, string name = "level", Action more = null)
+    /// <summary>Loads a level (ground, the player, the enemy, at the origin or where given) at a build index and runs its first frame.</summary>
+    public static MonoBehaviour Load(string kind, int index = Level, float playerX = -8f, string name = "level", Action more = null, Vector3 at = default)
     {
         MonoBehaviour e = null;
         SceneManager.AddScene(index, name, () =>
         {
             Host.Box("ground", "ground", new Vector3(0, -1, 0), new Vector2(40, 1), "ground");
-            e = Enemy(kind, Vector3.zero, Scenes.Player(new Vector3(playerX, 0, 0)).gameObject);
+            e = Enemy(kind, at, Scenes.Player(new Vector3(playerX, 0, 0)).gameObject);
             more?.Invoke();
         });
         SceneManager.LoadScene(index);
@@ -70,12 +71,26 @@ public static class EnemyScenes
         return e;
     }
 
-    /// <summary>A bomb the player placed, resting at x; fuse (bomb.t) already burnt for the given seconds.</summary>
-    public static GameObject Bomb(float x, float burnt = 0f)
+    /// <summary>A bomb the player placed, resting at x on the ground (or at y); fuse (bomb.t) and
+    /// lifetime (bombdestroy.cur) already burnt for the given seconds.</summary>
+    public static GameObject Bomb(float x, float burnt = 0f, float y = -0.25f)
     {
-        GameObject b = UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, -0.25f, 0), Quaternion.identity);
+        GameObject b = UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, y, 0), Quaternion.identity);
         b.GetComponent<bomb>().t = burnt;
+        b.GetComponent<bombdestroy>().cur = burnt;
         return b;
+    }
+
+    /// <summary>What the scripts reported while run ran: the engine writes each script exception
+    /// once to the error stream.</summary>
+    public static string Errors(Action run)
+    {
+        TextWriter was = Console.Error;
+        var seen = new StringWriter();
+        Console.SetError(seen);
+        try { run(); }
+        finally { Console.SetError(was); }
+        return seen.ToString();
     }
 
     /// <summary>The host calls an animation event on the enemy, as its clip would.</summary>

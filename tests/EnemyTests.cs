@@ -163,6 +163,60 @@ public class EnemyTests : GameTest
         }
     }
 
+    [Theory]
+    [InlineData("bald")]
+    [InlineData("cucumber")]
+    [InlineData("guy")]
+    [InlineData("capatin")]
+    [InlineData("whale")]
+    public void APlayerHeldInReachIsAttackedAgainOnlyAfterTheCooldown(string kind)
+    {
+        MonoBehaviour e = Load(kind, playerX: 0.85f, more: () => Host.Box("wall", "ground", new Vector3(1.5f, 0.5f, 0), new Vector2(0.5f, 3)));
+        Animator ani = e.GetComponent<Animator>();
+        RunUntil(() => ani.GetBool("attack"));
+        float start = Time.time;
+        ani.Play(kind == "bald" ? "attack 0" : "attack");
+        Engine.Run(1f);
+        ani.Play("idle");
+        RunUntil(() => ani.GetBool("attack"), 4f);
+        Assert.InRange(Time.time - start, 4.4f, 4.7f);
+    }
+
+    [Fact]
+    public void BaldOnAStairWithABombBelowOutOfItsJumpReachStaysQuiet()
+    {
+        MonoBehaviour bald = Load("bald", at: new Vector3(0, 2.6f, 0),
+            more: () => Host.Box("stair", "stair", new Vector3(0, 2, 0), new Vector2(2, 0.2f), "stair"));
+        Bomb(4f);
+        Assert.Equal("", Errors(() => Engine.Run(1f)));
+        Assert.True(bald.transform.position.y > 2.5f);
+    }
+
+    [Theory]
+    [InlineData("bald")]
+    [InlineData("cucumber")]
+    [InlineData("guy")]
+    public void ABombAboveThatIsGoneWhileItWaitsToJumpIsLetGo(string kind)
+    {
+        Load(kind, more: () => Host.Box("platform", "tile", new Vector3(0, 1.5f, 0), new Vector2(3, 0.2f), "tile"));
+        GameObject b = Bomb(0.5f, bombdestroy.t - 0.95f, 1.85f);
+        Assert.Equal("", Errors(() => Engine.Run(1.6f)));
+        Assert.True(b == null);
+    }
+
+    [Fact]
+    public void CucumberOnAStepIgnoresABombOnlyItsFeetReach()
+    {
+        Load("cucumber", at: new Vector3(0, 1, 0), more: () =>
+        {
+            Host.Box("step", "ground", new Vector3(-1, 0, 0), new Vector2(2.6f, 1), "ground");
+            Host.Box("ledge", "tile", new Vector3(3.5f, 0.4f, 0), new Vector2(2, 0.2f), "tile");
+        });
+        Bomb(0.9f);
+        Bomb(3f, y: 0.75f);
+        Assert.Equal("", Errors(() => Engine.Run(0.5f)));
+    }
+
     [Fact]
     public void PatrolWalksBetweenAAndBAndTurns()
     {
@@ -216,13 +270,18 @@ public class EnemyTests : GameTest
         SceneManager.LoadScene("START");
         Engine.Frame();
         Object.FindObjectOfType<START>().test();
-        MonoBehaviour cap = null;
-        MonoBehaviour bald = Load("bald", 8, name: "scene1", more: () =>
+        MonoBehaviour cap = null, bald = null;
+        string errors = Errors(() =>
         {
-            Host.Make("gua", Vector3.zero, typeof(gua));
-            cap = Enemy("capatin", new Vector3(5, 0, 0), GameObject.FindGameObjectWithTag("player"));
+            bald = Load("bald", 8, name: "scene1", more: () =>
+            {
+                Host.Make("gua", Vector3.zero, typeof(gua));
+                cap = Enemy("capatin", new Vector3(5, 0, 0), GameObject.FindGameObjectWithTag("player"));
+            });
+            Engine.Frame();
         });
         Assert.False(bald.gameObject.activeSelf || cap.gameObject.activeSelf);
+        Assert.Equal("", errors);
         START.isdestory = false;
     }
 }
