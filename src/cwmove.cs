@@ -149,8 +149,8 @@ public class cwmove : MonoBehaviour
         if (cur >= time && c.Length != 0&&ispick)
         {if(SceneManager.GetActiveScene().buildIndex==3&&START.isblue)
             {
-                // ispick is cleared only after the 1 second wait, so a new coroutine and another
-                // push start every step until then.
+                // ispick is cleared as the push starts, so one coroutine and one push start.
+                ispick = false;
                 StartCoroutine(scene7pickdelay(c[0].gameObject));
             }
             

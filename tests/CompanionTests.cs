@@ -93,7 +93,7 @@ public class CompanionTests : GameTest
     }
 
     [Fact]
-    public void F1_InBuild3TheBlueCompanionShovesTheBombAndMarksIt()
+    public void F1_InBuild3TheBlueCompanionShovesTheBombOnceAndMarksIt()
     {
         START.isblue = true;
         Level(3, 0, () => Companion("blue", new Vector3(-1, 0, 0)));
@@ -101,7 +101,7 @@ public class CompanionTests : GameTest
         Engine.Run(0.5f);
         Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
         RunUntil(() => cwmove.isscene7pick, 2);
-        Assert.True(b.transform.position.x > 3 && b.transform.position.y > 1);
+        Assert.InRange(b.transform.position.x, 2.05f, 2.2f); // one push of 30 along (1, 1), not one per physics step
     }
 
     [Fact]
