@@ -243,9 +243,7 @@ public class starattack : MonoBehaviour
             {
                 starattack3.enemy[0].GetComponent<Animator>().SetBool("dead", true);
 
-                // Each branch removes enemy[0], and the next branch reads enemy[0] again, so it
-                // checks whatever entry is now at the front. If the list has become empty, that
-                // read throws.
+                // Only the branch for the reached target's tag runs, as each removes enemy[0].
                 if (starattack3.enemy[0].gameObject.tag == "cucumber")
                 {
                     explisionforce.cucumbersum += 1;
@@ -256,7 +254,7 @@ public class starattack : MonoBehaviour
                     GetComponent<starattack>().enabled = false;
                     GetComponent<TrailRenderer>().enabled = false;
                 }
-                if (starattack3.enemy[0].gameObject.tag == "bald")
+                else if (starattack3.enemy[0].gameObject.tag == "bald")
                 {                   
                     explisionforce.baldsum += 1;
                     isattack = true;
@@ -266,7 +264,7 @@ public class starattack : MonoBehaviour
                     GetComponent<starattack>().enabled = false;
                     GetComponent<TrailRenderer>().enabled = false;
                 }
-                if (starattack3.enemy[0].gameObject.tag == "whale")
+                else if (starattack3.enemy[0].gameObject.tag == "whale")
                 {
                     explisionforce.whalesum += 1;
                     isattack = true;
@@ -277,7 +275,7 @@ public class starattack : MonoBehaviour
                     GetComponent<TrailRenderer>().enabled = false;
 
                 }
-                if (starattack3.enemy[0].gameObject.tag == "guy")
+                else if (starattack3.enemy[0].gameObject.tag == "guy")
                 {
                     explisionforce.guysum += 1;
                     isattack = true;
@@ -287,7 +285,7 @@ public class starattack : MonoBehaviour
                     GetComponent<starattack>().enabled = false;
                     GetComponent<TrailRenderer>().enabled = false;
                 }
-                if (starattack3.enemy[0].gameObject.tag == "capatin")
+                else if (starattack3.enemy[0].gameObject.tag == "capatin")
                 {
                     explisionforce.capsum += 1;
                     isattack = true;

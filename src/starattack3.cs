@@ -37,15 +37,15 @@ public class starattack3 : MonoBehaviour
         {
             if (r==1)
             {
-                enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
             }
             if (r == 2)
             {
-                enemy.Add(e[1].gameObject);
+                if (!enemy.Contains(e[1].gameObject)) enemy.Add(e[1].gameObject);
             }
             if (r == 3)
             {
-                enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
             }
             
         }
@@ -53,21 +53,21 @@ public class starattack3 : MonoBehaviour
         {
             if (r == 1)
             {
-                enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
             }
             if (r == 2)
             {
-                enemy.Add(e[1].gameObject);
+                if (!enemy.Contains(e[1].gameObject)) enemy.Add(e[1].gameObject);
             }
             if (r == 3)
             {
-                enemy.Add(e[2].gameObject);
+                if (!enemy.Contains(e[2].gameObject)) enemy.Add(e[2].gameObject);
             }
            
         }
         else if (e.Length > 0)
         {
-            enemy.Add(e[0].gameObject);
+            if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
 
         }
     }

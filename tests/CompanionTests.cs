@@ -155,6 +155,16 @@ public class CompanionTests : GameTest
         }, max);
     }
 
+    /// <summary>What the engine reports on the error stream (script exceptions) while run runs.</summary>
+    static string Errors(Action run)
+    {
+        var was = Console.Error;
+        var err = new System.IO.StringWriter();
+        Console.SetError(err);
+        try { run(); } finally { Console.SetError(was); }
+        return err.ToString();
+    }
+
     [Fact]
     public void F2_AfterItsWaitTheAllyChasesTheEnemyStarattack3FoundHitsItAndHandsBack()
     {
@@ -174,10 +184,10 @@ public class CompanionTests : GameTest
         Animator ani = cw.GetComponent<Animator>();
         Engine.Run(0.9f);
         Assert.True(cw.enabled);
-        Assert.Same(bald.gameObject, starattack3.enemy[0]);
+        Assert.Same(bald.gameObject, Assert.Single(starattack3.enemy)); // queued once, not once a frame
         Play(ani, () => ani.GetBool("attack"), 1);
         Assert.False(cw.enabled);
-        Play(ani, () => !ally.enabled, 4);
+        Assert.Equal("", Errors(() => Play(ani, () => !ally.enabled, 4))); // the hit reads no emptied list
         Assert.True(bald.GetComponent<Animator>().GetBool("dead"));
         Assert.Equal(0, explisionforce.baldsum);
         Assert.True(Vector3.Distance(cw.transform.position, bald.transform.position) < 0.5f);
