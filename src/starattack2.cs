@@ -203,13 +203,13 @@ public class starattack2 : MonoBehaviour
             GetComponent<cwmove>().enabled = false;
             a.SetActive(true);
             Gravatity();
-            if (!isforbiden && iscontinue)
+            if (!isforbiden && iscontinue && starattack1.enemy.Count > 0)
             {
                 move();
             }
-            // isempty only tells whether anything is in range. enemy[0] can still be missing if
-            // nothing was queued, and move() and FixedUpdate read it without this check.
-            if (!starattack1.isempty)
+            // isempty only tells whether anything is in range; enemy[0] is missing while nothing
+            // was queued, so move(), this check and FixedUpdate wait for an entry.
+            if (!starattack1.isempty && starattack1.enemy.Count > 0)
             {
                 if (Vector3.Distance(transform.position, starattack1.enemy[0].transform.position) < .75f && !isattack)
                 {
@@ -262,7 +262,7 @@ public class starattack2 : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        if (being.times == 1)
+        if (being.times == 1 && starattack1.enemy.Count > 0)
         {
             offsetjump();
             jump();

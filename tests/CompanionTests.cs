@@ -214,13 +214,36 @@ public class CompanionTests : GameTest
         Event(bald, "checkattack");
         Assert.True(Bald.isblood);
         Assert.Equal(1, being.times);
-        Play(ani, () => !ally.enabled, 5, ally.attack);
+        Assert.Equal("", Errors(() => Play(ani, () => !ally.enabled, 5, ally.attack))); // no step reads the list before the killer is queued
         Assert.False(ally.enabled || cw.GetComponent<being>().enabled);
         Assert.True(cw.enabled);
         Assert.True(baldAni.GetBool("dead"));
         Assert.Equal(0, being.times);
         Assert.Equal(0, explisionforce.baldsum);
         Assert.Empty(starattack1.enemy);
+    }
+
+    [Fact]
+    public void F3_WhileNoKillerIsQueuedTheAllyWaitsWithoutErrors()
+    {
+        cwmove cw = null;
+        MonoBehaviour bald = Load("bald", playerX: 0.85f, more: () =>
+        {
+            Host.Box("ground", "ground", new Vector3(-106, -1, 0), new Vector2(20, 1), "ground");
+            cw = Companion("star", new Vector3(-106, 0, 0), typeof(starattack1), typeof(being), typeof(starattack2));
+            Host.Fill(cw.GetComponent<being>());
+            Probes(cw.GetComponent<starattack2>());
+            Enemy("cucumber", new Vector3(-101, 0, 0), GameObject.FindGameObjectWithTag("player"));
+        });
+        Animator baldAni = bald.GetComponent<Animator>();
+        RunUntil(() => baldAni.GetBool("attack"));
+        baldAni.Play("attack 0");
+        Engine.Run(1.2f);
+        Event(bald, "checkattack");
+        Assert.Equal(1, being.times);
+        Assert.Equal("", Errors(() => Engine.Run(1f))); // the killer is beyond the ally's reach, the cucumber near it never hit
+        Assert.Empty(starattack1.enemy);
+        Assert.True(cw.GetComponent<starattack2>().enabled);
     }
 
     [Fact]
