@@ -91,8 +91,8 @@ public class scene3display : MonoBehaviour
             if(whale.IsStair==false){  
             jump();
             }
-            // iscontinue turns false after a wall jump and nothing here sets it back, so wall
-            // checks and animator updates in this block run only until the first wall jump.
+            // iscontinue is false for the 1 second of a wall jump, which pauses the wall checks
+            // and animator updates in this block.
             if(iscontinue==true){
                 ani.SetFloat("up",rig.velocity.y);
                 ani.SetFloat("down",rig.velocity.y);
@@ -123,16 +123,17 @@ public class scene3display : MonoBehaviour
             if(Physics2D.OverlapCircle(point.transform.position,2f,layerMask)!=null&&ismove==true&&isdown&&isjump==true){
                 ani.SetFloat("speed",1);
             }
-            // The direction is latched only while the "run" state is playing, and isright and
-            // isleft are not cleared here. Both can end up true, and their translations then
-            // cancel out.
+            // The direction is latched only while the "run" state is playing; latching one side
+            // clears the other, so passing the target turns the companion back.
             if(transform.position.x<rescure.transform.position.x&&ismove==true&&isdown==true){
                 if(ani.GetCurrentAnimatorStateInfo(0).IsName("run")){
+                     isleft=false;
                      isright=true;
                 } 
             }
             if(transform.position.x>=rescure.transform.position.x&&ismove){
                      if(ani.GetCurrentAnimatorStateInfo(0).IsName("run")){
+                        isright=false;
                         isleft=true;
                      }
             }
@@ -324,6 +325,7 @@ public class scene3display : MonoBehaviour
         ani.SetFloat("up",rig.velocity.y);
         rig.AddForce(new Vector2(-50,950));
         yield return new WaitForSeconds(1f);
+        iscontinue=true;
     }
     IEnumerator rightAngleJump(){
         ani.SetFloat("speed",0);
@@ -332,5 +334,6 @@ public class scene3display : MonoBehaviour
         ani.SetFloat("up",rig.velocity.y);
         rig.AddForce(new Vector2(50,950));
         yield return new WaitForSeconds(1f);
+        iscontinue=true;
     }
 }

@@ -282,6 +282,30 @@ public class CompanionTests : GameTest
         Assert.False(show.enabled);
     }
 
+    [Fact]
+    public void F4_TheBlueCompanionThatPassesTheWhaleInAHopTurnsBack()
+    {
+        START.isblue = true;
+        cwmove cw = null;
+        MonoBehaviour whale = null;
+        Level(5, -8, () =>
+        {
+            Tile(2, 1.5f, 6);
+            cw = Companion("blue", new Vector3(-4, 0, 0), typeof(scene3display));
+            cw.enabled = false;
+            scene3display s = cw.GetComponent<scene3display>();
+            s.time = 1; s.speed = 3; s.force = 950; s.point = cw.point;
+            s.layer = s.layerMask = LayerMask.GetMask("ground", "UI");
+            Host.Fill(s);
+            whale = Enemy("whale", new Vector3(0.5f, 2.2f, 0), GameObject.FindGameObjectWithTag("player"));
+        });
+        scene3display show = cw.GetComponent<scene3display>();
+        explisionforce.whalesum = 2;
+        Animator ani = cw.GetComponent<Animator>();
+        Play(ani, () => explisionforce.whalesum == 3 || show.isleft && show.isright, 15);
+        Assert.Equal(3, explisionforce.whalesum);
+    }
+
     /// <summary>A spike as scenes hold it: tag and layer "spike", a trigger, its two stops (here both at its place).</summary>
     static GameObject Spike(float x, float y)
     {
