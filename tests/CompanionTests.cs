@@ -246,23 +246,33 @@ public class CompanionTests : GameTest
         Assert.True(cw.GetComponent<starattack2>().enabled);
     }
 
-    [Fact]
-    public void F4_TheBlueCompanionShowsItsCaptionsChasesTheWhaleAndFinishesIt()
+    /// <summary>Level 5 for the whale cutscene: the blue companion at x with scene3display (cwmove off until
+    /// it hands back), the whale at its place, and the level's extras.</summary>
+    static scene3display Rescue(float x, Vector3 whaleAt, Action extras = null)
     {
         START.isblue = true;
-        cwmove cw = null;
-        MonoBehaviour whale = null;
-        player p = Level(5, -8, () =>
+        scene3display s = null;
+        Level(5, -8, () =>
         {
-            cw = Companion("blue", new Vector3(-2, 0, 0), typeof(scene3display));
+            extras?.Invoke();
+            cwmove cw = Companion("blue", new Vector3(x, 0, 0), typeof(scene3display));
             cw.enabled = false;
-            scene3display s = cw.GetComponent<scene3display>();
+            s = cw.GetComponent<scene3display>();
             s.time = 1; s.speed = 3; s.force = 950; s.point = cw.point;
             s.layer = s.layerMask = LayerMask.GetMask("ground", "UI");
             Host.Fill(s);
-            whale = Enemy("whale", new Vector3(4, 0, 0), GameObject.FindGameObjectWithTag("player"));
+            Enemy("whale", whaleAt, GameObject.FindGameObjectWithTag("player"));
         });
-        scene3display show = cw.GetComponent<scene3display>();
+        return s;
+    }
+
+    [Fact]
+    public void F4_TheBlueCompanionShowsItsCaptionsChasesTheWhaleAndFinishesIt()
+    {
+        scene3display show = Rescue(-2, new Vector3(4, 0, 0));
+        cwmove cw = show.GetComponent<cwmove>();
+        GameObject whale = GameObject.FindGameObjectWithTag("whale");
+        player p = UnityEngine.Object.FindObjectOfType<player>();
         explisionforce.whalesum = 1;
         Engine.Run(1.5f);
         Assert.False(show.canvas1.activeSelf);
@@ -285,24 +295,9 @@ public class CompanionTests : GameTest
     [Fact]
     public void F4_TheBlueCompanionThatPassesTheWhaleInAHopTurnsBack()
     {
-        START.isblue = true;
-        cwmove cw = null;
-        MonoBehaviour whale = null;
-        Level(5, -8, () =>
-        {
-            Tile(2, 1.5f, 6);
-            cw = Companion("blue", new Vector3(-4, 0, 0), typeof(scene3display));
-            cw.enabled = false;
-            scene3display s = cw.GetComponent<scene3display>();
-            s.time = 1; s.speed = 3; s.force = 950; s.point = cw.point;
-            s.layer = s.layerMask = LayerMask.GetMask("ground", "UI");
-            Host.Fill(s);
-            whale = Enemy("whale", new Vector3(0.5f, 2.2f, 0), GameObject.FindGameObjectWithTag("player"));
-        });
-        scene3display show = cw.GetComponent<scene3display>();
+        scene3display show = Rescue(-4, new Vector3(0.5f, 2.2f, 0), () => Tile(2, 1.5f, 6));
         explisionforce.whalesum = 2;
-        Animator ani = cw.GetComponent<Animator>();
-        Play(ani, () => explisionforce.whalesum == 3 || show.isleft && show.isright, 15);
+        Play(show.GetComponent<Animator>(), () => explisionforce.whalesum == 3 || show.isleft && show.isright, 15);
         Assert.Equal(3, explisionforce.whalesum);
     }
 
