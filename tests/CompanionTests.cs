@@ -93,7 +93,7 @@ public class CompanionTests : GameTest
     }
 
     [Fact]
-    public void F1_InBuild3TheBlueCompanionShovesTheBombAndMarksIt()
+    public void F1_InBuild3TheBlueCompanionShovesTheBombOnceAndMarksIt()
     {
         START.isblue = true;
         Level(3, 0, () => Companion("blue", new Vector3(-1, 0, 0)));
@@ -101,7 +101,7 @@ public class CompanionTests : GameTest
         Engine.Run(0.5f);
         Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
         RunUntil(() => cwmove.isscene7pick, 2);
-        Assert.True(b.transform.position.x > 3 && b.transform.position.y > 1);
+        Assert.InRange(b.transform.position.x, 2.05f, 2.2f); // one push of 30 along (1, 1), not one per physics step
     }
 
     [Fact]
@@ -155,6 +155,16 @@ public class CompanionTests : GameTest
         }, max);
     }
 
+    /// <summary>What the engine reports on the error stream (script exceptions) while run runs.</summary>
+    static string Errors(Action run)
+    {
+        var was = Console.Error;
+        var err = new System.IO.StringWriter();
+        Console.SetError(err);
+        try { run(); } finally { Console.SetError(was); }
+        return err.ToString();
+    }
+
     [Fact]
     public void F2_AfterItsWaitTheAllyChasesTheEnemyStarattack3FoundHitsItAndHandsBack()
     {
@@ -174,10 +184,10 @@ public class CompanionTests : GameTest
         Animator ani = cw.GetComponent<Animator>();
         Engine.Run(0.9f);
         Assert.True(cw.enabled);
-        Assert.Same(bald.gameObject, starattack3.enemy[0]);
+        Assert.Same(bald.gameObject, Assert.Single(starattack3.enemy)); // queued once, not once a frame
         Play(ani, () => ani.GetBool("attack"), 1);
         Assert.False(cw.enabled);
-        Play(ani, () => !ally.enabled, 4);
+        Assert.Equal("", Errors(() => Play(ani, () => !ally.enabled, 4))); // the hit reads no emptied list
         Assert.True(bald.GetComponent<Animator>().GetBool("dead"));
         Assert.Equal(0, explisionforce.baldsum);
         Assert.True(Vector3.Distance(cw.transform.position, bald.transform.position) < 0.5f);
@@ -204,7 +214,7 @@ public class CompanionTests : GameTest
         Event(bald, "checkattack");
         Assert.True(Bald.isblood);
         Assert.Equal(1, being.times);
-        Play(ani, () => !ally.enabled, 5, ally.attack);
+        Assert.Equal("", Errors(() => Play(ani, () => !ally.enabled, 5, ally.attack))); // no step reads the list before the killer is queued
         Assert.False(ally.enabled || cw.GetComponent<being>().enabled);
         Assert.True(cw.enabled);
         Assert.True(baldAni.GetBool("dead"));
@@ -214,22 +224,55 @@ public class CompanionTests : GameTest
     }
 
     [Fact]
-    public void F4_TheBlueCompanionShowsItsCaptionsChasesTheWhaleAndFinishesIt()
+    public void F3_WhileNoKillerIsQueuedTheAllyWaitsWithoutErrors()
+    {
+        cwmove cw = null;
+        MonoBehaviour bald = Load("bald", playerX: 0.85f, more: () =>
+        {
+            Host.Box("ground", "ground", new Vector3(-106, -1, 0), new Vector2(20, 1), "ground");
+            cw = Companion("star", new Vector3(-106, 0, 0), typeof(starattack1), typeof(being), typeof(starattack2));
+            Host.Fill(cw.GetComponent<being>());
+            Probes(cw.GetComponent<starattack2>());
+            Enemy("cucumber", new Vector3(-101, 0, 0), GameObject.FindGameObjectWithTag("player"));
+        });
+        Animator baldAni = bald.GetComponent<Animator>();
+        RunUntil(() => baldAni.GetBool("attack"));
+        baldAni.Play("attack 0");
+        Engine.Run(1.2f);
+        Event(bald, "checkattack");
+        Assert.Equal(1, being.times);
+        Assert.Equal("", Errors(() => Engine.Run(1f))); // the killer is beyond the ally's reach, the cucumber near it never hit
+        Assert.Empty(starattack1.enemy);
+        Assert.True(cw.GetComponent<starattack2>().enabled);
+    }
+
+    /// <summary>Level 5 for the whale cutscene: the blue companion at x with scene3display (cwmove off until
+    /// it hands back), the whale at its place, and the level's extras.</summary>
+    static scene3display Rescue(float x, Vector3 whaleAt, Action extras = null)
     {
         START.isblue = true;
-        cwmove cw = null;
-        MonoBehaviour whale = null;
-        player p = Level(5, -8, () =>
+        scene3display s = null;
+        Level(5, -8, () =>
         {
-            cw = Companion("blue", new Vector3(-2, 0, 0), typeof(scene3display));
+            extras?.Invoke();
+            cwmove cw = Companion("blue", new Vector3(x, 0, 0), typeof(scene3display));
             cw.enabled = false;
-            scene3display s = cw.GetComponent<scene3display>();
+            s = cw.GetComponent<scene3display>();
             s.time = 1; s.speed = 3; s.force = 950; s.point = cw.point;
             s.layer = s.layerMask = LayerMask.GetMask("ground", "UI");
             Host.Fill(s);
-            whale = Enemy("whale", new Vector3(4, 0, 0), GameObject.FindGameObjectWithTag("player"));
+            Enemy("whale", whaleAt, GameObject.FindGameObjectWithTag("player"));
         });
-        scene3display show = cw.GetComponent<scene3display>();
+        return s;
+    }
+
+    [Fact]
+    public void F4_TheBlueCompanionShowsItsCaptionsChasesTheWhaleAndFinishesIt()
+    {
+        scene3display show = Rescue(-2, new Vector3(4, 0, 0));
+        cwmove cw = show.GetComponent<cwmove>();
+        GameObject whale = GameObject.FindGameObjectWithTag("whale");
+        player p = UnityEngine.Object.FindObjectOfType<player>();
         explisionforce.whalesum = 1;
         Engine.Run(1.5f);
         Assert.False(show.canvas1.activeSelf);
@@ -247,6 +290,15 @@ public class CompanionTests : GameTest
         Engine.Run(11.1f);
         Assert.True(p.enabled && cw.enabled);
         Assert.False(show.enabled);
+    }
+
+    [Fact]
+    public void F4_TheBlueCompanionThatPassesTheWhaleInAHopTurnsBack()
+    {
+        scene3display show = Rescue(-4, new Vector3(0.5f, 2.2f, 0), () => Tile(2, 1.5f, 6));
+        explisionforce.whalesum = 2;
+        Play(show.GetComponent<Animator>(), () => explisionforce.whalesum == 3 || show.isleft && show.isright, 15);
+        Assert.Equal(3, explisionforce.whalesum);
     }
 
     /// <summary>A spike as scenes hold it: tag and layer "spike", a trigger, its two stops (here both at its place).</summary>
