@@ -48,6 +48,7 @@ public class blueattack : MonoBehaviour
     public float checktime;
     public bool ismove = false;
     public float alpha;
+    bool isfadein;
     public GameObject floatr;
     /// <summary>
     /// Resets the shared static counters and flags each time an instance starts. speed is copied
@@ -183,8 +184,8 @@ public class blueattack : MonoBehaviour
         }
         else if (explisionforce.blue == 3)
         {
-            // Runs every frame once defeated, so destory is entered repeatedly and restarts the
-            // fade each time.
+            // Runs every frame once defeated, so destory is entered repeatedly; it starts the fade
+            // only the first time.
             destory();
         }
     }
@@ -267,8 +268,8 @@ public class blueattack : MonoBehaviour
 
     }
     /// <summary>
-    /// Applies the current alpha and destroys the object once alpha drops below 0.01. A new fadein
-    /// coroutine starts on every call, so the fade speeds up with each extra running coroutine.
+    /// Applies the current alpha and destroys the object once alpha drops below 0.01. fadein is
+    /// started on the first call only, so one coroutine runs the fade.
     /// </summary>
     void destory()
     {
@@ -277,7 +278,11 @@ public class blueattack : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
     /// <summary>
     /// Called every frame while "dead" is set, so several dead() coroutines can be queued before
@@ -400,16 +405,16 @@ public class blueattack : MonoBehaviour
         RaycastHit2D left = Physics2D.Raycast(lefteye.position, -Vector2.right, 5f, LayerMask.GetMask("enemy"));
         RaycastHit2D right = Physics2D.Raycast(righteye.position, Vector2.right, 5f, LayerMask.GetMask("enemy"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        // bombcatch[0] is read without a length check. It relies on isnear having been set by
-        // checkdis in this frame.
-        if (isnear && rig.velocity.x <= 0.1f && left.collider != null && !sp.flipX && left.collider.gameObject.tag != "off" && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        // isnear is set from the feet, so a target within radius of them can lie outside radius of
+        // the body: bombcatch is checked for one before bombcatch[0] is read.
+        if (isnear && rig.velocity.x <= 0.1f && left.collider != null && !sp.flipX && left.collider.gameObject.tag != "off" && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0f;
             ani.SetFloat("speed", 0f);
             warn.SetActive(true);
             StartCoroutine(triger());
         }
-        else if (isnear && rig.velocity.x <= 0.1f && right.collider != null && sp.flipX && right.collider.gameObject.tag != "off" && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        else if (isnear && rig.velocity.x <= 0.1f && right.collider != null && sp.flipX && right.collider.gameObject.tag != "off" && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0f;
             ani.SetFloat("speed", 0f);
@@ -831,35 +836,35 @@ public class blueattack : MonoBehaviour
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D c in bombcatch)
         {
-            if (sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
+            if (sp.flipX && righthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
+            else if (sp.flipX && righthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && lefthit.collider != null && c.gameObject.transform.position.x < transform.position.x)
+            else if (sp.flipX && righthit.collider != null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = false;
             }
-            else if (sp.flipX && lefthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
+            else if (sp.flipX && righthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = false;
             }
-            if (!sp.flipX && righthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
+            if (!sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && righthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
+            else if (!sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && righthit.collider != null && c.gameObject.transform.position.x < transform.position.x)
+            else if (!sp.flipX && lefthit.collider != null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = false;
             }
-            else if (!sp.flipX && righthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
+            else if (!sp.flipX && lefthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = false;
             }
@@ -934,7 +939,7 @@ public class blueattack : MonoBehaviour
         RaycastHit2D ground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D checkground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (isoffset && ischeck && bombcatch[0].gameObject.transform.position.x - transform.position.x <= 1.5f && bombcatch[0].gameObject.transform.position.x - transform.position.x >= 0f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset && ischeck && bombcatch.Length != 0 && bombcatch[0].gameObject.transform.position.x - transform.position.x <= 1.5f && bombcatch[0].gameObject.transform.position.x - transform.position.x >= 0f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -948,7 +953,7 @@ public class blueattack : MonoBehaviour
                 }
             }
         }
-        if (isoffset && ischeck && transform.position.x - bombcatch[0].gameObject.transform.position.x <= 1.5f && transform.position.x - bombcatch[0].gameObject.transform.position.x >= 0f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset && ischeck && bombcatch.Length != 0 && transform.position.x - bombcatch[0].gameObject.transform.position.x <= 1.5f && transform.position.x - bombcatch[0].gameObject.transform.position.x >= 0f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1146,14 +1151,14 @@ public class blueattack : MonoBehaviour
         Collider2D stair2 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D stair3 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (stair2 != null && ischeck && bomb.isstair && isjump && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (stair2 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);
 
             StartCoroutine(rightAngleJump());
         }
-        if (stair3 != null && ischeck && bomb.isstair && isjump && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (stair3 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);

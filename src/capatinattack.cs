@@ -114,6 +114,7 @@ public class capatinattack : MonoBehaviour
     public GameObject coloregg;
     public float checktime;
     public float alpha;
+    bool isfadein;
     public bool ismove;
 
     [Header("Array")]
@@ -371,8 +372,7 @@ public class capatinattack : MonoBehaviour
     }
     /// <summary>
     /// Called every frame once health is gone. It applies the current alpha, destroys the object
-    /// below 0.01, and starts one more fadein coroutine on each call, so the fade speeds up as
-    /// coroutines pile up.
+    /// below 0.01, and starts fadein on its first call only, so one coroutine runs the fade.
     /// </summary>
     void destory()
     {
@@ -381,7 +381,11 @@ public class capatinattack : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
     /// <summary>
     /// Called every frame while the "dead" flag is set, so a dead() coroutine is started on each of
@@ -513,17 +517,17 @@ public class capatinattack : MonoBehaviour
         RaycastHit2D square = Physics2D.Raycast(lefteye.position,-Vector2.right, 5, LayerMask.GetMask("enemy"));
         RaycastHit2D square1 = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
         Collider2D[] enemy = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        // enemy[0] is read without a length check. It is reached only after isnear and an eye hit,
-        // which imply a bomb inside radius, but a bomb seen by the 5-unit ray and outside radius
-        // would leave the array empty.
-        if (isnear && rig.velocity.x <= 0.1f && square.collider!=null&&!sp.flipX && square.collider.gameObject.tag != "off"&& enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        // isnear and an eye hit do not imply a bomb inside radius of the body: a bomb near the feet
+        // or seen by the 5-unit ray can lie outside it and leave the array empty, so its length is
+        // checked before enemy[0] is read.
+        if (isnear && rig.velocity.x <= 0.1f && square.collider!=null&&!sp.flipX && square.collider.gameObject.tag != "off"&& enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0;
             ani.SetFloat("speed", 0);
             warn.SetActive(true);
             StartCoroutine(triger());
         }
-        else if (isnear && rig.velocity.x <= 0.1f && square1.collider != null && sp.flipX && square1.collider.gameObject.tag != "off" && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        else if (isnear && rig.velocity.x <= 0.1f && square1.collider != null && sp.flipX && square1.collider.gameObject.tag != "off" && enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0;
             ani.SetFloat("speed", 0);
@@ -936,8 +940,8 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void CheckHeadIsPlatForm()
     {
-        RaycastHit2D square = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
-        RaycastHit2D square1 = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D square = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D square1 = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
 
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D c in enemy)
@@ -1298,21 +1302,22 @@ public class capatinattack : MonoBehaviour
     }
     /// <summary>
     /// Stair at the left eye triggers rightAngleJump and stair at the right eye triggers
-    /// leftAngleJump. enemy[0] is read without a length check, after isjump and bomb.isstair.
+    /// leftAngleJump. isjump is set by the last Update, so enemy is checked for a bomb before
+    /// enemy[0] is read.
     /// </summary>
     void dis()
     {
         Collider2D lefthamp = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D square = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (lefthamp != null && ischeck && bomb.isstair && isjump && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
+        if (lefthamp != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0);
             StartCoroutine(rightAngleJump());
 
         }
-        if (square != null && ischeck && bomb.isstair && isjump && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
+        if (square != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
         {
             // flipX is forced to false here, but leftAngleJump sets it to false as well, so facing
             // ends left either way.

@@ -104,6 +104,7 @@ public class starattackbomb : MonoBehaviour
     public GameObject coloregg;
     public float checktime;
     public float alpha;
+    bool isfadein;
     public bool ismove;
 
     //array
@@ -263,8 +264,8 @@ public class starattackbomb : MonoBehaviour
         {
 
 
-            // Called every frame once the wave ends; each call starts another fadein coroutine
-            // while alpha shrinks.
+            // Called every frame once the wave ends; only the first call starts the fadein
+            // coroutine, and each call draws the shrinking alpha.
             destory();
         }
        
@@ -353,7 +354,11 @@ public class starattackbomb : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
 
     void checkdead()
@@ -499,8 +504,8 @@ public class starattackbomb : MonoBehaviour
         if (isnear == true && rig.velocity.x <= 0.1f && left1.collider != null && !sp.flipX && left1.collider.gameObject.tag != "off")
         {
             // hits is filled with a different radius than the rays use, so it may be empty even
-            // when a ray hits.
-            if (hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
+            // when a ray hits; it is checked before hits[0] is read.
+            if (hits.Length != 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
             {
                 speed = 0;
                 ani.SetFloat("speed", 0);
@@ -514,7 +519,7 @@ public class starattackbomb : MonoBehaviour
         }
         if (isnear == true && rig.velocity.x <= 0.1f && right1.collider != null && sp.flipX && right1.collider.gameObject.tag != "off")
         {
-            if (hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
+            if (hits.Length != 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
             {
                 speed = 0;
                 ani.SetFloat("speed", 0);
@@ -982,8 +987,8 @@ public class starattackbomb : MonoBehaviour
     /// </summary>
     void CheckHeadIsPlatForm()
     {
-        RaycastHit2D ray = Physics2D.Raycast(left.position, left.up, jumpdistance, (int)tilelaymask);
-        RaycastHit2D ray1 = Physics2D.Raycast(right.position, right.up, jumpdistance, (int)tilelaymask);
+        RaycastHit2D ray = Physics2D.Raycast(right.position, right.up, jumpdistance, (int)tilelaymask);
+        RaycastHit2D ray1 = Physics2D.Raycast(left.position, left.up, jumpdistance, (int)tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D hit in hits)
         {
@@ -1096,7 +1101,7 @@ public class starattackbomb : MonoBehaviour
         RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
         RaycastHit2D ray1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if ((isoffset == true&& ischeck) && hits[0].gameObject.transform.position.x - transform.position.x <= 1.5f && hits[0].gameObject.transform.position.x - transform.position.x >= 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
+        if ((isoffset == true&& ischeck) && hits.Length != 0 && hits[0].gameObject.transform.position.x - transform.position.x <= 1.5f && hits[0].gameObject.transform.position.x - transform.position.x >= 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1109,7 +1114,7 @@ public class starattackbomb : MonoBehaviour
 
 
         }
-        if ((isoffset == true && ischeck) && transform.position.x - hits[0].gameObject.transform.position.x <= 1.5f && transform.position.x - hits[0].gameObject.transform.position.x >= 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
+        if ((isoffset == true && ischeck) && hits.Length != 0 && transform.position.x - hits[0].gameObject.transform.position.x <= 1.5f && transform.position.x - hits[0].gameObject.transform.position.x >= 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1356,8 +1361,8 @@ public class starattackbomb : MonoBehaviour
     }
     /// <summary>
     /// Eye contact with a stair starts a jump away from it: a stair at the left eye gives a right
-    /// jump, and at the right eye a left jump. hits[0] is only read after the earlier conditions
-    /// pass, since isjump implies a bomb was found.
+    /// jump, and at the right eye a left jump. isjump is set by the last Update, so hits is checked
+    /// for a bomb before hits[0] is read.
     /// </summary>
     void dis()
     {
@@ -1365,7 +1370,7 @@ public class starattackbomb : MonoBehaviour
         Collider2D box1 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
-        if (box != null&&ischeck && bomb.isstair==true&&isjump&& hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001 && hits[0].gameObject.tag != "off")
+        if (box != null&&ischeck && bomb.isstair==true&&isjump&& hits.Length != 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001 && hits[0].gameObject.tag != "off")
         {
             
             {
@@ -1375,7 +1380,7 @@ public class starattackbomb : MonoBehaviour
                 StartCoroutine(rightAngleJump());
             }
         }
-        if (box1 != null && ischeck && bomb.isstair==true&&isjump&&hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001 && hits[0].gameObject.tag != "off")
+        if (box1 != null && ischeck && bomb.isstair==true&&isjump&&hits.Length != 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001 && hits[0].gameObject.tag != "off")
         {
       
             {

@@ -118,6 +118,7 @@ public class yellowattack : MonoBehaviour
 
     public float checktime;
     public float alpha;
+    bool isfadein;
     public bool ismove;
 
     [Header("Array")]
@@ -375,8 +376,8 @@ public class yellowattack : MonoBehaviour
 
     }
     /// <summary>
-    /// Called every frame once defeated, so a new fadein coroutine starts each frame; the object is
-    /// destroyed once alpha drops below 0.01.
+    /// Called every frame once defeated; fadein is started on the first call only, and the object
+    /// is destroyed once alpha drops below 0.01.
     /// </summary>
     void destory()
     {
@@ -385,7 +386,11 @@ public class yellowattack : MonoBehaviour
         {
             Destroy(this.gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
     /// <summary>
     /// While the death flag is set, a new revive coroutine starts every frame; each one clears the
@@ -501,9 +506,9 @@ public class yellowattack : MonoBehaviour
         RaycastHit2D hit2 = Physics2D.Raycast(lefteye.position, -Vector2.right, 5, LayerMask.GetMask("enemy"));
         RaycastHit2D hit3 = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
         Collider2D[] col = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        // col[0] is read without a length check; isnear set in checkdis implies a bomb was found
-        // earlier this frame within the same radius.
-        if (isnear  && rig.velocity.x <= 0.1f && hit2.collider != null && !sp.flipX && hit2.collider.gameObject.tag != "off"  && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        // isnear set in checkdis comes from a bomb within radius of the feet, which can lie outside
+        // radius of the body, so col is checked for one before col[0] is read.
+        if (isnear  && rig.velocity.x <= 0.1f && hit2.collider != null && !sp.flipX && hit2.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
 
             speed = 0;
@@ -514,7 +519,7 @@ public class yellowattack : MonoBehaviour
 
         }
 
-        else if (isnear  && rig.velocity.x <= 0.1f && hit3.collider != null && sp.flipX && hit3.collider.gameObject.tag != "off"  && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        else if (isnear  && rig.velocity.x <= 0.1f && hit3.collider != null && sp.flipX && hit3.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
 
             speed = 0;
@@ -944,8 +949,8 @@ public class yellowattack : MonoBehaviour
     void CheckHeadIsPlatForm()
     {
        
-        RaycastHit2D hit = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
-        RaycastHit2D hit1 = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D hit = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D hit1 = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
         
         Collider2D[] col = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
@@ -1059,7 +1064,7 @@ public class yellowattack : MonoBehaviour
         RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] col = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
-        if (isoffset  && ischeck && col[0].gameObject.transform.position.x - this.transform.position.x <= 1.5f && col[0].gameObject.transform.position.x - this.transform.position.x >= 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset  && ischeck && col.Length != 0 && col[0].gameObject.transform.position.x - this.transform.position.x <= 1.5f && col[0].gameObject.transform.position.x - this.transform.position.x >= 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1070,7 +1075,7 @@ public class yellowattack : MonoBehaviour
                 }
             }
         }
-        if (isoffset  && ischeck && this.transform.position.x - col[0].gameObject.transform.position.x <= 1.5f && this.transform.position.x - col[0].gameObject.transform.position.x >= 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset  && ischeck && col.Length != 0 && this.transform.position.x - col[0].gameObject.transform.position.x <= 1.5f && this.transform.position.x - col[0].gameObject.transform.position.x >= 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
 
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
@@ -1293,13 +1298,13 @@ public class yellowattack : MonoBehaviour
 
         Collider2D[] col = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
        
-        if (hit != null && ischeck && bomb.isstair && isjump&& col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f &&col[0].gameObject.tag != "off")
+        if (hit != null && ischeck && bomb.isstair && isjump&& col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f &&col[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0);
             StartCoroutine(rightAngleJump());
         }
-        if (hit1 != null && ischeck && bomb.isstair && isjump && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && col[0].gameObject.tag != "off")
+        if (hit1 != null && ischeck && bomb.isstair && isjump && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && col[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0);
