@@ -16,6 +16,7 @@ public class headattack : MonoBehaviour
     public float cur, T;
     public Text txt;
     public float alpha, alpha1;
+    bool isfadein, isfadeout;
     public static bool isdisplay = false;
     void Start()
     {
@@ -44,9 +45,12 @@ public class headattack : MonoBehaviour
                     canvas.SetActive(true);
                 }
                 txt.gameObject.SetActive(true);
-                // A new copy starts every frame. Each copy first applies the current alpha1 to the
-                // sprite, so the colour follows alpha1 while it climbs.
-                StartCoroutine(fadeout());
+                // Started once; it applies alpha1 to the sprite as it climbs.
+                if (!isfadeout)
+                {
+                    isfadeout = true;
+                    StartCoroutine(fadeout());
+                }
                 checkdestroy();
                 txt.text = explisionforce.head + " / 2";
                 cur += Time.deltaTime;
@@ -101,7 +105,11 @@ public class headattack : MonoBehaviour
         {
             // Outside scene 7 the same logic runs without waiting for a cucumber.
             txt.gameObject.SetActive(true);
-            StartCoroutine(fadeout());
+            if (!isfadeout)
+            {
+                isfadeout = true;
+                StartCoroutine(fadeout());
+            }
             checkdestroy();
             txt.text = explisionforce.head + " / 2";
             cur += Time.deltaTime;
@@ -193,6 +201,7 @@ public class headattack : MonoBehaviour
         {
             Debug.Log(alpha1);
             alpha1 += Time.deltaTime / 2f;
+            gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha1);
             yield return new WaitForSeconds(0f);
         }
 
@@ -202,8 +211,8 @@ public class headattack : MonoBehaviour
 
 
     /// <summary>
-    /// Runs every frame while head &lt;= 0. It applies alpha, starts another fadein, and destroys
-    /// the object once alpha drops below 0.01.
+    /// Runs every frame while head &lt;= 0. It applies alpha, starts fadein on the first call only,
+    /// and destroys the object once alpha drops below 0.01.
     /// </summary>
     void destory()
     {
@@ -212,6 +221,10 @@ public class headattack : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
 }

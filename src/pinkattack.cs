@@ -14,6 +14,7 @@ public class pinkattack : MonoBehaviour
     Animator ani;
     float cur;
     float alpha;
+    bool isfadein;
     public GameObject bullet;
     private bool isnear;
     public Text txt;
@@ -73,7 +74,11 @@ public class pinkattack : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        StartCoroutine(fadein());
+        if (!isfadein)
+        {
+            isfadein = true;
+            StartCoroutine(fadein());
+        }
     }
 
     /// <summary>
