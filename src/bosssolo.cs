@@ -173,11 +173,11 @@ public class bosssolo : MonoBehaviour
           jishi();dead();
          if(isappear)
          {
-             StartCoroutine(fadeout(a.gameObject));
+             StartCoroutine(fadeout1(a.gameObject));
             
              
-            StartCoroutine(fadeout(b.gameObject));
-            StartCoroutine(fadeout(c.gameObject));
+            StartCoroutine(fadeout1(b.gameObject));
+            StartCoroutine(fadeout1(c.gameObject));
 
          }
          if(explisionforce.capatin==1)
