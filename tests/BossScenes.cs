@@ -29,13 +29,14 @@ public static class BossScenes
     static void Controls(Animator a, Func<Animator, string> state, Dictionary<string, Action> events = null)
         => controllers.Add((a, state, events ?? new Dictionary<string, Action>()));
 
-    /// <summary>Runs frames, playing the Animators' part after each, until the condition holds; false if it never did.</summary>
-    public static bool Run(float seconds, Func<bool> until = null)
+    /// <summary>Runs frames (of dt seconds, 1/60 unless given), playing the Animators' part after each, until the
+    /// condition holds; false if it never did.</summary>
+    public static bool Run(float seconds, Func<bool> until = null, float dt = 1f / 60f)
     {
-        for (int i = 0; i < (int)Math.Round(seconds * 60); i++)
+        for (int i = 0; i < (int)Math.Round(seconds / dt); i++)
         {
             if (until != null && until()) return true;
-            Engine.Frame();
+            Engine.Frame(dt);
             foreach (var (a, state, events) in controllers)
             {
                 if (!a) continue;
@@ -145,8 +146,18 @@ public static class BossScenes
         return g;
     }
 
-    /// <summary>A bomb lit at a point, from the levels' bomb prefab.</summary>
-    public static GameObject Bomb(float x) => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, -0.25f, 0), Quaternion.identity);
+    /// <summary>A bomb lit at a point, from the levels' bomb prefab (on the arena's ground unless a height is given).</summary>
+    public static GameObject Bomb(float x, float y = -0.25f) => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, y, 0), Quaternion.identity);
+
+    /// <summary>What the scripts report on the error stream while the frames run.</summary>
+    public static string Reported(Action frames)
+    {
+        var was = Console.Error;
+        var caught = new System.IO.StringWriter();
+        Console.SetError(caught);
+        try { frames(); } finally { Console.SetError(was); }
+        return caught.ToString();
+    }
 
     /// <summary>Lights a bomb at a point and runs until it has blown and gone, as a player waits out each bomb.</summary>
     public static void Blast(float x) { GameObject b = Bomb(x); Run(7, () => b == null); }

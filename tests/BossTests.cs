@@ -123,6 +123,10 @@ public class BossTests : GameTest
         Assert.False(d.sliderblood.activeSelf || d.a.activeSelf);
         Assert.True(Run(4.1f, () => d.Canavs[1].activeSelf));
         Assert.True(d.a.activeSelf && d.b.activeSelf && d.c.activeSelf);
+        SpriteRenderer a = d.a.GetComponent<SpriteRenderer>();
+        Run(1 / 60f);
+        Assert.True(a.color.a < 1); // the ending images fade in from clear, not from the boss's faded-in alpha
+        Assert.True(Run(2, () => a.color.a >= 1));
     }
 
     [Fact]
@@ -145,5 +149,51 @@ public class BossTests : GameTest
         Run(3);
         Assert.False(pink.GetComponent<SpriteRenderer>().flipX);
         Assert.Null(GameObject.Find("ball(Clone)"));
+    }
+
+    [Theory]
+    [InlineData("BLUE")]
+    [InlineData("YELLOW")]
+    [InlineData("CAPATIN")]
+    [InlineData("STAR")]
+    public void BossOnAStepWithABombByItsFeetAndAnotherInItsEyeGoesOnWithoutError(string kind)
+    {
+        player p = Arena(new Vector3(-9, 0, 0));
+        Host.Box("step", "ground", new Vector3(-1.5f, 0, 0), new Vector2(4, 1));
+        Host.Box("ledge", "ground", new Vector3(3, 0.5f, 0), new Vector2(1, 0.5f));
+        Boss(kind, new Vector3(0, 1, 0), p);
+        Bomb(1.2f); // on the ground below the step: in reach of the boss's feet, not of its body
+        Bomb(3, 1); // on the ledge, level with its eyes
+        Assert.Equal("", Reported(() => Run(0.5f)));
+    }
+
+    [Theory]
+    [InlineData("BLUE")]
+    [InlineData("YELLOW")]
+    [InlineData("STAR")]
+    public void BossWaitingToJumpAtABombAboveGoesOnWithoutErrorWhenTheBombBlows(string kind)
+    {
+        player p = Arena(new Vector3(-9, 0, 0));
+        Host.Box("ledge", "ground", new Vector3(0.7f, 1.125f, 0), new Vector2(1.4f, 0.25f)); // over the boss's head
+        Boss(kind, Vector3.zero, p);
+        GameObject b = Bomb(0.3f, 1.5f);
+        Assert.Equal("", Reported(() => { Assert.True(Run(7, () => b == null)); Run(1); }));
+    }
+
+    [Theory]
+    [InlineData("BLUE")]
+    [InlineData("YELLOW")]
+    [InlineData("CAPATIN")]
+    [InlineData("STAR")]
+    public void BossBesideAStairGoesOnWithoutErrorWhenTheBombItThrewLeavesItsReachBetweenSlowFrames(string kind)
+    {
+        player p = Arena(new Vector3(-9, 0, 0));
+        Host.Box("stair", "stair", new Vector3(-1, 0, 0), new Vector2(0.5f, 0.2f)); // at the boss's left eye
+        Host.Box("step", "ground", new Vector3(-6, -0.25f, 0), new Vector2(1, 0.5f), "stair");
+        Boss(kind, Vector3.zero, p);
+        GameObject b = Bomb(0.9f);
+        Assert.True(Run(3, () => b.tag == "o"));
+        Bomb(-6, 0.25f); // a bomb lit on the stair
+        Assert.Equal("", Reported(() => Run(1, null, 0.1f))); // slow frames: several physics steps between two Updates
     }
 }
