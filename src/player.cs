@@ -146,6 +146,9 @@ public class player : MonoBehaviour, IPointerDownHandler
     private float reboomnext;
     private float bloodnext;
     private float protectnext;
+    // Set when a death starts its revive or its pause, so each starts once; cleared once "dead" ends.
+    private bool isrelaying;
+    private bool ispausing;
     public GameObject txt;
 
     public GameObject dynamtic;
@@ -720,12 +723,14 @@ public class player : MonoBehaviour, IPointerDownHandler
         if (ani.GetBool("dead") == true && iswudi == false)
         {
             iscanMove = false;
-            if (explisionforce.sum != 2)
+            if (explisionforce.sum != 2 && !isrelaying)
             {
+                isrelaying = true;
                 StartCoroutine(waitrelay());
             }
-            else
+            else if (explisionforce.sum == 2 && !ispausing)
             {
+                ispausing = true;
                 StartCoroutine(pause());
             }
         }
@@ -737,6 +742,8 @@ public class player : MonoBehaviour, IPointerDownHandler
         {
             iscanMove = true;
             iscanmove = true;
+            isrelaying = false;
+            ispausing = false;
         }
     }
     IEnumerator waitrelay()
@@ -776,6 +783,7 @@ public class player : MonoBehaviour, IPointerDownHandler
     {
         if (isinwudi == true)
         {
+            isinwudi = false;
             StartCoroutine(WuDi());
         }
     }

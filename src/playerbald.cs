@@ -66,6 +66,9 @@ public class playerbald : MonoBehaviourPun
     public static bool iscanmove;
     public static bool iscanMove;
     public static bool isinwudi;
+    // Set when a death starts its revive or its pause, so each starts once; cleared once "dead" ends.
+    private bool isrelaying;
+    private bool ispausing;
     public bool iscanjump;//是否能跳的开关
     public bool iscanattack;
     public bool iscandown;
@@ -437,13 +440,13 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         if (ani.GetBool("dead")&&iswudi==false)
         {
             iscanMove = false;
-            if (explisionforce.sum != 2)
+            if (explisionforce.sum != 2 && !isrelaying)
             {
-
+                isrelaying = true;
                 StartCoroutine(waitrelay());
             }
-            else {
-
+            else if (explisionforce.sum == 2 && !ispausing) {
+                ispausing = true;
                 StartCoroutine(pause());
             }
             
@@ -456,6 +459,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         if (!ani.GetBool("dead")) {
             iscanMove = true; 
             iscanmove = true;
+            isrelaying = false;
+            ispausing = false;
         }
        
       
@@ -494,11 +499,11 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     void checkwudi()
     {
-        // WuDi starts a new coroutine every frame while isinwudi is true; each one clears the
-        // flags after 2.5 s.
+        // WuDi starts once for each revive, which takes isinwudi back; it clears the flags after
+        // 2.5 s.
         if (isinwudi) {
          
-           
+            isinwudi = false;
             StartCoroutine(WuDi());
          
         }

@@ -68,6 +68,9 @@ public class playercucumber : MonoBehaviourPun
 	 public static bool iscanmove;
      public static bool iscanMove;
  	 public static bool isinwudi;
+	 // Set when a death starts its revive or its pause, so each starts once; cleared once "dead" ends.
+	 bool isrelaying;
+	 bool ispausing;
 	 public bool iscanjump;
 	 public bool iscanattack;
 	 public bool iscandown;
@@ -420,16 +423,18 @@ public class playercucumber : MonoBehaviourPun
 		g.gameObject.GetComponent<player>().enabled = true;
 	}
 	void check(){
-		// This runs every frame while dead, so it starts a new coroutine each frame until the 2 s
-		// timer clears "dead".
+		// This runs every frame while dead; the revive or the pause starts once, and its flag is
+		// cleared once the 2 s timer clears "dead".
 		if(ani.GetBool("dead") && !iswudi){
 			iscanMove = false;
 			// When explisionforce.sum is 2, the game pauses after the death animation instead of
 			// reviving.
-			if(explisionforce.sum != 2)
+			if(explisionforce.sum != 2 && !isrelaying)
 			{
+			  isrelaying = true;
 			  StartCoroutine(waitrelay());
-			}else{
+			}else if(explisionforce.sum == 2 && !ispausing){
+              ispausing = true;
               StartCoroutine(pause());
 			}
 		}if(ani.GetBool("dead") ){
@@ -443,6 +448,8 @@ public class playercucumber : MonoBehaviourPun
 		if(!ani.GetBool("dead")){
 			iscanMove = true;
 			iscanmove = true;			
+			isrelaying = false;
+			ispausing = false;
 		}}
 
 	IEnumerator waitrelay(){
@@ -471,8 +478,9 @@ public class playercucumber : MonoBehaviourPun
 
 	void checkwudi(){
 		if(isinwudi == true){
-			// This starts a coroutine every frame while isinwudi is set. All of them end the
+			// This starts WuDi once for each revive, taking isinwudi back. It ends the
 			// invulnerability, and the bar shows for about 2.5 s.
+			isinwudi = false;
 			StartCoroutine(WuDi());		}}
 
 	IEnumerator WuDi(){

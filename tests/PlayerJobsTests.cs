@@ -170,6 +170,22 @@ public class PlayerJobsTests : GameTest
         Assert.False(lives[0].activeSelf || lives[1].activeSelf);
     }
     [Fact]
+    public void AHitJustAfterTheInvulnerabilityEndsRevivesInvulnerableForTheFullTime()
+    {
+        player p = Level();
+        Engine.Run(0.5f);
+        Shot(typeof(bullet), "head", p.transform.position.x + 1.5f);
+        Engine.Run(2.5f);
+        Assert.True(player.iswudi && p.bar.activeSelf);
+        while (player.iswudi) Engine.Frame();
+        Shot(typeof(bullet), "head", p.transform.position.x + 1.5f);
+        Engine.Run(0.5f);
+        Assert.True(player.ani.GetBool("dead"));
+        Engine.Run(2.5f);
+        Assert.False(player.ani.GetBool("dead"));
+        Assert.True(player.iswudi && p.bar.activeSelf);
+    }
+    [Fact]
     public void RestartAfterTheThirdHitReloadsTheLevelWithTimeRunning()
     {
         player p = Load(9, () => Host.Fill(Host.Make("restart", Vector3.zero, typeof(restartbutton)).GetComponent<restartbutton>()));
