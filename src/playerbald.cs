@@ -18,7 +18,8 @@ public class playerbald : MonoBehaviourPun
     public Animator ani;
     /// <summary>
     /// Static fields here are shared by every instance of this class, so all player objects in the
-    /// scene read and write the same movement, death and invincibility flags.
+    /// scene read and write the same movement and death flags. iswudi, the invincibility, is each
+    /// copy's own, since every copy's Start clears it.
     /// </summary>
     public static bool isborn = true;
     private Collider2D col;
@@ -51,7 +52,7 @@ public class playerbald : MonoBehaviourPun
     public static float throwforce = 6f;
     public GameObject[] gameobject1;
     public GameObject[] g1;
-    public static bool iswudi = false;
+    public bool iswudi = false;
     public static bool isleft;
     public static bool isright; 
     public float maxforce;

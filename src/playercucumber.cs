@@ -59,7 +59,7 @@ public class playercucumber : MonoBehaviourPun
 
 	 public float nextattack;
 	 public float attacktime;
-	 public static bool iswudi = false;
+	 public bool iswudi = false;
 	  public float t;
 	  public GameObject bar;
 	  public GameObject cannon;

@@ -281,6 +281,21 @@ public class NetTests : GameTest
     }
 
     [Fact]
+    public void TwoPlayers_AnotherPlayersCopyStartingLeavesEachRevivedCharacterInvulnerable()
+    {
+        var (bald, cucumber) = BaldAndCucumber();
+        bool Invulnerable(MonoBehaviour c) => (bool)c.GetType().GetField("iswudi").GetValue(c);
+        bald.ani.SetBool("dead", true);              // a blast's hit
+        cucumber.ani.SetBool("dead", true);
+        Engine.Run(2.1f);
+        Assert.True(Invulnerable(bald) && Invulnerable(cucumber));
+        foreach (string n in new[] { BaldName, CucumberName })
+            PhotonNetwork.InstantiateRemote(n, new Vector3(-3, -6.95f, 0), Quaternion.identity, "Bob");
+        Engine.Frame();
+        Assert.True(Invulnerable(bald) && Invulnerable(cucumber));
+    }
+
+    [Fact]
     public void FacingLeft_TheKickAndTheThrowSendTheBombLeft()
     {
         var (bald, cucumber) = BaldAndCucumber();
