@@ -81,9 +81,9 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 
         if (!isxuli)
         {
-            // While the button is released, nextattack keeps moving to attacktime past the current
-            // time.
-            if (Time.time > nextattack)
+            // A release that throws (the bar is up) puts nextattack attacktime past the current
+            // time, so the cooldown runs from the last throw.
+            if (bar.activeSelf)
             {
                 nextattack = Time.time + attacktime;
             }
@@ -102,10 +102,9 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
             {
 
 
-                Instantiate(bomb, rightbornpoint.transform.position, Quaternion.identity);
+                Instantiate(bomb, rightbornpoint.transform.position, Quaternion.identity).GetComponent<Rigidbody2D>().gravityScale = 1;
 
             }
-            bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
             Player.GetComponent<player>().StartCoroutine("bo");
            // isleft and isright record the side of the last release, and exactly one of them is
            // true.
@@ -123,10 +122,9 @@ public class xuli : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
             {
 
 
-                Instantiate(bomb, leftbornpoint.transform.position, Quaternion.identity);
+                Instantiate(bomb, leftbornpoint.transform.position, Quaternion.identity).GetComponent<Rigidbody2D>().gravityScale = 1;
 
             }
-            bomb.GetComponent<Rigidbody2D>().gravityScale = 1;
             Player.GetComponent<player>().StartCoroutine("bo");
             isleft = true;
             isright = false;

@@ -127,6 +127,8 @@ public class PlayerJobsTests : GameTest
     {
         xuli x = Thrower(2);
         x.OnPointerDown(null);
+        Engine.Frame();
+        Assert.True(x.bar.activeSelf); // no throw yet, so nothing to wait for
         Engine.Run(2.5f);
         x.OnPointerUp(null);
         Engine.Run(0.2f);
