@@ -43,17 +43,18 @@ public class bomb :  MonoBehaviour
     private void Start()
     {
         // For angles above 45 the x part is fixed at 1 and y is tan(angle); otherwise y is fixed
-        // at 1 and x is cot(angle), which keeps both parts finite. For example, 60 degrees gives
-        // (1, 1.73) and 30 degrees gives (1.73, 1).
+        // at 1 and x is cot(angle). For example, 60 degrees gives (1, 1.73) and 30 degrees gives
+        // (1.73, 1). At 0 and 90, where that part has no finite value, the shot goes flat (1, 0)
+        // or straight up (0, 1).
         if(inputsite.angle>45)//如果与X轴正方向角度大于45时
         {
                 border = Mathf.Tan(inputsite.angle * Mathf.Deg2Rad);
-                shootdirection = new Vector2(1, border);
+                shootdirection = inputsite.angle != 90 ? new Vector2(1, border) : Vector2.up;
             
         }
         else{
                 border = 1 / Mathf.Tan(inputsite.angle * Mathf.Deg2Rad);
-                shootdirection = new Vector2(border, 1);
+                shootdirection = inputsite.angle != 0 ? new Vector2(border, 1) : Vector2.right;
 
         }
         col=GetComponent<Collider2D>();

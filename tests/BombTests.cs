@@ -251,6 +251,29 @@ public class BombTests : GameTest
         Assert.False(START.cannonisattack);
     }
 
+    [Theory]
+    [InlineData("0", 1, 0)]
+    [InlineData("90", 0, 1)]
+    public void AngleZeroShootsFlatAndNinetyStraightUp(string typed, float x, float y)
+    {
+        cannon1 c = CannonLevel(out START menu);
+        Scenes.Player(new Vector3(-1, 0, 0));
+        InputField angle = Field<inputsite>("angle").GetComponent<InputField>(), h = Field<hinput>("hor").GetComponent<InputField>(), v = Field<verticalinput>("ver").GetComponent<InputField>();
+        Engine.Frame();
+        menu.turnright();
+        angle.text = typed;
+        h.text = "10";
+        v.text = "8";
+        Engine.Frame();
+        menu.cannonattack();
+        Engine.Frame();
+        c.instance(); // the attack clip's event
+        Engine.Run(0.1f);
+        Vector2 shot = GameObject.FindGameObjectsWithTag("o").Single().GetComponent<Rigidbody2D>().velocity;
+        Assert.Equal(10 * x, shot.x, 0.01f);
+        Assert.InRange(shot.y, 8 * y - 1.5f, 8 * y);
+    }
+
     [Fact]
     public void OutOfRangeAngleOrPowerWarnsAndClearsTheField()
     {
