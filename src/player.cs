@@ -187,7 +187,8 @@ public class player : MonoBehaviour, IPointerDownHandler
         rig = GetComponent<Rigidbody2D>();
         sp = GetComponent<SpriteRenderer>();
         ani = GetComponent<Animator>();
-        // The player never collides with its own bomb prefab collider.
+        // The player never collides with its own bomb prefab collider. A clone does not keep this,
+        // so born() does the same for each bomb it places.
         Physics2D.IgnoreCollision(Bomb.GetComponent<Collider2D>(), col, true);
         joystick = FindObjectOfType<FixedJoystick>();
     }
@@ -823,7 +824,7 @@ public class player : MonoBehaviour, IPointerDownHandler
                 attack.Play();
                 // When not flipped, the bomb spawns at the "left" transform. When flipped, it
                 // spawns at "right".
-                Instantiate(Bomb, left.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(Bomb, left.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
                 this.nextattack = Time.time + attacktime;
             }
         }
@@ -835,7 +836,7 @@ public class player : MonoBehaviour, IPointerDownHandler
             if (Time.time - this.nextattack > 0.01f)
             {
                 attack.Play();
-                Instantiate(Bomb, right.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(Bomb, right.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
                 this.nextattack = Time.time + attacktime;
             }
         }

@@ -116,7 +116,8 @@ public class playerbald : MonoBehaviourPun
         rig = GetComponent<Rigidbody2D>();
         sp = GetComponent<SpriteRenderer>();
         ani = GetComponent<Animator>();
-        // Keeps this player's own bomb prefab from colliding with the player.
+        // Keeps this player's own bomb prefab from colliding with the player. A clone does not keep
+        // this, so born() does the same for each bomb it places.
         Physics2D.IgnoreCollision(bomb.GetComponent<Collider2D>(), col,true);
         joy = FindObjectOfType<FixedJoystick>();
     }
@@ -549,7 +550,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
               
                 attack.Play();
                 // Facing unflipped the bomb spawns at 'left', and flipped at 'right'.
-                Instantiate(bomb, left.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(bomb, left.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
+                nextattack = Time.time + attacktime;
                 buttonuse.iscanattack = false;
             }
         }
@@ -563,7 +565,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
             if (Time.time > nextattack)
             {
                 attack.Play();
-                Instantiate(bomb, right.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(bomb, right.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
+                nextattack = Time.time + attacktime;
                 buttonuse.iscanattack = false;
             }
         }
