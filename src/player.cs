@@ -146,6 +146,9 @@ public class player : MonoBehaviour, IPointerDownHandler
     private float reboomnext;
     private float bloodnext;
     private float protectnext;
+    // Set when a death starts its revive or its pause, so each starts once; cleared once "dead" ends.
+    private bool isrelaying;
+    private bool ispausing;
     public GameObject txt;
 
     public GameObject dynamtic;
@@ -184,7 +187,8 @@ public class player : MonoBehaviour, IPointerDownHandler
         rig = GetComponent<Rigidbody2D>();
         sp = GetComponent<SpriteRenderer>();
         ani = GetComponent<Animator>();
-        // The player never collides with its own bomb prefab collider.
+        // The player never collides with its own bomb prefab collider. A clone does not keep this,
+        // so born() does the same for each bomb it places.
         Physics2D.IgnoreCollision(Bomb.GetComponent<Collider2D>(), col, true);
         joystick = FindObjectOfType<FixedJoystick>();
     }
@@ -720,12 +724,14 @@ public class player : MonoBehaviour, IPointerDownHandler
         if (ani.GetBool("dead") == true && iswudi == false)
         {
             iscanMove = false;
-            if (explisionforce.sum != 2)
+            if (explisionforce.sum != 2 && !isrelaying)
             {
+                isrelaying = true;
                 StartCoroutine(waitrelay());
             }
-            else
+            else if (explisionforce.sum == 2 && !ispausing)
             {
+                ispausing = true;
                 StartCoroutine(pause());
             }
         }
@@ -737,6 +743,8 @@ public class player : MonoBehaviour, IPointerDownHandler
         {
             iscanMove = true;
             iscanmove = true;
+            isrelaying = false;
+            ispausing = false;
         }
     }
     IEnumerator waitrelay()
@@ -776,6 +784,7 @@ public class player : MonoBehaviour, IPointerDownHandler
     {
         if (isinwudi == true)
         {
+            isinwudi = false;
             StartCoroutine(WuDi());
         }
     }
@@ -815,7 +824,7 @@ public class player : MonoBehaviour, IPointerDownHandler
                 attack.Play();
                 // When not flipped, the bomb spawns at the "left" transform. When flipped, it
                 // spawns at "right".
-                Instantiate(Bomb, left.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(Bomb, left.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
                 this.nextattack = Time.time + attacktime;
             }
         }
@@ -827,7 +836,7 @@ public class player : MonoBehaviour, IPointerDownHandler
             if (Time.time - this.nextattack > 0.01f)
             {
                 attack.Play();
-                Instantiate(Bomb, right.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(Bomb, right.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
                 this.nextattack = Time.time + attacktime;
             }
         }

@@ -18,7 +18,8 @@ public class playerbald : MonoBehaviourPun
     public Animator ani;
     /// <summary>
     /// Static fields here are shared by every instance of this class, so all player objects in the
-    /// scene read and write the same movement, death and invincibility flags.
+    /// scene read and write the same movement and death flags. iswudi, the invincibility, is each
+    /// copy's own, since every copy's Start clears it.
     /// </summary>
     public static bool isborn = true;
     private Collider2D col;
@@ -51,7 +52,7 @@ public class playerbald : MonoBehaviourPun
     public static float throwforce = 6f;
     public GameObject[] gameobject1;
     public GameObject[] g1;
-    public static bool iswudi = false;
+    public bool iswudi = false;
     public static bool isleft;
     public static bool isright; 
     public float maxforce;
@@ -66,6 +67,9 @@ public class playerbald : MonoBehaviourPun
     public static bool iscanmove;
     public static bool iscanMove;
     public static bool isinwudi;
+    // Set when a death starts its revive or its pause, so each starts once; cleared once "dead" ends.
+    private bool isrelaying;
+    private bool ispausing;
     public bool iscanjump;//是否能跳的开关
     public bool iscanattack;
     public bool iscandown;
@@ -112,7 +116,8 @@ public class playerbald : MonoBehaviourPun
         rig = GetComponent<Rigidbody2D>();
         sp = GetComponent<SpriteRenderer>();
         ani = GetComponent<Animator>();
-        // Keeps this player's own bomb prefab from colliding with the player.
+        // Keeps this player's own bomb prefab from colliding with the player. A clone does not keep
+        // this, so born() does the same for each bomb it places.
         Physics2D.IgnoreCollision(bomb.GetComponent<Collider2D>(), col,true);
         joy = FindObjectOfType<FixedJoystick>();
     }
@@ -437,13 +442,13 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         if (ani.GetBool("dead")&&iswudi==false)
         {
             iscanMove = false;
-            if (explisionforce.sum != 2)
+            if (explisionforce.sum != 2 && !isrelaying)
             {
-
+                isrelaying = true;
                 StartCoroutine(waitrelay());
             }
-            else {
-
+            else if (explisionforce.sum == 2 && !ispausing) {
+                ispausing = true;
                 StartCoroutine(pause());
             }
             
@@ -456,6 +461,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         if (!ani.GetBool("dead")) {
             iscanMove = true; 
             iscanmove = true;
+            isrelaying = false;
+            ispausing = false;
         }
        
       
@@ -494,11 +501,11 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     void checkwudi()
     {
-        // WuDi starts a new coroutine every frame while isinwudi is true; each one clears the
-        // flags after 2.5 s.
+        // WuDi starts once for each revive, which takes isinwudi back; it clears the flags after
+        // 2.5 s.
         if (isinwudi) {
          
-           
+            isinwudi = false;
             StartCoroutine(WuDi());
          
         }
@@ -543,7 +550,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
               
                 attack.Play();
                 // Facing unflipped the bomb spawns at 'left', and flipped at 'right'.
-                Instantiate(bomb, left.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(bomb, left.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
+                nextattack = Time.time + attacktime;
                 buttonuse.iscanattack = false;
             }
         }
@@ -557,7 +565,8 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
             if (Time.time > nextattack)
             {
                 attack.Play();
-                Instantiate(bomb, right.position, Quaternion.identity);
+                Physics2D.IgnoreCollision(Instantiate(bomb, right.position, Quaternion.identity).GetComponent<Collider2D>(), col, true);
+                nextattack = Time.time + attacktime;
                 buttonuse.iscanattack = false;
             }
         }

@@ -127,6 +127,8 @@ public class PlayerJobsTests : GameTest
     {
         xuli x = Thrower(2);
         x.OnPointerDown(null);
+        Engine.Frame();
+        Assert.True(x.bar.activeSelf); // no throw yet, so nothing to wait for
         Engine.Run(2.5f);
         x.OnPointerUp(null);
         Engine.Run(0.2f);
@@ -168,6 +170,22 @@ public class PlayerJobsTests : GameTest
         }
         Assert.Equal(0, Time.timeScale);
         Assert.False(lives[0].activeSelf || lives[1].activeSelf);
+    }
+    [Fact]
+    public void AHitJustAfterTheInvulnerabilityEndsRevivesInvulnerableForTheFullTime()
+    {
+        player p = Level();
+        Engine.Run(0.5f);
+        Shot(typeof(bullet), "head", p.transform.position.x + 1.5f);
+        Engine.Run(2.5f);
+        Assert.True(player.iswudi && p.bar.activeSelf);
+        while (player.iswudi) Engine.Frame();
+        Shot(typeof(bullet), "head", p.transform.position.x + 1.5f);
+        Engine.Run(0.5f);
+        Assert.True(player.ani.GetBool("dead"));
+        Engine.Run(2.5f);
+        Assert.False(player.ani.GetBool("dead"));
+        Assert.True(player.iswudi && p.bar.activeSelf);
     }
     [Fact]
     public void RestartAfterTheThirdHitReloadsTheLevelWithTimeRunning()
