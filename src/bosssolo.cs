@@ -64,10 +64,10 @@ public class bosssolo : MonoBehaviour
     IEnumerator fadeout1(GameObject a)
     {
        
-        a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha1);
         while(alpha1<1f)
         {
             alpha1+=Time.deltaTime/2f;
+            a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha1);
             yield return new WaitForSeconds(0f);
 
         }
@@ -173,6 +173,7 @@ public class bosssolo : MonoBehaviour
           jishi();dead();
          if(isappear)
          {
+             isappear=false;
              StartCoroutine(fadeout1(a.gameObject));
             
              
