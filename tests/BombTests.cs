@@ -229,32 +229,11 @@ public class BombTests : GameTest
     static T Field<T>(string name) where T : MonoBehaviour
         => Host.Fill(Host.Make(name, Vector3.zero, typeof(InputField), typeof(T)).GetComponent<T>());
 
-    [Fact]
-    public void TypedAngleAndPowerAimTheShot()
-    {
-        cannon1 c = CannonLevel(out START menu);
-        Scenes.Player(new Vector3(-1, 0, 0));
-        InputField angle = Field<inputsite>("angle").GetComponent<InputField>(), h = Field<hinput>("hor").GetComponent<InputField>(), v = Field<verticalinput>("ver").GetComponent<InputField>();
-        Engine.Frame();
-        menu.turnright();
-        angle.text = "30";
-        h.text = "10";
-        v.text = "8";
-        Engine.Frame();
-        menu.cannonattack();
-        Engine.Frame();
-        c.instance(); // the attack clip's event
-        Engine.Run(0.1f);
-        GameObject shot = GameObject.FindGameObjectsWithTag("o").Single();
-        Assert.Equal(10 * Mathf.Sqrt(3), shot.GetComponent<Rigidbody2D>().velocity.x, 0.01f);
-        Assert.True(shot.GetComponent<Rigidbody2D>().velocity.y > 6);
-        Assert.False(START.cannonisattack);
-    }
-
     [Theory]
+    [InlineData("30", 1.7320508f, 1)]
     [InlineData("0", 1, 0)]
     [InlineData("90", 0, 1)]
-    public void AngleZeroShootsFlatAndNinetyStraightUp(string typed, float x, float y)
+    public void TypedAngleAndPowerAimTheShot(string typed, float x, float y)
     {
         cannon1 c = CannonLevel(out START menu);
         Scenes.Player(new Vector3(-1, 0, 0));
@@ -270,8 +249,9 @@ public class BombTests : GameTest
         c.instance(); // the attack clip's event
         Engine.Run(0.1f);
         Vector2 shot = GameObject.FindGameObjectsWithTag("o").Single().GetComponent<Rigidbody2D>().velocity;
-        Assert.Equal(10 * x, shot.x, 0.01f);
+        Assert.Equal(10 * x, shot.x, 0.01f); // 0 shoots flat and 90 straight up, with no infinite part
         Assert.InRange(shot.y, 8 * y - 1.5f, 8 * y);
+        Assert.False(START.cannonisattack);
     }
 
     [Fact]
