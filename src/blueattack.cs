@@ -49,6 +49,7 @@ public class blueattack : MonoBehaviour
     public bool ismove = false;
     public float alpha;
     bool isfadein;
+    bool isdead;
     public GameObject floatr;
     /// <summary>
     /// Resets the shared static counters and flags each time an instance starts. speed is copied
@@ -285,8 +286,8 @@ public class blueattack : MonoBehaviour
         }
     }
     /// <summary>
-    /// Called every frame while "dead" is set, so several dead() coroutines can be queued before
-    /// the first one clears the flag.
+    /// Called every frame while "dead" is set; one dead() coroutine runs per stun and clears the
+    /// flag.
     /// </summary>
     void checkdead()
     {
@@ -294,7 +295,11 @@ public class blueattack : MonoBehaviour
         {
             ani.SetFloat("speed", 0f);
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
            
 
         }
@@ -310,6 +315,7 @@ public class blueattack : MonoBehaviour
 
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.isblue = true;
 
     }

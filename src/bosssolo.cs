@@ -50,10 +50,10 @@ public class bosssolo : MonoBehaviour
     IEnumerator fadeout(GameObject a)
     {
        
-        a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha);
         while(alpha<1f)
         {
             alpha+=Time.deltaTime/2f;
+            a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha);
             yield return new WaitForSeconds(0f);
 
         }
@@ -200,10 +200,10 @@ public class bosssolo : MonoBehaviour
             StartCoroutine(delay());
         }
 
-        // Starts a new fade coroutine every frame while isfadeout is true;
-        // explisionforce.capatin==1 clears the flag.
+        // Starts the boss's fade once; the flag is cleared as it starts.
         if(isfadeout)
         {
+           isfadeout=false;
            StartCoroutine(fadeout(boss.gameObject)); 
         }
     }

@@ -115,6 +115,7 @@ public class capatinattack : MonoBehaviour
     public float checktime;
     public float alpha;
     bool isfadein;
+    bool isdead;
     public bool ismove;
 
     [Header("Array")]
@@ -388,8 +389,8 @@ public class capatinattack : MonoBehaviour
         }
     }
     /// <summary>
-    /// Called every frame while the "dead" flag is set, so a dead() coroutine is started on each of
-    /// those frames. Each one clears the flag 2 seconds after its own start.
+    /// Called every frame while the "dead" flag is set; the first of those frames starts dead(),
+    /// which clears the flag 2 seconds later.
     /// </summary>
     void checkdead()
     {
@@ -397,7 +398,11 @@ public class capatinattack : MonoBehaviour
         {
             ani.SetFloat("speed", 0);
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
     /// <summary>
@@ -408,6 +413,7 @@ public class capatinattack : MonoBehaviour
     {
         yield return new WaitForSeconds(2);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.iscapatin = true;
     }
     /// <summary>

@@ -15,6 +15,7 @@ public class pinkattack : MonoBehaviour
     float cur;
     float alpha;
     bool isfadein;
+    bool isdead;
     public GameObject bullet;
     private bool isnear;
     public Text txt;
@@ -170,15 +171,19 @@ public class pinkattack : MonoBehaviour
     {
         if (ani.GetBool("dead"))
         {
-            // A new coroutine starts every frame while "dead" is set. The first one to finish
-            // clears the flag after 2 seconds.
-            StartCoroutine(dead());
+            // One coroutine starts while "dead" is set. It clears the flag after 2 seconds.
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
     IEnumerator dead()
     {
         yield return new WaitForSeconds(2);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.ispink = true;
     }
 

@@ -105,6 +105,7 @@ public class starattackbomb : MonoBehaviour
     public float checktime;
     public float alpha;
     bool isfadein;
+    bool isdead;
     public bool ismove;
 
     //array
@@ -367,9 +368,13 @@ public class starattackbomb : MonoBehaviour
         {
             ani.SetFloat("speed", 0);
             warn.SetActive(false);
-            // dead() is restarted every frame while the "dead" flag is set; after 2 seconds the
-            // first one to finish clears the flag and allows behaviour to resume.
-            StartCoroutine(dead());
+            // dead() starts once while the "dead" flag is set; after 2 seconds it clears the flag
+            // and allows behaviour to resume.
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
 
 
@@ -382,6 +387,7 @@ public class starattackbomb : MonoBehaviour
 
         yield return new WaitForSeconds(2f);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.isstar = true;
 
 

@@ -119,6 +119,7 @@ public class yellowattack : MonoBehaviour
     public float checktime;
     public float alpha;
     bool isfadein;
+    bool isdead;
     public bool ismove;
 
     [Header("Array")]
@@ -393,8 +394,8 @@ public class yellowattack : MonoBehaviour
         }
     }
     /// <summary>
-    /// While the death flag is set, a new revive coroutine starts every frame; each one clears the
-    /// flag two seconds after it starts.
+    /// While the death flag is set, one revive coroutine runs; it clears the flag two seconds after
+    /// it starts.
     /// </summary>
     void checkdead()
     {
@@ -402,13 +403,18 @@ public class yellowattack : MonoBehaviour
         {
             ani.SetFloat("speed", 0);
             warn.SetActive(false);
-            StartCoroutine(dead());
+            if (!isdead)
+            {
+                isdead = true;
+                StartCoroutine(dead());
+            }
         }
     }
     IEnumerator dead()
     {
         yield return new WaitForSeconds(2);
         ani.SetBool("dead", false);
+        isdead = false;
         explisionforce.isyellow = true;
     }
     /// <summary>

@@ -38,8 +38,13 @@ public class BossTests : GameTest
         Assert.True(Stunned(kind));
         Assert.True(Run(3, () => !ani.GetBool("dead")));
         Assert.False(Stunned(kind));
+        GameObject again = Bomb(boss.transform.position.x); // lit long ago: a second stun right after the first
+        again.GetComponent<bomb>().t = again.GetComponent<bombdestroy>().cur = bomb.time - 0.2f;
+        Assert.True(Run(1, () => ani.GetBool("dead")));
+        Run(1.5f);
+        Assert.True(ani.GetBool("dead")); // lasts its own 2 s
 
-        for (int i = 1; i < hits; i++) { Bomb(boss.transform.position.x); Run(0.3f); }
+        for (int i = 2; i < hits; i++) { Bomb(boss.transform.position.x); Run(0.3f); }
         Assert.True(Run(10, () => boss == null));
     }
 
@@ -109,6 +114,7 @@ public class BossTests : GameTest
         Assert.DoesNotContain(d.canvas, g => g.activeSelf);
         Assert.True(d.door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("open"));
         Assert.True(d.nodynamtic.activeSelf && d.button.activeSelf && d.sliderblood.activeSelf && !d.joy.activeSelf);
+        Assert.InRange(boss.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f); // about 1 s into its 2 s fade-in
 
         Input.SetAxis("Horizontal", 1);
         Assert.True(Run(3, () => d.laugh1.activeSelf));
