@@ -149,16 +149,6 @@ public static class BossScenes
     /// <summary>A bomb lit at a point, from the levels' bomb prefab (on the arena's ground unless a height is given).</summary>
     public static GameObject Bomb(float x, float y = -0.25f) => UnityEngine.Object.Instantiate(Scenes.Bomb(), new Vector3(x, y, 0), Quaternion.identity);
 
-    /// <summary>What the scripts report on the error stream while the frames run.</summary>
-    public static string Reported(Action frames)
-    {
-        var was = Console.Error;
-        var caught = new System.IO.StringWriter();
-        Console.SetError(caught);
-        try { frames(); } finally { Console.SetError(was); }
-        return caught.ToString();
-    }
-
     /// <summary>Lights a bomb at a point and runs until it has blown and gone, as a player waits out each bomb.</summary>
     public static void Blast(float x) { GameObject b = Bomb(x); Run(7, () => b == null); }
 }

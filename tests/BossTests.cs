@@ -170,7 +170,7 @@ public class BossTests : GameTest
         Boss(kind, new Vector3(0, 1, 0), p);
         Bomb(1.2f); // on the ground below the step: in reach of the boss's feet, not of its body
         Bomb(3, 1); // on the ledge, level with its eyes
-        Assert.Equal("", Reported(() => Run(0.5f)));
+        Assert.Equal("", Errors(() => Run(0.5f)));
     }
 
     [Theory]
@@ -183,7 +183,7 @@ public class BossTests : GameTest
         Host.Box("ledge", "ground", new Vector3(0.7f, 1.125f, 0), new Vector2(1.4f, 0.25f)); // over the boss's head
         Boss(kind, Vector3.zero, p);
         GameObject b = Bomb(0.3f, 1.5f);
-        Assert.Equal("", Reported(() => { Assert.True(Run(7, () => b == null)); Run(1); }));
+        Assert.Equal("", Errors(() => { Assert.True(Run(7, () => b == null)); Run(1); }));
     }
 
     [Theory]
@@ -200,6 +200,6 @@ public class BossTests : GameTest
         GameObject b = Bomb(0.9f);
         Assert.True(Run(3, () => b.tag == "o"));
         Bomb(-6, 0.25f); // a bomb lit on the stair
-        Assert.Equal("", Reported(() => Run(1, null, 0.1f))); // slow frames: several physics steps between two Updates
+        Assert.Equal("", Errors(() => Run(1, null, 0.1f))); // slow frames: several physics steps between two Updates
     }
 }

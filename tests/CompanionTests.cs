@@ -155,16 +155,6 @@ public class CompanionTests : GameTest
         }, max);
     }
 
-    /// <summary>What the engine reports on the error stream (script exceptions) while run runs.</summary>
-    static string Errors(Action run)
-    {
-        var was = Console.Error;
-        var err = new System.IO.StringWriter();
-        Console.SetError(err);
-        try { run(); } finally { Console.SetError(was); }
-        return err.ToString();
-    }
-
     [Fact]
     public void F2_AfterItsWaitTheAllyChasesTheEnemyStarattack3FoundHitsItAndHandsBack()
     {

@@ -3,7 +3,6 @@
 // SpriteRenderer, its point/eye/ground children, warn, txt and the Player, with inspector values.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -79,18 +78,6 @@ public static class EnemyScenes
         b.GetComponent<bomb>().t = burnt;
         b.GetComponent<bombdestroy>().cur = burnt;
         return b;
-    }
-
-    /// <summary>What the scripts reported while run ran: the engine writes each script exception
-    /// once to the error stream.</summary>
-    public static string Errors(Action run)
-    {
-        TextWriter was = Console.Error;
-        var seen = new StringWriter();
-        Console.SetError(seen);
-        try { run(); }
-        finally { Console.SetError(was); }
-        return seen.ToString();
     }
 
     /// <summary>The host calls an animation event on the enemy, as its clip would.</summary>

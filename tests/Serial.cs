@@ -21,4 +21,15 @@ public abstract class GameTest : IDisposable
         foreach (var (field, value) in fresh) field.SetValue(null, value);
     }
     public void Dispose() { Engine.Reset(); }
+
+    /// <summary>What the scripts reported while run ran: the engine writes each script exception
+    /// once to the error stream.</summary>
+    protected static string Errors(Action run)
+    {
+        var was = Console.Error;
+        var seen = new System.IO.StringWriter();
+        Console.SetError(seen);
+        try { run(); } finally { Console.SetError(was); }
+        return seen.ToString();
+    }
 }
