@@ -16,7 +16,7 @@ public class camerasize : MonoBehaviour
   /// </summary>
   void Awake()
     {
-        base.Invoke("delay",2f);
+        Invoke("delay",2f);
         CameraShake.isshakeCamera=true;
         CameraShake.shakeTime=10f;
     }
