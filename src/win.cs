@@ -167,19 +167,19 @@ public class win : MonoBehaviour
 
             // Stopping the walk animation within 0.5 units keeps the monsters from walking in
             // place at their marks.
-            if (Vector2.Distance((Vector2)a.transform.position, A.position) < 0.5f)
+            if (Vector2.Distance(a.transform.position, A.position) < 0.5f)
             {
                 a.GetComponent<Animator>().SetFloat("speed", 0);
             }
 
 
-            if (Vector2.Distance((Vector2)b.transform.position, B.position) < 0.5f)
+            if (Vector2.Distance(b.transform.position, B.position) < 0.5f)
             {
                 b.GetComponent<Animator>().SetFloat("speed", 0);
 
             }
 
-            if (Vector2.Distance((Vector2)c.transform.position, C.position) < 0.5f)
+            if (Vector2.Distance(c.transform.position, C.position) < 0.5f)
             {
                 c.GetComponent<Animator>().SetFloat("speed", 0);
 
@@ -232,7 +232,7 @@ public class win : MonoBehaviour
             c.GetComponent<Animator>().SetFloat("speed", 1);
             // Within 1 unit of the door, the door opens and the fade starts. This repeats every
             // frame the monster stays in range.
-            if (Vector2.Distance((Vector2)a.transform.position, door.position) < 1f)
+            if (Vector2.Distance(a.transform.position, door.position) < 1f)
             {
 
                 door.GetComponent<Animator>().SetBool("open", true);
@@ -240,7 +240,7 @@ public class win : MonoBehaviour
                 StartCoroutine(fadein(a));
             }
 
-            if (Vector2.Distance((Vector2)b.transform.position, door.position) < 1f)
+            if (Vector2.Distance(b.transform.position, door.position) < 1f)
             {
                 door.GetComponent<Animator>().SetBool("open", true);
                 b.GetComponent<Animator>().SetFloat("speed", 0);
@@ -252,7 +252,7 @@ public class win : MonoBehaviour
                 isremove = true;
             }
 
-            if (Vector2.Distance((Vector2)c.transform.position, door.position) < 1f)
+            if (Vector2.Distance(c.transform.position, door.position) < 1f)
             {
                 door.GetComponent<Animator>().SetBool("open", true);
                 c.GetComponent<Animator>().SetFloat("speed", 0);
