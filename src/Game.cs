@@ -7,13 +7,13 @@ using UnityEngine;
 public class Game : MonoBehaviour {
     public GameObject caanvas;
 
-    void c() {
+    void check() {
         if (spriterend.isrestart) {
             caanvas.SetActive(true);
         }
     }
     // Update is called once per frame
     void Update () {
-        c();
+        check();
     }
 }
