@@ -9,29 +9,29 @@ public class checkvideo : MonoBehaviour
     public AudioClip bgm1;///bgm资源
     public AudioClip bgm2;///bgm资源
     public AudioClip bgm3;///bgm资源
-    AudioSource B;
+    AudioSource bgmsource;
     // Start is called before the first frame update
     void Start()
     {
         // Start throws if no object tagged "video" exists in the scene.
         bgm = GameObject.FindGameObjectWithTag("video");
-        B = bgm.GetComponent<AudioSource>();
+        bgmsource = bgm.GetComponent<AudioSource>();
         Debug.Log("bug" +bgm.name);
     }
     public void BGM1()
    {
-       B.clip = bgm1;
-       B.Play();
+       bgmsource.clip = bgm1;
+       bgmsource.Play();
    }
    public void BGM2()
    {
-       B.clip = bgm2;
-       B.Play();
+       bgmsource.clip = bgm2;
+       bgmsource.Play();
    }
      public void BGM3()
    {
-       B.clip = bgm3;
-       B.Play();
+       bgmsource.clip = bgm3;
+       bgmsource.Play();
    }
    
 }

@@ -7,12 +7,12 @@ public class checkvideo2 : MonoBehaviour
 {
     GameObject bgm;
     public AudioClip bgm1;///bgm资源
-     AudioSource B;
+     AudioSource bgmsource;
     private void Awake()
     {
         // Looked up in Awake so the source is ready before Start plays.
         bgm = GameObject.FindGameObjectWithTag("video");
-        B=bgm.GetComponent<AudioSource>();
+        bgmsource=bgm.GetComponent<AudioSource>();
     }
     // Start is called before the first frame update
     void Start()
@@ -21,7 +21,7 @@ public class checkvideo2 : MonoBehaviour
     }
     void BGM1()
    {
-       B.clip = bgm1;
-       B.Play();
+       bgmsource.clip = bgm1;
+       bgmsource.Play();
    }
 }
