@@ -12,7 +12,7 @@ public class daojishi : MonoBehaviour
     public float alpha;
     private float time = 20;
     public Text txt;
-    private float s;
+    private float seconds;
     // Start is called before the first frame update
     void Start()
     {
@@ -24,14 +24,14 @@ public class daojishi : MonoBehaviour
     {
         time -= Time.deltaTime;
         // Whole seconds left; from 20 the display runs 19 down to 0.
-        s = (int)time % 60;
+        seconds = (int)time % 60;
         if(time<0.01)
         { 
             // Keeps firing every frame until the load takes effect, and needs a scene at the next
             // build index.
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
-        txt.text = "" + s;
+        txt.text = "" + seconds;
     }
     IEnumerator Fadeout()
     {
