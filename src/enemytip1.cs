@@ -22,9 +22,9 @@ public class enemytip1 : MonoBehaviour
     Collider2D col;
     private void Awake()
     {
-        // Called by name, so renaming s breaks this without a compile error. It sets iscanmove,
+        // Called by name, so renaming delay breaks this without a compile error. It sets iscanmove,
         // which starts move().
-        Invoke("s", 5f);
+        Invoke("delay", 5f);
     }
 
     // Start is called before the first frame update
@@ -39,7 +39,7 @@ public class enemytip1 : MonoBehaviour
         isleave = true;
         isjump = true;
     }
-    void s()
+    void delay()
     {
         iscanmove = true;
     }
