@@ -3,7 +3,7 @@ using Photon.Pun;
 
 public class camerasize : MonoBehaviour
 {
-    font f;
+    font caption;
     public Transform Player;
     public float speed;
     public static bool isstart;
