@@ -100,9 +100,9 @@ public class endpass : MonoBehaviour
     }
     void pickbook()
     {
-       Collider2D c= Physics2D.OverlapCircle(transform.position, 0.5f, LayerMask.GetMask("player"));
+       Collider2D coll= Physics2D.OverlapCircle(transform.position, 0.5f, LayerMask.GetMask("player"));
         // The pickup happens once; with the book gone, bookdown stops moving it.
-        if(iscanpick&&c!=null)
+        if(iscanpick&&coll!=null)
         {winaudio.Play();
             Destroy(book);
             iscanpick = false;
