@@ -3,7 +3,7 @@ using Photon.Pun;
 
 public class camerasize : MonoBehaviour
 {
-    font f;
+    font caption;
     public Transform Player;
     public float speed;
     public static bool isstart;
@@ -16,7 +16,7 @@ public class camerasize : MonoBehaviour
   /// </summary>
   void Awake()
     {
-        base.Invoke("delay",2f);
+        Invoke("delay",2f);
         CameraShake.isshakeCamera=true;
         CameraShake.shakeTime=10f;
     }
