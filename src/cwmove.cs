@@ -23,7 +23,7 @@ public class cwmove : MonoBehaviour
     private Animator ani;
     private Collider2D col;
     private Rigidbody2D rig;
-    private GameObject[] gameobject;
+    private GameObject[] platform;
     public static bool isscene7pick;
     public static bool iscontinue;
     public static bool isstair;
@@ -44,7 +44,7 @@ public class cwmove : MonoBehaviour
         this.GetComponent<SpriteRenderer>().flipX = false; 
         // Cached once in Start, so tiles spawned later are never given the one-way collision
         // handling in Gravatity.
-        gameobject = GameObject.FindGameObjectsWithTag("tile");
+        platform = GameObject.FindGameObjectsWithTag("tile");
         ischeckwall = true;
          iscontinue = true;
         ispick = true;
@@ -197,7 +197,7 @@ public class cwmove : MonoBehaviour
     /// </summary>
     void Gravatity()
     {
-        foreach(GameObject g in gameobject)
+        foreach(GameObject g in platform)
         {
             if (rig.velocity.y>0)
             {               

@@ -23,7 +23,7 @@ public class scene3display : MonoBehaviour
     private Collider2D col;
     private SpriteRenderer sp;
     public float alpha;
-    private GameObject[] gameobject;
+    private GameObject[] platform;
     public GameObject light;
     public Transform point;
     public bool iscanjump;
@@ -50,7 +50,7 @@ public class scene3display : MonoBehaviour
         isright = false;
         IsDown = false;
         IsJump = false;
-        gameobject = GameObject.FindGameObjectsWithTag("tile");
+        platform = GameObject.FindGameObjectsWithTag("tile");
         iscontinue = true;
         isattack = true;
         isfinsih = false;
@@ -220,7 +220,7 @@ public class scene3display : MonoBehaviour
     /// This gives one-way platforms the companion can jump up through.
     /// </summary>
     void Gravatity(){
-         foreach (GameObject obj in gameobject){
+         foreach (GameObject obj in platform){
             if(rig.velocity.y>0){
                 Physics2D.IgnoreCollision(col,obj.GetComponent<Collider2D>(),true);
             }else if(rig.velocity.y<=0){

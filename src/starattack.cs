@@ -14,7 +14,7 @@ public class starattack : MonoBehaviour
     public GameObject canvas2;
     public float force;
     private Rigidbody2D rig;
-    private GameObject[] gameobject;
+    private GameObject[] platform;
     private Collider2D col;
     private Animator ani;
     public Transform point;
@@ -65,7 +65,7 @@ public class starattack : MonoBehaviour
         time= Random.Range(A, B);
         isattack = false;
         sp = GetComponent<SpriteRenderer>();
-        gameobject = GameObject.FindGameObjectsWithTag("tile");
+        platform = GameObject.FindGameObjectsWithTag("tile");
         isjump = true;
         isdown = true;
         isleft = false;
@@ -350,7 +350,7 @@ public class starattack : MonoBehaviour
     /// </summary>
     void Gravatity()
     {
-        foreach (GameObject go in gameobject)
+        foreach (GameObject go in platform)
         {
             if ((rig.velocity.y) > 0)
             {

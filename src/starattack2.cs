@@ -15,7 +15,7 @@ public class starattack2 : MonoBehaviour
     public float speed;
     public float curspeed;
     private Rigidbody2D rig;
-    private GameObject[] gameobject;
+    private GameObject[] platform;
     private Collider2D col;
     private Animator ani;
     public Transform point;
@@ -53,7 +53,7 @@ public class starattack2 : MonoBehaviour
         GetComponent<being>().enabled = true;
         isattack = false;
         sp = GetComponent<SpriteRenderer>();
-        gameobject = GameObject.FindGameObjectsWithTag("tile");
+        platform = GameObject.FindGameObjectsWithTag("tile");
         isjump = true;
         isdown = true;
         isleft = false;
@@ -348,7 +348,7 @@ public class starattack2 : MonoBehaviour
 
     void Gravatity()
     {
-        foreach (GameObject go in gameobject)
+        foreach (GameObject go in platform)
         {
             if ((rig.velocity.y) > 0)
             {
