@@ -9,7 +9,7 @@ public class starattack1 : MonoBehaviour
 {
     public static List<GameObject> enemy=new List<GameObject>();
     public static bool isempty;
-    Collider2D[] e;
+    Collider2D[] inrange;
     // Start is called before the first frame update
     void Start()
     {
@@ -21,8 +21,8 @@ public class starattack1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        e = Physics2D.OverlapCircleAll(transform.position, 100, LayerMask.GetMask("Water"));
-        if(e.Length == 0)
+        inrange = Physics2D.OverlapCircleAll(transform.position, 100, LayerMask.GetMask("Water"));
+        if(inrange.Length == 0)
         {
             isempty = true;
         }
@@ -30,7 +30,7 @@ public class starattack1 : MonoBehaviour
         {
             isempty = false;
         }
-        foreach (Collider2D enemy in e)
+        foreach (Collider2D enemy in inrange)
         {
             if (enemy.gameObject.tag == "cucumber")
             {

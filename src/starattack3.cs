@@ -8,7 +8,7 @@ public class starattack3 : MonoBehaviour
     public int a;
     public int b;
     public static bool isempty;
-    Collider2D[] e;
+    Collider2D[] inrange;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,8 +23,8 @@ public class starattack3 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        e = Physics2D.OverlapCircleAll(transform.position, 100, LayerMask.GetMask("Water"));
-        if (e.Length == 0)
+        inrange = Physics2D.OverlapCircleAll(transform.position, 100, LayerMask.GetMask("Water"));
+        if (inrange.Length == 0)
         {
             isempty = true;
         }
@@ -33,41 +33,41 @@ public class starattack3 : MonoBehaviour
             isempty = false;
         }
         // With two colliders, r == 3 falls back to index 0, because index 2 does not exist.
-        if (e.Length == 2)
+        if (inrange.Length == 2)
         {
             if (r==1)
             {
-                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(inrange[0].gameObject)) enemy.Add(inrange[0].gameObject);
             }
             if (r == 2)
             {
-                if (!enemy.Contains(e[1].gameObject)) enemy.Add(e[1].gameObject);
+                if (!enemy.Contains(inrange[1].gameObject)) enemy.Add(inrange[1].gameObject);
             }
             if (r == 3)
             {
-                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(inrange[0].gameObject)) enemy.Add(inrange[0].gameObject);
             }
             
         }
-        else if (e.Length == 3)
+        else if (inrange.Length == 3)
         {
             if (r == 1)
             {
-                if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
+                if (!enemy.Contains(inrange[0].gameObject)) enemy.Add(inrange[0].gameObject);
             }
             if (r == 2)
             {
-                if (!enemy.Contains(e[1].gameObject)) enemy.Add(e[1].gameObject);
+                if (!enemy.Contains(inrange[1].gameObject)) enemy.Add(inrange[1].gameObject);
             }
             if (r == 3)
             {
-                if (!enemy.Contains(e[2].gameObject)) enemy.Add(e[2].gameObject);
+                if (!enemy.Contains(inrange[2].gameObject)) enemy.Add(inrange[2].gameObject);
             }
            
         }
-        else if (e.Length > 0)
+        else if (inrange.Length > 0)
         {
-            if (!enemy.Contains(e[0].gameObject)) enemy.Add(e[0].gameObject);
+            if (!enemy.Contains(inrange[0].gameObject)) enemy.Add(inrange[0].gameObject);
 
         }
     }
