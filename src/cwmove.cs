@@ -144,14 +144,14 @@ public class cwmove : MonoBehaviour
     /// </summary>
     void scene7pick()
     {
-        Collider2D[] c = Physics2D.OverlapCircleAll(transform.position, 100f, LayerMask.GetMask("enemy"));
+        Collider2D[] inrange = Physics2D.OverlapCircleAll(transform.position, 100f, LayerMask.GetMask("enemy"));
         cur += Time.deltaTime;
-        if (cur >= time && c.Length != 0&&ispick)
+        if (cur >= time && inrange.Length != 0&&ispick)
         {if(SceneManager.GetActiveScene().buildIndex==3&&START.isblue)
             {
                 // ispick is cleared as the push starts, so one coroutine and one push start.
                 ispick = false;
-                StartCoroutine(scene7pickdelay(c[0].gameObject));
+                StartCoroutine(scene7pickdelay(inrange[0].gameObject));
             }
             
         }
@@ -261,8 +261,8 @@ public class cwmove : MonoBehaviour
         }
         // Ground probe of radius 0.25 at point; a drop needs something on layer underfoot while
         // the player is over 1 unit lower and both bodies are at rest.
-        Collider2D c = Physics2D.OverlapCircle(point.transform.position, 0.25f, layer);
-        if (c!=null&&transform.position.y -pl.transform.position.y >1 && pl.GetComponent<Rigidbody2D>().velocity.y > -0.1f && pl.GetComponent<Rigidbody2D>().velocity.y < 0.1f && isdown && rig.velocity.y > -0.1f && rig.velocity.y < 0.1f)
+        Collider2D ground = Physics2D.OverlapCircle(point.transform.position, 0.25f, layer);
+        if (ground!=null&&transform.position.y -pl.transform.position.y >1 && pl.GetComponent<Rigidbody2D>().velocity.y > -0.1f && pl.GetComponent<Rigidbody2D>().velocity.y < 0.1f && isdown && rig.velocity.y > -0.1f && rig.velocity.y < 0.1f)
         { StartCoroutine(downdelay()); }
     }
     IEnumerator jumpdelay()
