@@ -236,10 +236,10 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     void ignorecube1()
     {
         // Radius 100 catches nearly every "UI" layer collider in range, not just the nearby ones.
-        Collider2D[] col1 = Physics2D.OverlapCircleAll(checkpoint.position, 100, LayerMask.GetMask("UI"));
+        Collider2D[] hitcolliders = Physics2D.OverlapCircleAll(checkpoint.position, 100, LayerMask.GetMask("UI"));
 
         
-        foreach (Collider2D collider2D in col1)
+        foreach (Collider2D collider2D in hitcolliders)
         {
             if (rig.velocity.y >0)
             {
@@ -577,9 +577,9 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     {
         // Enemies within 0.5 units of the feet get launched diagonally at speed 10 on each axis
         // and retagged "o".
-        Collider2D[] col1 = Physics2D.OverlapCircleAll(checkpoint.position, 0.5f, LayerMask.GetMask("enemy"));
+        Collider2D[] hitcolliders = Physics2D.OverlapCircleAll(checkpoint.position, 0.5f, LayerMask.GetMask("enemy"));
         
-        foreach (Collider2D c in col1)
+        foreach (Collider2D c in hitcolliders)
         {
             if (transform.localScale.x > 0)
             {
@@ -608,10 +608,10 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     /// </summary>
     public void pickbombtoarm()
     {
-        Collider2D[] col1 = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        if (col1.Length != 0)
+        Collider2D[] hitcolliders = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
+        if (hitcolliders.Length != 0)
         {
-            foreach (Collider2D col in col1)
+            foreach (Collider2D col in hitcolliders)
             {
 
                 if (sp.flipX==true)
@@ -636,10 +636,10 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
 
     public void throwball()
     {
-        Collider2D[] col1 = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        if (col1.Length != 0)
+        Collider2D[] hitcolliders = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
+        if (hitcolliders.Length != 0)
         {
-            foreach (Collider2D col in col1)
+            foreach (Collider2D col in hitcolliders)
             {
 
                 if (transform.localScale.x > 0)
