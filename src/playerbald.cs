@@ -208,9 +208,9 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     public void checkjump()
     {
-        float h = Input.GetAxis("Vertical");
+        float vertical = Input.GetAxis("Vertical");
         RaycastHit2D hit = Physics2D.Raycast(checkpoint.position, -Vector2.up, 0.2f, layerMask);
-        if (h > 0 && hit.collider != null)
+        if (vertical > 0 && hit.collider != null)
         {
             iscanjump = true;
         }
@@ -226,9 +226,9 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     public void checkdown()
     {
-        float h = Input.GetAxis("Vertical");
+        float vertical = Input.GetAxis("Vertical");
         RaycastHit2D hit = Physics2D.Raycast(checkpoint.position, -Vector2.up, 0.2f, gslay);
-        if (h < 0 && hit.collider == null && !ani.GetBool("dead"))
+        if (vertical < 0 && hit.collider == null && !ani.GetBool("dead"))
         {
             iscandown = true;
         }
@@ -264,7 +264,7 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     private void Down()
     {
-        float h = Input.GetAxis("Vertical");
+        float vertical = Input.GetAxis("Vertical");
         RaycastHit2D hit = Physics2D.Raycast(checkpoint.position, -Vector2.up, 0.2f, gslay);
         // Drop-through starts only when no gslay ground is under the feet and the player is not
         // moving vertically.
@@ -273,7 +273,7 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         {
             // A downward stick input past -0.1 triggers the drop, and switcj() then blocks another
             // drop for 0.5 s.
-            if (h < -0.1 && iscandowndelay &&!ani.GetBool("dead"))
+            if (vertical < -0.1 && iscandowndelay &&!ani.GetBool("dead"))
             {
                 // Gravity 8 pulls the player down faster; Jump() resets it to 4 on landing.
                 rig.gravityScale = 8;
@@ -372,7 +372,7 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
     }
     public void Jump()
     {
-        float h = Input.GetAxis("Vertical");
+        float vertical = Input.GetAxis("Vertical");
       
         ani.SetFloat("up",rig.velocity.y);
         ani.SetFloat("down",rig.velocity.y);
@@ -386,7 +386,7 @@ if (!photonView.IsMine && PhotonNetwork.IsConnected) {
         
             // A jump needs stick up past 0.1, and waitswitch() then blocks jumping for 1 s so one
             // press cannot stack forces.
-            if (h > 0.1 && iscanjumpdealy&&!ani.GetBool("dead"))
+            if (vertical > 0.1 && iscanjumpdealy&&!ani.GetBool("dead"))
             {
                 jump.Play();
               
