@@ -61,7 +61,7 @@ public class bomb :  MonoBehaviour
         ani=GetComponent<Animator>();
         rig=GetComponent<Rigidbody2D>();
         //遥感控制方向
-        MoveSpeed = Quaternion.Euler(new Vector3(0, 0, 0 - inputsite.angle)) * Vector3.right * 10;
+        MoveSpeed = Quaternion.Euler(new Vector3(0, 0, -inputsite.angle)) * Vector3.right * 10;
         currentAngle = Vector3.zero;
         // Both throw branches reset xuli.throwforce to 6 once it has been used, so the next charge
         // starts from that value.
