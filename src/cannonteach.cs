@@ -19,9 +19,9 @@ public class cannonteach : MonoBehaviour
     void Start()
     {
         // Waits 3 s before the tutorial sequence starts.
-        Invoke("bb", 3f);
+        Invoke("begin", 3f);
     }
-    void bb()
+    void begin()
     {
         isbegin = true;
     }
@@ -66,16 +66,16 @@ public class cannonteach : MonoBehaviour
         SceneManager.LoadScene("scene6");
     }
     /// <summary>
-    /// isbegin is cleared at the start of w, so only one sequence coroutine runs.
+    /// isbegin is cleared at the start of reveal, so only one sequence coroutine runs.
     /// </summary>
     void teach()
     {
         if (isbegin == true)
         {
-            StartCoroutine(w());
+            StartCoroutine(reveal());
         }
     }
-    IEnumerator w()
+    IEnumerator reveal()
     {
         isbegin = false;
         left.SetActive(true);
