@@ -202,21 +202,21 @@ public class cannon1 : MonoBehaviour
         if (explisionforce.cannon == 0 && isdead == true)
         {
             isdead = false;
-            int a = UnityEngine.Random.Range(-8, 45);
-            int b = UnityEngine.Random.Range(-8, 45);
-            int c = UnityEngine.Random.Range(-8, 45);
-            int d = UnityEngine.Random.Range(-8, 45);
-            int e = UnityEngine.Random.Range(-8, 45);
-            int f = UnityEngine.Random.Range(-5, 1);
-            int g = UnityEngine.Random.Range(-5, 1);
-            int h = UnityEngine.Random.Range(-5, 1);
-            int i = UnityEngine.Random.Range(-5, 1);
-            int j = UnityEngine.Random.Range(-5, 1);
-            Instantiate(bomb, new Vector3(a, f), Quaternion.identity);
-            Instantiate(bomb, new Vector3(b, g), Quaternion.identity);
-            Instantiate(bomb, new Vector3(c, h), Quaternion.identity);
-            Instantiate(bomb, new Vector3(d, i), Quaternion.identity);
-            Instantiate(bomb, new Vector3(e, j), Quaternion.identity);
+            int x1 = UnityEngine.Random.Range(-8, 45);
+            int x2 = UnityEngine.Random.Range(-8, 45);
+            int x3 = UnityEngine.Random.Range(-8, 45);
+            int x4 = UnityEngine.Random.Range(-8, 45);
+            int x5 = UnityEngine.Random.Range(-8, 45);
+            int y1 = UnityEngine.Random.Range(-5, 1);
+            int y2 = UnityEngine.Random.Range(-5, 1);
+            int y3 = UnityEngine.Random.Range(-5, 1);
+            int y4 = UnityEngine.Random.Range(-5, 1);
+            int y5 = UnityEngine.Random.Range(-5, 1);
+            Instantiate(bomb, new Vector3(x1, y1), Quaternion.identity);
+            Instantiate(bomb, new Vector3(x2, y2), Quaternion.identity);
+            Instantiate(bomb, new Vector3(x3, y3), Quaternion.identity);
+            Instantiate(bomb, new Vector3(x4, y4), Quaternion.identity);
+            Instantiate(bomb, new Vector3(x5, y5), Quaternion.identity);
         }
     }
 
