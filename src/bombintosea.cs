@@ -29,13 +29,13 @@ public class bombintosea : MonoBehaviour
     /// Alpha goes from 0 to 1 over about 2 seconds; the field is shared, so several coroutines
     /// running at once make it rise faster.
     /// </summary>
-    System.Collections.IEnumerator fadeout(GameObject a)
+    System.Collections.IEnumerator fadeout(GameObject box)
     {
-        a.gameObject.GetComponent<SpriteRenderer>().color=new Color(1,1,1,alpha);
+        box.gameObject.GetComponent<SpriteRenderer>().color=new Color(1,1,1,alpha);
         while(alpha<1f)
         {
             alpha+=Time.deltaTime/2f;
-            a.gameObject.GetComponent<SpriteRenderer>().color=new Color(1,1,1,alpha);
+            box.gameObject.GetComponent<SpriteRenderer>().color=new Color(1,1,1,alpha);
             yield return new WaitForSeconds(0f);
 
         }

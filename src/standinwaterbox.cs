@@ -26,22 +26,22 @@ public class standinwaterbox : MonoBehaviour
         alpha1 = 0;
     }
     /// <summary>
-    /// Alpha is set on the sprite at the start and at each step while a is still the box being
+    /// Alpha is set on the sprite at the start and at each step while box is still the one being
     /// faded; check() compares the field against 0.1.
     /// </summary>
-    private IEnumerator fadein(GameObject a)
+    private IEnumerator fadein(GameObject box)
     {
-        a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
-        while (alpha > 0 && fadebox == a)
+        box.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
+        while (alpha > 0 && fadebox == box)
         {
             alpha -= Time.deltaTime;
-            a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
+            box.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha);
             yield return new WaitForSeconds(0.0f);
         }
     }
-    private IEnumerator fadeout(GameObject a)
+    private IEnumerator fadeout(GameObject box)
     {
-        a.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha1);
+        box.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, alpha1);
         while (alpha1 < 1)
         {
             alpha1 += Time.deltaTime / 2.0f;
@@ -59,8 +59,8 @@ public class standinwaterbox : MonoBehaviour
         // The small 0.25 radius detects a water box directly under the ground point; the 1-unit
         // "UI" check suspends all handling while something on that layer is near.
         var _collider = Physics2D.OverlapCircle(ground.position, 0.25f, LayerMask.GetMask("waterbox"));
-        var col1 = Physics2D.OverlapCircle(ground.position, 1f, LayerMask.GetMask("UI"));
-        if (col1 == null)
+        var nearui = Physics2D.OverlapCircle(ground.position, 1f, LayerMask.GetMask("UI"));
+        if (nearui == null)
         {
             if (_collider != null)
             {
@@ -113,12 +113,12 @@ public class standinwaterbox : MonoBehaviour
             }
         }
     }
-    private void ignore(GameObject a)
+    private void ignore(GameObject box)
     {
         if (Mathf.Abs(alpha) < 0.1f)
-            Physics2D.IgnoreCollision(col, a.GetComponent<Collider2D>(), true);
+            Physics2D.IgnoreCollision(col, box.GetComponent<Collider2D>(), true);
         else
-            Physics2D.IgnoreCollision(col, a.GetComponent<Collider2D>(), false);
+            Physics2D.IgnoreCollision(col, box.GetComponent<Collider2D>(), false);
     }
     
 }
