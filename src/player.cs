@@ -472,8 +472,8 @@ public class player : MonoBehaviour, IPointerDownHandler
     {
         // This only raises a request flag. Jump() consumes it in FixedUpdate when the player is
         // grounded and the 0.3-second jump delay has passed.
-        Collider2D col1 = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.layerMask);
-        if (iscanjumpdealy == true && col1 != null && ani.GetBool("dead") == false)
+        Collider2D ground = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.layerMask);
+        if (iscanjumpdealy == true && ground != null && ani.GetBool("dead") == false)
         {
             iscanjump = true;
         }
@@ -500,8 +500,8 @@ public class player : MonoBehaviour, IPointerDownHandler
     {
         // Dropping is only requested when standing on the gslay layer. Jump uses layerMask
         // instead.
-        Collider2D col1 = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.gslay);
-        if (iscandowndelay == true && col1 != null && ani.GetBool("dead") == false)
+        Collider2D ground = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.gslay);
+        if (iscandowndelay == true && ground != null && ani.GetBool("dead") == false)
         {
             iscandown = true;
         }
@@ -541,10 +541,10 @@ public class player : MonoBehaviour, IPointerDownHandler
     }
     private void Down()
     {
-        Collider2D col1 = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.gslay);
+        Collider2D ground = Physics2D.OverlapCircle(this.checkpoint.position, 0.25f, this.gslay);
         // A drop needs the player to stand on a gslay surface with near-zero vertical speed. A
         // pending jump blocks it.
-        if (col1 != null && rig.velocity.y >= -0.1f && rig.velocity.y <= 0.1f)
+        if (ground != null && rig.velocity.y >= -0.1f && rig.velocity.y <= 0.1f)
         {
             if (this.iscandown == true && this.iscanjump == false && ani.GetBool("dead") == false)
             {
@@ -661,8 +661,8 @@ public class player : MonoBehaviour, IPointerDownHandler
         ani.SetFloat("down", rig.velocity.y);
         // Grounding uses the inspector radius, while checkjump uses 0.25. A jump can be requested
         // but not fire if the two differ.
-        Collider2D col1 = Physics2D.OverlapCircle(this.checkpoint.position, this.radius, this.layerMask);
-        if (col1 != null)
+        Collider2D ground = Physics2D.OverlapCircle(this.checkpoint.position, this.radius, this.layerMask);
+        if (ground != null)
         {
             // Gravity is 4 on the ground and 8 while falling, which gives a fast fall after the
             // jump peak.
