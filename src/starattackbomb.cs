@@ -827,9 +827,9 @@ public class starattackbomb : MonoBehaviour
     {
         ani.SetFloat("up", rig.velocity.y);
         ani.SetFloat("down", rig.velocity.y);
-        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, (int)tilelaymask);
-        RaycastHit2D raygroundLeft = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, (int)tilelaymask);
-        RaycastHit2D raygroundRight = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, (int)tilelaymask);
+        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D raygroundLeft = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D raygroundRight = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
         // Both branches set gravityScale to 6, so the ground ray only affects the debug line and
         // the "up" parameter.
         if (rayground.collider == null)
@@ -929,7 +929,7 @@ public class starattackbomb : MonoBehaviour
 
     void run()
     {
-        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
+        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         // hits is not checked for emptiness here; Update only calls run() when isjump is true,
         // which CheckAroundIsExist sets only if a bomb was found.
@@ -993,8 +993,8 @@ public class starattackbomb : MonoBehaviour
     /// </summary>
     void CheckHeadIsPlatForm()
     {
-        RaycastHit2D ray = Physics2D.Raycast(right.position, right.up, jumpdistance, (int)tilelaymask);
-        RaycastHit2D ray1 = Physics2D.Raycast(left.position, left.up, jumpdistance, (int)tilelaymask);
+        RaycastHit2D ray = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D ray1 = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D hit in hits)
         {
@@ -1071,7 +1071,7 @@ public class starattackbomb : MonoBehaviour
     /// </summary>
     void checkplayer()
     {
-        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
+        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (hits.Length != 0)
         {
@@ -1104,8 +1104,8 @@ public class starattackbomb : MonoBehaviour
     /// </summary>
     void JumpOrNot()
     {
-        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
-        RaycastHit2D ray1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int)tilelaymask);
+        RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D ray1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if ((isoffset == true&& ischeck) && hits.Length != 0 && hits[0].gameObject.transform.position.x - transform.position.x <= 1.5f && hits[0].gameObject.transform.position.x - transform.position.x >= 0 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001 && hits[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001)
         {
@@ -1319,8 +1319,8 @@ public class starattackbomb : MonoBehaviour
     }
     void checkhightwall()
     {
-        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, (int)LayerMask.GetMask("stair"));
-        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, (int)LayerMask.GetMask("stair"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         Collider2D[] hits = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
         if (hits.Length != 0)
