@@ -30,7 +30,7 @@ public class blueattack : MonoBehaviour
     public bool iseat,isnear,isground,isturn, isturnleft,isvertical,isout,ishead,islow,isdown,isdowntomove,iscanattack,isjump,isbegin,isoffset,isready,ishight, isforbiden,isstair,ishigh,isstairnear,iscanmove,ishuipin,IsStair,ischeckwall;
     [Header("point")]
     public Transform bombcheck;
-    Vector2 dir, normaldir, D;
+    Vector2 dir, normaldir, pushdir;
     public GameObject Warning,Player;
     public float forcex, forcey, jumpdistance,attackforce,attackdistance;
     [SerializeField] float  checkradius, force;
@@ -623,8 +623,8 @@ public class blueattack : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force, ForceMode2D.Impulse);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force, ForceMode2D.Impulse);
     }
     /// <summary>
     /// Stops collision between the enemy and every target within itemradius. This is never undone

@@ -39,7 +39,7 @@ public class capatinattack : MonoBehaviour
     public static bool isbloodhurt;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     [Header("point")]
     public Transform leftarmcheck;
     [Header("point")]
@@ -104,10 +104,10 @@ public class capatinattack : MonoBehaviour
     public float attackdistance;
     public float anglex;
     public float angley;
-    private float a;
-    private float b;
-    private float c;
-    private float d;
+    private float offsetx;
+    private float offsety;
+    private float ratioxy;
+    private float ratioyx;
     public GameObject runeffect;
     public GameObject jumpeffect;
     public GameObject falleffect;
@@ -726,8 +726,8 @@ public class capatinattack : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force, ForceMode2D.Impulse);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force, ForceMode2D.Impulse);
     }
 
     /// <summary>
@@ -1172,19 +1172,19 @@ public class capatinattack : MonoBehaviour
         islow = false;
     }
     /// <summary>
-    /// a and b are absolute offsets, so every angle lands in 0 to 90 degrees. c = a/b is measured
-    /// from vertical and d = b/a from horizontal. Example: offset (1, 1) gives 45 degrees for both,
-    /// so isoffset, isturnleft and isdown are set.
+    /// offsetx and offsety are absolute offsets, so every angle lands in 0 to 90 degrees. ratioxy =
+    /// offsetx/offsety is measured from vertical and ratioyx = offsety/offsetx from horizontal.
+    /// Example: offset (1, 1) gives 45 degrees for both, so isoffset, isturnleft and isdown are set.
     /// </summary>
     void checkangle(GameObject A)
     {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        // With b or a at zero the float division gives infinity, and Atan gives 90 degrees. A bomb
-        // level with the boss therefore fails isoffset, and a bomb straight above sets isforbiden.
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0 && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        // With offsety or offsetx at zero the float division gives infinity, and Atan gives 90 degrees.
+        // A bomb level with the boss therefore fails isoffset, and a bomb straight above sets isforbiden.
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1192,7 +1192,7 @@ public class capatinattack : MonoBehaviour
         {
             isoffset = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 >= 50 && Mathf.Atan(d) / Mathf.PI * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -1200,7 +1200,7 @@ public class capatinattack : MonoBehaviour
         {
             isturn = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1210,7 +1210,7 @@ public class capatinattack : MonoBehaviour
         }
         // The 0.0001 margins leave exact 85 degrees in neither isturn's upper half nor isforbiden.
         // Offset (0, y) counts as 90 degrees and is included.
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1218,7 +1218,7 @@ public class capatinattack : MonoBehaviour
         {
             isforbiden = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }

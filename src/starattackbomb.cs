@@ -26,7 +26,7 @@ public class starattackbomb : MonoBehaviour
     public bool ishurt;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     [Header("point")]
     public Transform leftarmcheck;
     [Header("point")]
@@ -751,8 +751,8 @@ public class starattackbomb : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force, ForceMode2D.Impulse);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force, ForceMode2D.Impulse);
     }
     /// <summary>
     /// Overlapping bombs stop colliding with this enemy permanently; the ignore flag is never reset

@@ -36,7 +36,7 @@ public class yellowattack : MonoBehaviour
     public bool ishurt;
     Vector2 dir;
     Vector2 normaldir;
-    Vector2 D;
+    Vector2 pushdir;
     [Header("point")]    
     public Transform leftarmcheck;
     [Header("point")]
@@ -106,10 +106,10 @@ public class yellowattack : MonoBehaviour
     public float attackdistance;
     public float anglex;
     public float angley;
-    float a;
-    float b;
-    float c;
-    float d;
+    float offsetx;
+    float offsety;
+    float ratioxy;
+    float ratioyx;
 
     public GameObject runeffect;
     public GameObject jumpeffect;
@@ -733,8 +733,8 @@ public class yellowattack : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force, ForceMode2D.Impulse);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force, ForceMode2D.Impulse);
     }
     /// <summary>
     /// Stops this enemy from physically colliding with bombs within itemradius so it can stand over
@@ -1185,18 +1185,18 @@ public class yellowattack : MonoBehaviour
         islow = false;
     }
     /// <summary>
-    /// Angles in degrees between the bomb and the enemy: c uses dx/dy, d uses dy/dx. Example: dx 1,
-    /// dy 2 gives atan(d) ≈ 63.4°, so isturn and isdown are true, isforbiden false.
+    /// Angles in degrees between the bomb and the enemy: ratioxy uses dx/dy, ratioyx uses dy/dx.
+    /// Example: dx 1, dy 2 gives atan(ratioyx) ≈ 63.4°, so isturn and isdown are true, isforbiden false.
     /// </summary>
     void checkangle(GameObject A)
     {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        // Zero dx or dy makes c or d infinite, and atan then gives 90°; both zero gives NaN and
-        // every range test fails.
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0 && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        // Zero dx or dy makes ratioxy or ratioyx infinite, and atan then gives 90°; both zero gives
+        // NaN and every range test fails.
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1204,7 +1204,7 @@ public class yellowattack : MonoBehaviour
         {
             isoffset = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 >= 50 && Mathf.Atan(d) / Mathf.PI * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -1212,7 +1212,7 @@ public class yellowattack : MonoBehaviour
         {
             isturn = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >=0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >=0)
         {
             isturnleft = true;
         }
@@ -1224,7 +1224,7 @@ public class yellowattack : MonoBehaviour
 
         // Bombs above 85° are almost straight above or below; isforbiden stops run from starting
         // toward them.
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(d) / Mathf.PI * 180 <=90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <=90.0001f)
         {
             isforbiden = true;
         }
@@ -1236,7 +1236,7 @@ public class yellowattack : MonoBehaviour
 
         
 
-        if (Mathf.Atan(d) / Mathf.PI * 180 >40.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90f)
         {
             isdown = true;
         }
