@@ -43,7 +43,7 @@ public class blueattack : MonoBehaviour
     public GameObject warn;
     Vector3 lastpos;
     public float anglex,angley;
-    float deltaX, deltaY, xOverY, yOverX;
+    float offsetx, offsety, ratioxy, ratioyx;
     public GameObject runeffect, jumpeffect,falleffect,coloregg;
     public float checktime;
     public bool ismove = false;
@@ -1054,17 +1054,17 @@ public class blueattack : MonoBehaviour
         islow = false;
     }
     /// <summary>
-    /// Classifies the direction to A by its angle above horizontal (yOverX). For dx=1, dy=2 the
+    /// Classifies the direction to A by its angle above horizontal (ratioyx). For dx=1, dy=2 the
     /// angle is about 63.4 degrees, so isturn and isdown are true and isforbiden is false. If dx or
     /// dy is 0 the ratio is infinite and Atan gives 90; if both are 0, NaN makes every check false.
     /// </summary>
     void checkangle(GameObject A)
     {
-        deltaX = Mathf.Abs(A.transform.position.x - transform.position.x);
-        deltaY = Mathf.Abs(A.transform.position.y - transform.position.y);
-        xOverY = deltaX / deltaY;
-        yOverX = deltaY / deltaX;
-        if (Mathf.Atan(xOverY) / Mathf.PI * 180 >= 0 && Mathf.Atan(xOverY) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1072,7 +1072,7 @@ public class blueattack : MonoBehaviour
         {
             isoffset = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 >= 50 && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -1080,7 +1080,7 @@ public class blueattack : MonoBehaviour
         {
             isturn = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 < 50 && Mathf.Atan(yOverX) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1089,7 +1089,7 @@ public class blueattack : MonoBehaviour
             isturnleft = false;
         }
         // The 0.0001 offsets keep exactly 85 out of this range and allow float error at 90.
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1097,7 +1097,7 @@ public class blueattack : MonoBehaviour
         {
             isforbiden = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }
