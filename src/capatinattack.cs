@@ -709,9 +709,9 @@ public class capatinattack : MonoBehaviour
     /// <summary>
     /// Also stores the raw and unit vectors in the dir and normaldir fields as side effects.
     /// </summary>
-    Vector2 direction(Transform a, GameObject b)
+    Vector2 direction(Transform from, GameObject target)
     {
-        dir = b.transform.position - a.position;
+        dir = target.transform.position - from.position;
         return normaldir = dir.normalized;
     }
     IEnumerator think()

@@ -716,9 +716,9 @@ public class yellowattack : MonoBehaviour
     /// Stores the raw offset in dir and its unit vector in normaldir; a zero offset gives a zero
     /// vector.
     /// </summary>
-    Vector2 direction(Transform a, GameObject b)
+    Vector2 direction(Transform from, GameObject target)
     {
-        dir = b.transform.position - a.position;
+        dir = target.transform.position - from.position;
         return normaldir = dir.normalized;
 
     }
