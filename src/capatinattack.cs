@@ -207,12 +207,12 @@ public class capatinattack : MonoBehaviour
 
                 // The stair probe has a 1.25 radius around the body and the bomb probe a 4 radius;
                 // both must hit before stair handling suppresses the wall check.
-                Collider2D lefthamp = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
                 Collider2D enemy = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
 
                 // ischeckwall is true by default and only drops when a live bomb sits near a stair
                 // while the boss itself is close to a stair.
-                if (enemy != null && lefthamp != null && bomb.isstair && enemy.gameObject.tag != "off")
+                if (enemy != null && stair != null && bomb.isstair && enemy.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -222,14 +222,14 @@ public class capatinattack : MonoBehaviour
                 }
                 // The small 0.25 circles at each eye detect a stair edge directly beside the boss,
                 // not just anywhere nearby.
-                Collider2D square = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-                Collider2D square1 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
                 // isstairnear requires three things at once: a bomb within 4 units, a stair at
                 // either eye, and a live bomb while bomb.isstair is set. Any miss clears it, so it
                 // never stays latched from an earlier frame.
                 if (enemy != null)
                 {
-                    if (square != null || square1 != null)
+                    if (leftstair != null || rightstair != null)
                     {
                         if (enemy.gameObject.tag != "off" && bomb.isstair)
                         {
@@ -417,12 +417,12 @@ public class capatinattack : MonoBehaviour
         explisionforce.iscapatin = true;
     }
     /// <summary>
-    /// The stair-probe result stored in enemy is not used; only islow and IsStair gate the diagonal
+    /// The stair-probe result stored in stair is not used; only islow and IsStair gate the diagonal
     /// jump.
     /// </summary>
     void checklow()
     {
-        Collider2D enemy = Physics2D.OverlapCircle(groundpoint.position,0.5f, LayerMask.GetMask("stair"));
+        Collider2D stair = Physics2D.OverlapCircle(groundpoint.position,0.5f, LayerMask.GetMask("stair"));
         
 
         // IsStair is set while standing on a "stair" or "clound" collider, so this jump only
@@ -456,11 +456,11 @@ public class capatinattack : MonoBehaviour
 
     /// <summary>
     /// Drops the boss through its platform to reach a resting bomb far below. The Raycast result in
-    /// square is unused.
+    /// headray is unused.
     /// </summary>
     void checkheadbomb()
     {
-        RaycastHit2D square = Physics2D.Raycast(checkpoint.position, Vector2.up, 2, LayerMask.GetMask("enemy"));
+        RaycastHit2D headray = Physics2D.Raycast(checkpoint.position, Vector2.up, 2, LayerMask.GetMask("enemy"));
         Collider2D enemy = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
         if (enemy != null)
         {
@@ -520,20 +520,20 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void PickBomb()
     {
-        RaycastHit2D square = Physics2D.Raycast(lefteye.position,-Vector2.right, 5, LayerMask.GetMask("enemy"));
-        RaycastHit2D square1 = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position,-Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
         Collider2D[] enemy = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
         // isnear and an eye hit do not imply a bomb inside radius of the body: a bomb near the feet
         // or seen by the 5-unit ray can lie outside it and leave the array empty, so its length is
         // checked before enemy[0] is read.
-        if (isnear && rig.velocity.x <= 0.1f && square.collider!=null&&!sp.flipX && square.collider.gameObject.tag != "off"&& enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isnear && rig.velocity.x <= 0.1f && leftray.collider!=null&&!sp.flipX && leftray.collider.gameObject.tag != "off"&& enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0;
             ani.SetFloat("speed", 0);
             warn.SetActive(true);
             StartCoroutine(triger());
         }
-        else if (isnear && rig.velocity.x <= 0.1f && square1.collider != null && sp.flipX && square1.collider.gameObject.tag != "off" && enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        else if (isnear && rig.velocity.x <= 0.1f && rightray.collider != null && sp.flipX && rightray.collider.gameObject.tag != "off" && enemy.Length != 0 && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             speed = 0;
             ani.SetFloat("speed", 0);
@@ -799,10 +799,10 @@ public class capatinattack : MonoBehaviour
     {
         ani.SetFloat("up", rig.velocity.y);
         ani.SetFloat("down", rig.velocity.y);
-        RaycastHit2D square = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
-        RaycastHit2D square0 = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
-        RaycastHit2D square1 = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
-        if (square.collider == null)
+        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D raygroundLeft = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D raygroundRight = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
+        if (rayground.collider == null)
         {
             rig.gravityScale = 6;
             ischeckenemy = false;
@@ -810,17 +810,17 @@ public class capatinattack : MonoBehaviour
         else
         {
             ani.SetFloat("up", rig.velocity.y);
-            Debug.DrawLine(groundpoint.position, square.point, Color.blue);
+            Debug.DrawLine(groundpoint.position, rayground.point, Color.blue);
             rig.gravityScale = 6;
             ischeckenemy = false;
         }
         // ischeckenemy flags a ledge ahead: the edge probe on the facing side finds no tile while
         // running. flipX false faces left, so the left probe is used then.
-        if (square0.collider == null && ani.GetBool("run")&&!sp.flipX)
+        if (raygroundLeft.collider == null && ani.GetBool("run")&&!sp.flipX)
         {
             ischeckenemy = true;
         }
-        if (square1.collider == null && ani.GetBool("run")&&sp.flipX)
+        if (raygroundRight.collider == null && ani.GetBool("run")&&sp.flipX)
         {
             ischeckenemy = true;
         }
@@ -886,7 +886,7 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void run()
     {
-        RaycastHit2D square1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         checkangle(enemy[0].gameObject);
         // The bomb must be at least 1.5 units away horizontally to run; closer ones are left to
@@ -946,25 +946,25 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void CheckHeadIsPlatForm()
     {
-        RaycastHit2D square = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
-        RaycastHit2D square1 = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
+        RaycastHit2D righthit = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        RaycastHit2D lefthit = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
 
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D c in enemy)
         {
-            if (sp.flipX && square.collider == null && c.gameObject.transform.position.x > transform.position.x)
+            if (sp.flipX && righthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && square.collider == null && c.gameObject.transform.position.x < transform.position.x)
+            else if (sp.flipX && righthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && (square.collider != null && c.gameObject.transform.position.x < transform.position.x))
+            else if (sp.flipX && (righthit.collider != null && c.gameObject.transform.position.x < transform.position.x))
             {
                 isready = false;
             }
-            else if (sp.flipX && square.collider != null && c.gameObject.transform.position.x > transform.position.x)
+            else if (sp.flipX && righthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = false;
             }
@@ -972,19 +972,19 @@ public class capatinattack : MonoBehaviour
 
 
 
-            if (!sp.flipX && square1.collider == null && c.gameObject.transform.position.x > transform.position.x)
+            if (!sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && square1.collider == null && c.gameObject.transform.position.x < transform.position.x)
+            else if (!sp.flipX && lefthit.collider == null && c.gameObject.transform.position.x < transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && (square1.collider != null && c.gameObject.transform.position.x < transform.position.x))
+            else if (!sp.flipX && (lefthit.collider != null && c.gameObject.transform.position.x < transform.position.x))
             {
                 isready = false;
             }
-            else if (!sp.flipX && square1.collider != null && c.gameObject.transform.position.x > transform.position.x)
+            else if (!sp.flipX && lefthit.collider != null && c.gameObject.transform.position.x > transform.position.x)
             {
                 isready = false;
             }
@@ -1022,7 +1022,7 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void checkplayer()
     {
-        RaycastHit2D square = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (enemy.Length != 0)
         {
@@ -1030,7 +1030,7 @@ public class capatinattack : MonoBehaviour
             {
                 StartCoroutine(wait1());
             }
-            else if (enemy[0].transform.position.y < transform.position.y && enemy[0].GetComponent<Rigidbody2D>().velocity.y == 0 && square.collider == null)
+            else if (enemy[0].transform.position.y < transform.position.y && enemy[0].GetComponent<Rigidbody2D>().velocity.y == 0 && rayground.collider == null)
             {
                 StartCoroutine(wait2());
             }
@@ -1052,10 +1052,10 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void JumpOrNot()
     {
-        // Both rays are the same downward ground probe; the variable name left shadows the
-        // Transform field inside this method.
-        RaycastHit2D left = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        RaycastHit2D square1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        // Both rays are the same downward ground probe; only the first, rayground, is read in
+        // this method.
+        RaycastHit2D rayground = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D rayground1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (enemy.Length != 0)
         {
@@ -1087,7 +1087,7 @@ public class capatinattack : MonoBehaviour
         }
 
 
-        if (left.collider != null)
+        if (rayground.collider != null)
         {
             ani.SetBool("idle", true);
         }
@@ -1262,17 +1262,17 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void checkhightwall()
     {
-        RaycastHit2D rightham = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D lefthamp = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
         if (enemy.Length != 0)
         {
-            Debug.DrawLine(lefteye.position, rightham.point, Color.red);
-            Debug.DrawLine(righteye.position, lefthamp.point, Color.red);
+            Debug.DrawLine(lefteye.position, leftray.point, Color.red);
+            Debug.DrawLine(righteye.position, rightray.point, Color.red);
             if (enemy[0].transform.position.x < transform.position.x)
             {
-                if ((rightham.collider != null || lefthamp.collider != null) && (bomb.isstair && ischeck && isjump && !ishight) && enemy[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && (bomb.isstair && ischeck && isjump && !ishight) && enemy[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0);
                     speed = 0;
@@ -1288,7 +1288,7 @@ public class capatinattack : MonoBehaviour
             }
             else
             {
-                if ((rightham.collider != null || lefthamp.collider != null) && (bomb.isstair && ischeck && isjump && !ishight) && enemy[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && (bomb.isstair && ischeck && isjump && !ishight) && enemy[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0);
                     speed = 0;
@@ -1313,17 +1313,17 @@ public class capatinattack : MonoBehaviour
     /// </summary>
     void dis()
     {
-        Collider2D lefthamp = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-        Collider2D square = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (lefthamp != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
+        if (leftstair != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0);
             StartCoroutine(rightAngleJump());
 
         }
-        if (square != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
+        if (rightstair != null && ischeck && bomb.isstair && isjump && enemy.Length != 0 && (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) && enemy[0].gameObject.tag != "off")
         {
             // flipX is forced to false here, but leftAngleJump sets it to false as well, so facing
             // ends left either way.
