@@ -209,15 +209,15 @@ public class yellowattack : MonoBehaviour
                 IgnorePlatForm();
                 AnimationInAnytime();
                 PickBomb();
-                // col3 and col5 take the first stair and bomb found within fixed radii; which one
+                // stair and coll take the first stair and bomb found within fixed radii; which one
                 // is first is not defined when several overlap.
-                Collider2D col3 = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
-                Collider2D col5 = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D coll = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
 
                 // Wall checking is turned off only when a live bomb and a stair are both close and
                 // bombs report a stair, so checkhightwall does not fire a second jump alongside
                 // dis.
-                if (col5 != null && col3!=null && bomb.isstair && col5.gameObject.tag != "off")
+                if (coll != null && stair!=null && bomb.isstair && coll.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -225,15 +225,15 @@ public class yellowattack : MonoBehaviour
                 {
                     ischeckwall = true;
                 }
-                Collider2D col7 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-                Collider2D col8 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
                 // isstairnear blocks run() below, so the enemy stops running into a stair edge
                 // that an eye probe already touches.
-                if (col5 != null)
+                if (coll != null)
                 {
-                    if (col7 != null || col8 != null)
+                    if (leftstair != null || rightstair != null)
                     {
-                        if (col5.gameObject.tag != "off" && bomb.isstair)
+                        if (coll.gameObject.tag != "off" && bomb.isstair)
                         {
                             isstairnear = true;
                         }
@@ -423,7 +423,7 @@ public class yellowattack : MonoBehaviour
     /// </summary>
     void checklow()
     {
-        Collider2D t = Physics2D.OverlapCircle(groundpoint.transform.position,0.5f, LayerMask.GetMask("stair"));
+        Collider2D stair = Physics2D.OverlapCircle(groundpoint.transform.position,0.5f, LayerMask.GetMask("stair"));
         if (islow && IsStair)
         {
             Collider2D[] col = Physics2D.OverlapCircleAll(point.position, 4f, LayerMask.GetMask("enemy"));
@@ -509,12 +509,12 @@ public class yellowattack : MonoBehaviour
     /// </summary>
     void PickBomb()
     {
-        RaycastHit2D hit2 = Physics2D.Raycast(lefteye.position, -Vector2.right, 5, LayerMask.GetMask("enemy"));
-        RaycastHit2D hit3 = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
         Collider2D[] col = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
         // isnear set in checkdis comes from a bomb within radius of the feet, which can lie outside
         // radius of the body, so col is checked for one before col[0] is read.
-        if (isnear  && rig.velocity.x <= 0.1f && hit2.collider != null && !sp.flipX && hit2.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isnear  && rig.velocity.x <= 0.1f && leftray.collider != null && !sp.flipX && leftray.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
 
             speed = 0;
@@ -525,7 +525,7 @@ public class yellowattack : MonoBehaviour
 
         }
 
-        else if (isnear  && rig.velocity.x <= 0.1f && hit3.collider != null && sp.flipX && hit3.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        else if (isnear  && rig.velocity.x <= 0.1f && rightray.collider != null && sp.flipX && rightray.collider.gameObject.tag != "off"  && col.Length != 0 && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && col[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
 
             speed = 0;
@@ -610,9 +610,9 @@ public class yellowattack : MonoBehaviour
     {
         Collider2D[] col = Physics2D.OverlapCircleAll(groundpoint.position, radius, LayerMask.GetMask("enemy"));
 
-        foreach (var VARIABLE in col)
+        foreach (var item in col)
         {
-            if (VARIABLE.gameObject.tag != "off" && rig.velocity.y == 0)
+            if (item.gameObject.tag != "off" && rig.velocity.y == 0)
             {
              
                 isnear = true;
@@ -632,7 +632,7 @@ public class yellowattack : MonoBehaviour
                 }
             }
 
-            if (VARIABLE.gameObject.tag == "off")
+            if (item.gameObject.tag == "off")
             {
                 warn.SetActive(false);
             }
@@ -743,10 +743,10 @@ public class yellowattack : MonoBehaviour
     void ignore()
     {
         Collider2D[] cols = Physics2D.OverlapCircleAll(transform.position, itemradius, LayerMask.GetMask("enemy"));
-        foreach (var col1 in cols)
+        foreach (var item in cols)
         {
 
-            Physics2D.IgnoreCollision(col1, col, true);
+            Physics2D.IgnoreCollision(item, col, true);
 
         }
     }
@@ -768,9 +768,9 @@ public class yellowattack : MonoBehaviour
             ani.SetFloat("speed", 0);
             return;
         }
-        foreach (var VARIABLE in col)
+        foreach (var item in col)
         {
-            if (VARIABLE.gameObject.tag == "off")
+            if (item.gameObject.tag == "off")
             {
                 ani.SetFloat("speed", 0);
             }
@@ -783,16 +783,16 @@ public class yellowattack : MonoBehaviour
     /// </summary>
     void IgnorePlatForm()
     {
-        foreach (var var in platform)
+        foreach (var item in platform)
         {
 
             if (rig.velocity.y > 0)
             {
-                Physics2D.IgnoreCollision(col, var.GetComponent<Collider2D>(), true);
+                Physics2D.IgnoreCollision(col, item.GetComponent<Collider2D>(), true);
             }
             else if (rig.velocity.y <= 0)
             {
-                Physics2D.IgnoreCollision(col, var.GetComponent<Collider2D>(), false);
+                Physics2D.IgnoreCollision(col, item.GetComponent<Collider2D>(), false);
             }
         }
     }
@@ -806,8 +806,8 @@ public class yellowattack : MonoBehaviour
         ani.SetFloat("up", rig.velocity.y);
         ani.SetFloat("down", rig.velocity.y);
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
-        RaycastHit2D hit2 = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
-        RaycastHit2D hit3 = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D lefthit = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D righthit = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
         if (hit.collider == null)
         {
             rig.gravityScale = 6;
@@ -822,11 +822,11 @@ public class yellowattack : MonoBehaviour
             rig.gravityScale = 6;
             ischeckenemy = false;
         }
-        if (hit2.collider == null && ani.GetBool("run") && !sp.flipX)
+        if (lefthit.collider == null && ani.GetBool("run") && !sp.flipX)
         {
             ischeckenemy = true;
         }
-        if (hit3.collider == null && ani.GetBool("run") && sp.flipX)
+        if (righthit.collider == null && ani.GetBool("run") && sp.flipX)
         {
             ischeckenemy = true;
         }
@@ -846,34 +846,34 @@ public class yellowattack : MonoBehaviour
             ishigh = false;
             return;
         }
-        foreach (var var in col)
+        foreach (var item in col)
         {
 
 
             // The else-if means a bomb within 0.75 above sets ishight but never ishigh.
-            if (Mathf.Abs(var.transform.position.y - transform.position.y) < 0.75f && var.gameObject.tag != "off")
+            if (Mathf.Abs(item.transform.position.y - transform.position.y) < 0.75f && item.gameObject.tag != "off")
             {
                 ishight = true;
             }
-           else if (var.transform.position.y > transform.position.y && var.gameObject.tag != "off")
+           else if (item.transform.position.y > transform.position.y && item.gameObject.tag != "off")
             {
                 ishight = false;
                 ishigh = true;
                 islow = false;
             }
           
-            if (transform.position.y - var.gameObject.transform.position.y >0.1f && var.gameObject.tag != "off")
+            if (transform.position.y - item.gameObject.transform.position.y >0.1f && item.gameObject.tag != "off")
             {
                 islow = true;
             }
-            if (Mathf.Abs(var.transform.position.y - transform.position.y) < 0.1f && var.gameObject.tag != "off")
+            if (Mathf.Abs(item.transform.position.y - transform.position.y) < 0.1f && item.gameObject.tag != "off")
             {
                
                 islow = false;
                 ishigh = false;
             }
             // With several bombs in range the last one in the array decides ishuipin.
-            if(Mathf.Abs(var.transform.position.y - transform.position.y) < 0.75f && var.gameObject.tag != "off")
+            if(Mathf.Abs(item.transform.position.y - transform.position.y) < 0.75f && item.gameObject.tag != "off")
             {
                 ishuipin = true;
             }
@@ -960,38 +960,38 @@ public class yellowattack : MonoBehaviour
         
         Collider2D[] col = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
 
-        foreach (var var in col)
+        foreach (var item in col)
         {
-            if (sp.flipX && hit.collider == null && var.gameObject.transform.position.x > this.transform.position.x)
+            if (sp.flipX && hit.collider == null && item.gameObject.transform.position.x > this.transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && hit.collider == null && var.gameObject.transform.position.x < this.transform.position.x)
+            else if (sp.flipX && hit.collider == null && item.gameObject.transform.position.x < this.transform.position.x)
             {
                 isready = true;
             }
-            else if (sp.flipX && hit.collider != null && var.gameObject.transform.position.x < this.transform.position.x)
+            else if (sp.flipX && hit.collider != null && item.gameObject.transform.position.x < this.transform.position.x)
             {
                 isready = false;
             }
-            else if (sp.flipX && hit.collider != null && var.gameObject.transform.position.x > this.transform.position.x)
+            else if (sp.flipX && hit.collider != null && item.gameObject.transform.position.x > this.transform.position.x)
             {
                 isready = false;
             }
 
-            if (!sp.flipX && hit1.collider == null && var.gameObject.transform.position.x > this.transform.position.x)
+            if (!sp.flipX && hit1.collider == null && item.gameObject.transform.position.x > this.transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && hit1.collider == null && var.gameObject.transform.position.x < this.transform.position.x)
+            else if (!sp.flipX && hit1.collider == null && item.gameObject.transform.position.x < this.transform.position.x)
             {
                 isready = true;
             }
-            else if (!sp.flipX && hit1.collider != null && var.gameObject.transform.position.x < this.transform.position.x)
+            else if (!sp.flipX && hit1.collider != null && item.gameObject.transform.position.x < this.transform.position.x)
             {
                 isready = false;
             }
-            else if (!sp.flipX && hit1.collider != null && var.gameObject.transform.position.x > this.transform.position.x)
+            else if (!sp.flipX && hit1.collider != null && item.gameObject.transform.position.x > this.transform.position.x)
             {
                 isready = false;
             }
@@ -1005,13 +1005,13 @@ public class yellowattack : MonoBehaviour
     void CheckAroundIsExist()
     {
         Collider2D[] col = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        foreach (var var in col)
+        foreach (var item in col)
         { 
-            if (var.gameObject.tag != "off" &&  var.gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && var.gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f )
+            if (item.gameObject.tag != "off" &&  item.gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && item.gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f )
             {
                 isjump = true;
             }
-            if (var.gameObject.tag != "off" )
+            if (item.gameObject.tag != "off" )
             {
                 iscanattack = true;
             }
