@@ -114,11 +114,11 @@ public class blueattack : MonoBehaviour
                 PickBomb();
                 // Stair and target probes around the body. Their results decide whether the wall
                 // check runs and whether the enemy may run this frame.
-                Collider2D stair1 = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
                 Collider2D bombcatch = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
                 // ischeckwall ends up false only when a stair is near, a live target is near, and
                 // that target is on a stair (bomb.isstair).
-                if (bombcatch != null && stair1 != null && bomb.isstair && bombcatch.gameObject.tag != "off")
+                if (bombcatch != null && stair != null && bomb.isstair && bombcatch.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -128,11 +128,11 @@ public class blueattack : MonoBehaviour
                 }
                 // Small probes at each eye: a stair touching either side blocks run() below while
                 // the target is on a stair.
-                Collider2D stair2 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-                Collider2D stair3 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
                 if (bombcatch != null)
                 {
-                    if ((stair2 != null || stair3 != null))
+                    if ((leftstair != null || rightstair != null))
                     {
                         if (bombcatch.gameObject.tag != "off" && bomb.isstair)
                         {
@@ -326,7 +326,7 @@ public class blueattack : MonoBehaviour
     private void checklow()
     {
 
-        Collider2D stair1 = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
+        Collider2D stair = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
         if (islow && IsStair)
         {
             Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, 4f, LayerMask.GetMask("enemy"));
@@ -1114,16 +1114,16 @@ public class blueattack : MonoBehaviour
     /// </summary>
     private void checkhightwall()
     {
-        RaycastHit2D stair2 = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D stair3 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (bombcatch.Length != 0)
         {
-            Debug.DrawLine(lefteye.position, stair2.point,Color.red);
-            Debug.DrawLine(righteye.position, stair3.point,Color.red);
+            Debug.DrawLine(lefteye.position, leftray.point,Color.red);
+            Debug.DrawLine(righteye.position, rightray.point,Color.red);
             if (bombcatch[0].transform.position.x < transform.position.x)
             {
-                if ((stair2.collider != null || stair3.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0f);
                     speed = 0f;
@@ -1135,7 +1135,7 @@ public class blueattack : MonoBehaviour
             }
             else
             {
-                if ((stair2.collider != null || stair3.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0f);
                     speed = 0f;
@@ -1154,17 +1154,17 @@ public class blueattack : MonoBehaviour
     /// </summary>
     private void dis()
     {
-        Collider2D stair2 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-        Collider2D stair3 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (stair2 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (leftstair != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);
 
             StartCoroutine(rightAngleJump());
         }
-        if (stair3 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (rightstair != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);
