@@ -47,13 +47,13 @@ public class bosssolo : MonoBehaviour
     public float alpha=0;
     public float acc;
     public float cur;
-    IEnumerator fadeout(GameObject a)
+    IEnumerator fadeout(GameObject target)
     {
        
         while(alpha<1f)
         {
             alpha+=Time.deltaTime/2f;
-            a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha);
+            target.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha);
             yield return new WaitForSeconds(0f);
 
         }
@@ -61,13 +61,13 @@ public class bosssolo : MonoBehaviour
     }
      public float alpha1=0;
     public float acc1;
-    IEnumerator fadeout1(GameObject a)
+    IEnumerator fadeout1(GameObject target)
     {
        
         while(alpha1<1f)
         {
             alpha1+=Time.deltaTime/2f;
-            a.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha1);
+            target.gameObject.GetComponent<SpriteRenderer>().color=new Vector4(1,1,1,alpha1);
             yield return new WaitForSeconds(0f);
 
         }

@@ -140,16 +140,16 @@ public class pinkattack : MonoBehaviour
 
     void eat()
     {
-        var a = Physics2D.OverlapCircle(transform.position, 1f, LayerMask.GetMask("enemy"));
+        var target = Physics2D.OverlapCircle(transform.position, 1f, LayerMask.GetMask("enemy"));
  
 
-        if (a != null)
+        if (target != null)
         {
 
             isnear = true;
             ani.SetBool("eat", true);
             // Faces whatever it is eating.
-            if (a.gameObject.transform.position.x > transform.position.x)
+            if (target.gameObject.transform.position.x > transform.position.x)
             {
                 sp.flipX = true;
             }
