@@ -30,7 +30,7 @@ public class blueattack : MonoBehaviour
     public bool iseat,isnear,isground,isturn, isturnleft,isvertical,isout,ishead,islow,isdown,isdowntomove,iscanattack,isjump,isbegin,isoffset,isready,ishight, isforbiden,isstair,ishigh,isstairnear,iscanmove,ishuipin,IsStair,ischeckwall;
     [Header("point")]
     public Transform bombcheck;
-    Vector2 dir, normaldir, D;
+    Vector2 dir, normaldir, pushdir;
     public GameObject Warning,Player;
     public float forcex, forcey, jumpdistance,attackforce,attackdistance;
     [SerializeField] float  checkradius, force;
@@ -43,7 +43,7 @@ public class blueattack : MonoBehaviour
     public GameObject warn;
     Vector3 lastpos;
     public float anglex,angley;
-    float deltaX, deltaY, xOverY, yOverX;
+    float offsetx, offsety, ratioxy, ratioyx;
     public GameObject runeffect, jumpeffect,falleffect,coloregg;
     public float checktime;
     public bool ismove = false;
@@ -114,11 +114,11 @@ public class blueattack : MonoBehaviour
                 PickBomb();
                 // Stair and target probes around the body. Their results decide whether the wall
                 // check runs and whether the enemy may run this frame.
-                Collider2D stair1 = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
                 Collider2D bombcatch = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
                 // ischeckwall ends up false only when a stair is near, a live target is near, and
                 // that target is on a stair (bomb.isstair).
-                if (bombcatch != null && stair1 != null && bomb.isstair && bombcatch.gameObject.tag != "off")
+                if (bombcatch != null && stair != null && bomb.isstair && bombcatch.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -128,11 +128,11 @@ public class blueattack : MonoBehaviour
                 }
                 // Small probes at each eye: a stair touching either side blocks run() below while
                 // the target is on a stair.
-                Collider2D stair2 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-                Collider2D stair3 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
                 if (bombcatch != null)
                 {
-                    if ((stair2 != null || stair3 != null))
+                    if ((leftstair != null || rightstair != null))
                     {
                         if (bombcatch.gameObject.tag != "off" && bomb.isstair)
                         {
@@ -326,7 +326,7 @@ public class blueattack : MonoBehaviour
     private void checklow()
     {
 
-        Collider2D stair1 = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
+        Collider2D stair = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
         if (islow && IsStair)
         {
             Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, 4f, LayerMask.GetMask("enemy"));
@@ -623,8 +623,8 @@ public class blueattack : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force, ForceMode2D.Impulse);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force, ForceMode2D.Impulse);
     }
     /// <summary>
     /// Stops collision between the enemy and every target within itemradius. This is never undone
@@ -1054,17 +1054,17 @@ public class blueattack : MonoBehaviour
         islow = false;
     }
     /// <summary>
-    /// Classifies the direction to A by its angle above horizontal (yOverX). For dx=1, dy=2 the
+    /// Classifies the direction to A by its angle above horizontal (ratioyx). For dx=1, dy=2 the
     /// angle is about 63.4 degrees, so isturn and isdown are true and isforbiden is false. If dx or
     /// dy is 0 the ratio is infinite and Atan gives 90; if both are 0, NaN makes every check false.
     /// </summary>
     void checkangle(GameObject A)
     {
-        deltaX = Mathf.Abs(A.transform.position.x - transform.position.x);
-        deltaY = Mathf.Abs(A.transform.position.y - transform.position.y);
-        xOverY = deltaX / deltaY;
-        yOverX = deltaY / deltaX;
-        if (Mathf.Atan(xOverY) / Mathf.PI * 180 >= 0 && Mathf.Atan(xOverY) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1072,7 +1072,7 @@ public class blueattack : MonoBehaviour
         {
             isoffset = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 >= 50 && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -1080,7 +1080,7 @@ public class blueattack : MonoBehaviour
         {
             isturn = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 < 50 && Mathf.Atan(yOverX) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1089,7 +1089,7 @@ public class blueattack : MonoBehaviour
             isturnleft = false;
         }
         // The 0.0001 offsets keep exactly 85 out of this range and allow float error at 90.
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1097,7 +1097,7 @@ public class blueattack : MonoBehaviour
         {
             isforbiden = false;
         }
-        if (Mathf.Atan(yOverX) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(yOverX) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }
@@ -1114,16 +1114,16 @@ public class blueattack : MonoBehaviour
     /// </summary>
     private void checkhightwall()
     {
-        RaycastHit2D stair2 = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D stair3 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D leftray = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D rightray = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (bombcatch.Length != 0)
         {
-            Debug.DrawLine(lefteye.position, stair2.point,Color.red);
-            Debug.DrawLine(righteye.position, stair3.point,Color.red);
+            Debug.DrawLine(lefteye.position, leftray.point,Color.red);
+            Debug.DrawLine(righteye.position, rightray.point,Color.red);
             if (bombcatch[0].transform.position.x < transform.position.x)
             {
-                if ((stair2.collider != null || stair3.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0f);
                     speed = 0f;
@@ -1135,7 +1135,7 @@ public class blueattack : MonoBehaviour
             }
             else
             {
-                if ((stair2.collider != null || stair3.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
+                if ((leftray.collider != null || rightray.collider != null) && bomb.isstair && ischeck && isjump && !ishight && bombcatch[0].gameObject.tag != "off")
                 {
                     ani.SetFloat("speed", 0f);
                     speed = 0f;
@@ -1154,17 +1154,17 @@ public class blueattack : MonoBehaviour
     /// </summary>
     private void dis()
     {
-        Collider2D stair2 = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
-        Collider2D stair3 = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.25f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.25f, LayerMask.GetMask("stair"));
         Collider2D[] bombcatch = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (stair2 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (leftstair != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);
 
             StartCoroutine(rightAngleJump());
         }
-        if (stair3 != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
+        if (rightstair != null && ischeck && bomb.isstair && isjump && bombcatch.Length != 0 && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && bombcatch[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && bombcatch[0].gameObject.tag != "off")
         {
             sp.flipX = false;
             ani.SetFloat("speed", 0f);
