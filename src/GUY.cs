@@ -478,7 +478,7 @@ public class GUY : MonoBehaviour
     {
         // Indexes coll3[0] only when isnear is true, which CheckBombDistacne sets only when
         // something is inside the radius circle.
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
         if (isnear && rig.velocity.y >= -0.001f && rig.velocity.y <= 0.001f &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
@@ -613,9 +613,9 @@ public class GUY : MonoBehaviour
 
     void WalkToBomb()
     {
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
-        RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, distance, (int) laymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, distance, laymask);
 
         if (coll3.Length != 0)
         {
@@ -676,13 +676,13 @@ public class GUY : MonoBehaviour
     /// </summary>
     Vector2 direction(Transform a, GameObject b)
     {
-        dir = (Vector2) (b.transform.position - a.position);
+        dir = b.transform.position - a.position;
         return normaldir = dir.normalized;
     }
 
     void CheckBombVelocity()
     {
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         if (coll3.Length != 0 &&
             coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y == 0)
         {
@@ -748,9 +748,9 @@ public class GUY : MonoBehaviour
     {
         ani.SetFloat("up", rig.velocity.y);
         ani.SetFloat("down", rig.velocity.y);
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, (int) tilelaymask);
-        RaycastHit2D hit1 = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, (int) tilelaymask);
-        RaycastHit2D hit2 = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, (int) tilelaymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D hit1 = Physics2D.Raycast(LeftGround.position, -transform.up, groundradius, tilelaymask);
+        RaycastHit2D hit2 = Physics2D.Raycast(RightGround.position, -transform.up, groundradius, tilelaymask);
 
         if (hit.collider == null)
         {
@@ -795,7 +795,7 @@ public class GUY : MonoBehaviour
     /// </summary>
     void CheckBombHight()
     {
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         if (coll3.Length == 0)
         {
             ishight = true;
@@ -842,7 +842,7 @@ public class GUY : MonoBehaviour
     {
         RaycastHit2D hit3 = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         RaycastHit2D hit4 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         checkangle(coll3[0].gameObject);
         // Starts running only when the bomb is at least 1.5 units away horizontally; closer bombs
@@ -902,9 +902,9 @@ public class GUY : MonoBehaviour
     /// </summary>
     void CheckHeadIsPlatForm()
     {
-        RaycastHit2D hit = Physics2D.Raycast(left.position, left.up, jumpdistance, (int) tilelaymask);
-        RaycastHit2D hit1 = Physics2D.Raycast(right.position, right.up, jumpdistance, (int) tilelaymask);
-        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        RaycastHit2D hit = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
+        RaycastHit2D hit1 = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         foreach (var item in coll)
         {
             if (!sp.flipX && hit.collider == null && item.gameObject.transform.position.x > transform.position.x)
@@ -981,8 +981,8 @@ public class GUY : MonoBehaviour
 
     void checkplayer()
     {
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         if (coll3.Length != 0)
         {
             // Exact zero velocity test, unlike the ±0.001 window elsewhere. A resting bomb above
@@ -1016,8 +1016,8 @@ public class GUY : MonoBehaviour
 
     void JumpOrNot()
     {
-        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
-        RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, (int) tilelaymask);
+        RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
+        RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         // Angle jumps only when the bomb is within 1.5 units horizontally, at rest, at most 45°
         // off vertical (isoffset), and no previous jump is within its 1 s lock (ischeck).
@@ -1063,7 +1063,7 @@ public class GUY : MonoBehaviour
     /// </summary>
     IEnumerator jump()
     {
-        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
 
         if (coll.Length != 0)
         {
@@ -1197,7 +1197,7 @@ public class GUY : MonoBehaviour
 
     void checkposition()
     {
-        Collider2D[] colls = Physics2D.OverlapCircleAll(point.position, checkradius, (int) laymask);
+        Collider2D[] colls = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
         if (colls.Length != 0)
         {
             if (colls[0].transform.position.x > transform.position.x)
