@@ -244,7 +244,7 @@ public class capatin : MonoBehaviour
     }
     void CheckAroundIsExist()
     {
-        Collider2D[] c = Physics2D.OverlapCircleAll((Vector2)point.position, checkradius, LayerMask.GetMask("enemy"));
+        Collider2D[] c = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         foreach (Collider2D c1 in c)
         {
             if (c1.gameObject.tag == "on" || c1.gameObject.tag == "of" || c1.gameObject.tag == "o")
@@ -288,7 +288,7 @@ public class capatin : MonoBehaviour
 
         // Only the first collider returned is examined, so with several bombs in range the result
         // depends on the order Physics2D returns them.
-        Collider2D[] c = Physics2D.OverlapCircleAll((Vector2)transform.position, radius, LayerMask.GetMask("enemy"));
+        Collider2D[] c = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
         if (c.Length == 0)
         {
             warn.SetActive(false);
@@ -356,11 +356,11 @@ public class capatin : MonoBehaviour
     }
     private void publiccheck()
     {
-        RaycastHit2D r = Physics2D.Raycast((Vector2)rightarmcheck.position, (Vector2)transform.right, radius, LayerMask.GetMask("enemy"));
-        RaycastHit2D r2 = Physics2D.Raycast((Vector2)leftarmcheck.position, -(Vector2)transform.right, radius, LayerMask.GetMask("enemy"));
-        RaycastHit2D l = Physics2D.Raycast((Vector2)leftarmcheck.position, (Vector2)leftarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
-        RaycastHit2D r1 = Physics2D.Raycast((Vector2)rightarmcheck.position, (Vector2)rightarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
-        Collider2D c5 = Physics2D.OverlapCircle((Vector2)groundpoint.position, groundradius, LayerMask.GetMask("enemy"));
+        RaycastHit2D r = Physics2D.Raycast(rightarmcheck.position, transform.right, radius, LayerMask.GetMask("enemy"));
+        RaycastHit2D r2 = Physics2D.Raycast(leftarmcheck.position, -transform.right, radius, LayerMask.GetMask("enemy"));
+        RaycastHit2D l = Physics2D.Raycast(leftarmcheck.position, leftarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
+        RaycastHit2D r1 = Physics2D.Raycast(rightarmcheck.position, rightarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
+        Collider2D c5 = Physics2D.OverlapCircle(groundpoint.position, groundradius, LayerMask.GetMask("enemy"));
         // A jump is considered only when both upward arm rays hit something on layer "UI", or when
         // both hit objects tagged "tile" and the backward ray finds an enemy-layer object.
         if ((r1.collider != null && l.collider != null && r.collider != null) || (r2.collider != null && r1.collider != null && r1.collider.gameObject.tag == "tile") && l.collider != null && l.collider.gameObject.tag == "tile")
@@ -415,10 +415,10 @@ public class capatin : MonoBehaviour
     }
     private void checkpubliccheck()
     {
-        RaycastHit2D r = Physics2D.Raycast((Vector2)rightarmcheck.position, (Vector2)transform.right, radius, LayerMask.GetMask("enemy"));
-        RaycastHit2D r2 = Physics2D.Raycast((Vector2)leftarmcheck.position, -(Vector2)transform.right, radius, LayerMask.GetMask("enemy"));
-        RaycastHit2D l = Physics2D.Raycast((Vector2)leftarmcheck.position, (Vector2)leftarmcheck.up, jumpradius, tilelaymask);
-        RaycastHit2D r1 = Physics2D.Raycast((Vector2)rightarmcheck.position, (Vector2)rightarmcheck.up, jumpradius, tilelaymask);
+        RaycastHit2D r = Physics2D.Raycast(rightarmcheck.position, transform.right, radius, LayerMask.GetMask("enemy"));
+        RaycastHit2D r2 = Physics2D.Raycast(leftarmcheck.position, -transform.right, radius, LayerMask.GetMask("enemy"));
+        RaycastHit2D l = Physics2D.Raycast(leftarmcheck.position, leftarmcheck.up, jumpradius, tilelaymask);
+        RaycastHit2D r1 = Physics2D.Raycast(rightarmcheck.position, rightarmcheck.up, jumpradius, tilelaymask);
         if (r.collider != null || r2.collider != null)
 
         {
@@ -556,12 +556,12 @@ public class capatin : MonoBehaviour
 
     private void CW()
     {
-        RaycastHit2D r = Physics2D.Raycast((Vector2)rightarmcheck.position, (Vector2)transform.right, 0.5f, wallmask);
-        RaycastHit2D l = Physics2D.Raycast((Vector2)leftarmcheck.position, -(Vector2)transform.right, 0.5f, wallmask);
+        RaycastHit2D r = Physics2D.Raycast(rightarmcheck.position, transform.right, 0.5f, wallmask);
+        RaycastHit2D l = Physics2D.Raycast(leftarmcheck.position, -transform.right, 0.5f, wallmask);
         // The 100-unit circle effectively grabs any enemy-layer object in the level; touching a
         // wall retags the first one found as "offf", which checkdis treats as no longer
         // threatening once settled.
-        Collider2D[] c = Physics2D.OverlapCircleAll((Vector2)transform.position, 100, LayerMask.GetMask("enemy"));
+        Collider2D[] c = Physics2D.OverlapCircleAll(transform.position, 100, LayerMask.GetMask("enemy"));
         if (c.Length != 0)
         {
             if (r.collider != null)
@@ -632,7 +632,7 @@ public class capatin : MonoBehaviour
         ani.SetFloat("up", rig.velocity.y);
         ani.SetFloat("down", rig.velocity.y);
 
-        RaycastHit2D r = Physics2D.Raycast((Vector2)groundpoint.position, -(Vector2)transform.up, groundradius, tilelaymask);
+        RaycastHit2D r = Physics2D.Raycast(groundpoint.position, -transform.up, groundradius, tilelaymask);
         if (r.collider == null)
         {
             // Both branches set gravityScale to 6, so ground contact only affects the animator
@@ -680,7 +680,7 @@ public class capatin : MonoBehaviour
 
         // The player must be within 0.5 units and within 0.5 units vertically; shielded (ishudun)
         // or invincible (iswudi) players are skipped.
-        Collider2D[] c = Physics2D.OverlapCircleAll((Vector2)transform.position, 0.5f, LayerMask.GetMask("player"));
+        Collider2D[] c = Physics2D.OverlapCircleAll(transform.position, 0.5f, LayerMask.GetMask("player"));
         if (c.Length != 0 && !isattack)
         {
             if (!Player.GetComponent<Animator>().GetBool("dead")&& !player.ishudun && !player.iswudi)
