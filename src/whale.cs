@@ -1231,8 +1231,8 @@ public class whale : MonoBehaviour
         b = Mathf.Abs(A.transform.position.y - transform.position.y);
         c = a / b;
         d = b / a;
-        // Converts radians to degrees with π written out in full.
-        if (Mathf.Atan(c) / 3.1415927f * 180 >= 0f && Mathf.Atan(c) / 3.1415927f * 180 <= 45)
+        // Converts radians to degrees.
+        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0f && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1241,7 +1241,7 @@ public class whale : MonoBehaviour
             isoffset = false;
         }
 
-        if ((Mathf.Atan(d) / 3.1415927f * 180 >= 50) && (Mathf.Atan(d) / 3.1415927f * 180 <= 85))
+        if ((Mathf.Atan(d) / Mathf.PI * 180 >= 50) && (Mathf.Atan(d) / Mathf.PI * 180 <= 85))
         {
             isturn = true;
         }
@@ -1250,7 +1250,7 @@ public class whale : MonoBehaviour
             isturn = false;
         }
 
-        if (Mathf.Atan(d) / 3.1415927f * 180 < 50 && Mathf.Atan(d) / 3.1415927f * 180 >= 0)
+        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1261,7 +1261,7 @@ public class whale : MonoBehaviour
 
         // isforbiden means the target is almost vertical (over 85°). run() then does not start
         // toward it.
-        if (Mathf.Atan(d) / 3.1415927f * 180 > 85.0001f && Mathf.Atan(d) / 3.1415927f * 180 <= 90.0001f)
+        if (Mathf.Atan(d) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1270,7 +1270,7 @@ public class whale : MonoBehaviour
             isforbiden = false;
         }
 
-        if (Mathf.Atan(d) / 3.1415927f * 180 > 35.0001f && Mathf.Atan(d) / 3.1415927f * 180 <= 90f)
+        if (Mathf.Atan(d) / Mathf.PI * 180 > 35.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90f)
         {
             isdown = true;
         }
