@@ -258,8 +258,7 @@ public class GUY : MonoBehaviour
         else if (explisionforce.guysum == 5)
         {
             // Build index 26 is excluded from the fade-out and destroy.
-            int bulidid = SceneManager.GetActiveScene().buildIndex;
-            if (bulidid != 26)
+            if (SceneManager.GetActiveScene().buildIndex != 26)
              {
                 destory();
             }
