@@ -106,10 +106,10 @@ public class Bald : MonoBehaviour
     public float t;
     public float angley;
     public GameObject Player;
-    private float a;
-    private float b;
-    private float c;
-    private float d;
+    private float offsetx;
+    private float offsety;
+    private float ratioxy;
+    private float ratioyx;
     private Vector2 dir;
     private Vector2 normaldir;
     private Vector2 D;
@@ -933,18 +933,18 @@ void AnimationInAnytime()
         }
     }
     /// <summary>
-    /// atan(a/b) gives the angle from vertical, and atan(b/a) gives the angle from horizontal. For
+    /// atan(offsetx/offsety) gives the angle from vertical, and atan(offsety/offsetx) gives the angle from horizontal. For
     /// example, with a gap of 3 across and 1 up, the angle from horizontal is about 18.4 degrees,
-    /// so isoffset is false, isturnleft is true, isdown is false and isforbiden is false. When a
-    /// equals b equals 0, both ratios are NaN, every comparison fails, and all five flags go false.
+    /// so isoffset is false, isturnleft is true, isdown is false and isforbiden is false. When offsetx
+    /// equals offsety equals 0, both ratios are NaN, every comparison fails, and all five flags go false.
     /// </summary>
     void checkangle(GameObject A)
 {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0 && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -952,7 +952,7 @@ void AnimationInAnytime()
         {
             isoffset = false;
         }
-        if(Mathf.Atan(d) / Mathf.PI * 180 >= 50 && Mathf.Atan(d) / Mathf.PI * 180 <= 85)
+        if(Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -960,7 +960,7 @@ void AnimationInAnytime()
         {
             isturn = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -968,7 +968,7 @@ void AnimationInAnytime()
         {
             isturnleft = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 87.5f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 87.5f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isforbiden = true;
         }
@@ -976,7 +976,7 @@ void AnimationInAnytime()
         {
             isforbiden = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }

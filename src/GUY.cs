@@ -111,10 +111,10 @@ public class GUY : MonoBehaviour
     public float attackdistance;
     public float anglex;
     public float angley;
-    private float a = 0;
-    private float b = 0;
-    private float c = 0;
-    private float d = 0;
+    private float offsetx = 0;
+    private float offsety = 0;
+    private float ratioxy = 0;
+    private float ratioyx = 0;
     public GameObject runeffect;
     public GameObject jumpeffect;
     public GameObject falleffect;
@@ -1130,18 +1130,18 @@ public class GUY : MonoBehaviour
 
 
     /// <summary>
-    /// Works in degrees from the x and y gaps to A. Atan(a/b) is the angle from vertical and
-    /// Atan(b/a) the angle from horizontal. Example: dx 1, dy 2 gives about 26.6° from vertical
+    /// Works in degrees from the x and y gaps to A. Atan(offsetx/offsety) is the angle from vertical and
+    /// Atan(offsety/offsetx) the angle from horizontal. Example: dx 1, dy 2 gives about 26.6° from vertical
     /// (isoffset) and 63.4° from horizontal (isturn and isdown). A zero gap gives division by zero
     /// in float, i.e. infinity, so Atan returns 90°.
     /// </summary>
     void checkangle(GameObject A)
     {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / 3.1415926f * 180 >= 0 && Mathf.Atan(c) / 3.1415926f * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / 3.1415926f * 180 >= 0 && Mathf.Atan(ratioxy) / 3.1415926f * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1150,7 +1150,7 @@ public class GUY : MonoBehaviour
             isoffset = false;
         }
 
-        if (Mathf.Atan(d) / 3.1415926f * 180 >= 50 && Mathf.Atan(d) / 3.1415926f * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / 3.1415926f * 180 >= 50 && Mathf.Atan(ratioyx) / 3.1415926f * 180 <= 85)
         {
             isturn = true;
         }
@@ -1159,7 +1159,7 @@ public class GUY : MonoBehaviour
             isturn = false;
         }
 
-        if (Mathf.Atan(d) / 3.1415926f * 180 < 50 && Mathf.Atan(d) / 3.1415926f * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / 3.1415926f * 180 < 50 && Mathf.Atan(ratioyx) / 3.1415926f * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1170,7 +1170,7 @@ public class GUY : MonoBehaviour
 
         // The 0.0001 offsets let an exactly vertical bomb (90°) count as forbidden while excluding
         // 85° itself.
-        if (Mathf.Atan(d) / 3.1415926f * 180 > 85.0001f && Mathf.Atan(d) / 3.1415926f * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / 3.1415926f * 180 > 85.0001f && Mathf.Atan(ratioyx) / 3.1415926f * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1179,7 +1179,7 @@ public class GUY : MonoBehaviour
             isforbiden = false;
         }
 
-        if (Mathf.Atan(d) / 3.1415926f * 180 > 40.0001f && Mathf.Atan(d) / 3.1415926f * 180 <= 90f)
+        if (Mathf.Atan(ratioyx) / 3.1415926f * 180 > 40.0001f && Mathf.Atan(ratioyx) / 3.1415926f * 180 <= 90f)
         {
             isdown = true;
         }

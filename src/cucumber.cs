@@ -112,10 +112,10 @@ public class cucumber : MonoBehaviour
     public float attackdistance;
     public float anglex;
     public float angley;
-    private float a;
-    private float b;
-    private float c;
-    private float d;
+    private float offsetx;
+    private float offsety;
+    private float ratioxy;
+    private float ratioyx;
     public GameObject runeffect;
     public GameObject jumpeffect; 
     public GameObject falleffect;
@@ -1083,19 +1083,19 @@ public class cucumber : MonoBehaviour
         islow = false;
     }
     /// <summary>
-    /// c and d are the horizontal/vertical and vertical/horizontal ratios; atan gives the angle in
-    /// degrees. Example: a=1, b=1 gives 45 degrees, so isoffset and isturnleft are set and isdown
+    /// ratioxy and ratioyx are the horizontal/vertical and vertical/horizontal ratios; atan gives the angle in
+    /// degrees. Example: offsetx=1, offsety=1 gives 45 degrees, so isoffset and isturnleft are set and isdown
     /// is too (above 40).
     /// </summary>
     private void checkangle(GameObject A) 
     {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        // If the bomb is exactly level, b is 0 and c is infinite, giving 90 degrees; if both are
-        // 0, c and d are NaN and every comparison is false.
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0 && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        // If the bomb is exactly level, offsety is 0 and ratioxy is infinite, giving 90 degrees; if both are
+        // 0, ratioxy and ratioyx are NaN and every comparison is false.
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true; 
         }
@@ -1103,7 +1103,7 @@ public class cucumber : MonoBehaviour
         {
             isoffset = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 >= 50 && Mathf.Atan(d) / Mathf.PI * 180 <= 85)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true; 
         }
@@ -1111,7 +1111,7 @@ public class cucumber : MonoBehaviour
         {
             isturn = false; 
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true; 
         }
@@ -1121,7 +1121,7 @@ public class cucumber : MonoBehaviour
         }
         // Above 85 degrees from horizontal the bomb is almost straight above or below, and run
         // will not start toward it.
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true; 
         }
@@ -1129,7 +1129,7 @@ public class cucumber : MonoBehaviour
         {
             isforbiden = false; 
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }

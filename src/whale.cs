@@ -121,10 +121,10 @@ public class whale : MonoBehaviour
     public float anglex;
     public float angley;
 
-    private float a;
-    private float b;
-    private float c;
-    private float d;
+    private float offsetx;
+    private float offsety;
+    private float ratioxy;
+    private float ratioyx;
 
     public GameObject runeffect;
     public GameObject jumpeffect;
@@ -1222,17 +1222,17 @@ public class whale : MonoBehaviour
 
     /// <summary>
     /// Gives several angle flags from |dx| and |dy|. For dx=1, dy=2: atan(dx/dy)=26.6° sets
-    /// isoffset, and atan(dy/dx)=63.4° sets isturn and isdown. With dy=0, c is infinite and atan(c)
+    /// isoffset, and atan(dy/dx)=63.4° sets isturn and isdown. With dy=0, ratioxy is infinite and atan(ratioxy)
     /// is 90°. With both 0, the results are NaN and every flag becomes false.
     /// </summary>
     private void checkangle(GameObject A)
     {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        c = a / b;
-        d = b / a;
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
         // Converts radians to degrees.
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0f && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0f && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -1241,7 +1241,7 @@ public class whale : MonoBehaviour
             isoffset = false;
         }
 
-        if ((Mathf.Atan(d) / Mathf.PI * 180 >= 50) && (Mathf.Atan(d) / Mathf.PI * 180 <= 85))
+        if ((Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50) && (Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85))
         {
             isturn = true;
         }
@@ -1250,7 +1250,7 @@ public class whale : MonoBehaviour
             isturn = false;
         }
 
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -1261,7 +1261,7 @@ public class whale : MonoBehaviour
 
         // isforbiden means the target is almost vertical (over 85°). run() then does not start
         // toward it.
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90.0001f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 85.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90.0001f)
         {
             isforbiden = true;
         }
@@ -1270,7 +1270,7 @@ public class whale : MonoBehaviour
             isforbiden = false;
         }
 
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 35.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90f)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 35.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90f)
         {
             isdown = true;
         }
