@@ -112,7 +112,7 @@ public class Bald : MonoBehaviour
     private float ratioyx;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     private int S=1;
     public GameObject runeffect;
     public GameObject jumpeffect;

@@ -49,7 +49,7 @@ public class GUY : MonoBehaviour
     public bool isnear;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     public Vector2 DIR;
     public GameObject Player;
     public GameObject Warning;

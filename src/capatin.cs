@@ -73,7 +73,7 @@ public class capatin : MonoBehaviour
     private bool isdead;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     public GameObject bomb;
     public GameObject runeffect;
     public GameObject jumpeffect;

@@ -38,7 +38,7 @@ public class cucumber : MonoBehaviour
     public bool ishurt; 
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     [Header("point")]
     public Transform leftarmcheck;
     [Header("point")]
@@ -641,8 +641,8 @@ public class cucumber : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.25f);
-        D = direction(transform, Player); 
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force,ForceMode2D.Impulse); 
+        pushdir = direction(transform, Player); 
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force,ForceMode2D.Impulse); 
     }
     /// <summary>
     /// Keeps this object from being blocked by bombs within itemradius so it can stand on or next

@@ -43,7 +43,7 @@ public class whale : MonoBehaviour
 
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
 
     public float DIRx;
     public float DIRy;
@@ -682,8 +682,8 @@ public class whale : MonoBehaviour
         yield return new WaitForSeconds(0.25f);
         Player.GetComponent<Animator>().SetBool("hit", true);
         Player.GetComponent<player>().enabled = false;
-        D = direction(transform, Player);
-        Player.GetComponent<Rigidbody2D>().AddForce(D * force);
+        pushdir = direction(transform, Player);
+        Player.GetComponent<Rigidbody2D>().AddForce(pushdir * force);
         yield return new WaitForSeconds(0.5f);
         Player.GetComponent<Animator>().SetBool("hit", false);
         Player.GetComponent<player>().enabled = true;
