@@ -54,7 +54,7 @@ public class capatin : MonoBehaviour
     public static bool ispersonblood;
     public static bool isblood;
     public bool isnear;
-    private GameObject[] g2;
+    private GameObject[] platform;
     public GameObject Player;
     public GameObject floatr;
     public bool bombisleft;
@@ -88,7 +88,7 @@ public class capatin : MonoBehaviour
     void Start()
     {
         isblood = false;
-        g2 = GameObject.FindGameObjectsWithTag("tile");
+        platform = GameObject.FindGameObjectsWithTag("tile");
         ispersonblood = true;
         // Resetting the shared counters here means every instance's Start rewinds the count for
         // the whole scene.
@@ -648,10 +648,10 @@ public class capatin : MonoBehaviour
     }
     private void ignorecube1()
     {
-        foreach (GameObject go in g2)
+        foreach (GameObject go in platform)
         {
             // While rising the enemy passes through every "tile" object and becomes solid again
-            // once moving down or still, giving one-way platforms; g2 is collected once in Start,
+            // once moving down or still, giving one-way platforms; platform is collected once in Start,
             // so tiles spawned later are not included.
             if (rig.velocity.y > 0)
             {
