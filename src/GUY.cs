@@ -201,10 +201,10 @@ public class GUY : MonoBehaviour
                
                 // A bomb within 4 units while the enemy stands within 1.25 of a stair turns off
                 // the wall check, so a stair next to a bomb is not treated as a wall to jump.
-                Collider2D coll1 = Physics2D.OverlapCircle(transform.position,1.25f,
+                Collider2D stair = Physics2D.OverlapCircle(transform.position,1.25f,
                 LayerMask.GetMask( "stair"));
                 Collider2D collision = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
-                if (collision != null&&coll1!=null && bomb.isstair && collision.gameObject.tag!="off")
+                if (collision != null&&stair!=null && bomb.isstair && collision.gameObject.tag!="off")
                 {
                     ischeckwall = false;
                    
@@ -214,15 +214,15 @@ public class GUY : MonoBehaviour
                     ischeckwall = true;
                 }
 
-                Collider2D collision11 = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-                Collider2D collision22 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
                 // Reset every frame; only set when a live bomb is nearby, an eye point touches a
                 // stair and bomb.isstair is true. When set, the normal run below is suppressed and
                 // FixedUpdate skips checkhightwall.
                 isstairnear = false;
                 if(collision != null)
                 {
-                    if(collision11!=null||collision22 != null)
+                    if(leftstair!=null||rightstair != null)
                     {
                         if (collision.gameObject.tag != "off" && bomb.isstair==true)
                         {
@@ -283,7 +283,7 @@ public class GUY : MonoBehaviour
     {
         if (explisionforce.guysum != 5 && explisionforce.guy && !ani.GetBool("dead"))
         {
-            Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+            Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
             checklow();
             dis();
             if (!isstairnear)
@@ -330,26 +330,26 @@ public class GUY : MonoBehaviour
 
     void checklow()
     {
-        Collider2D coll1 = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
+        Collider2D stair = Physics2D.OverlapCircle(groundpoint.position, 0.5f, LayerMask.GetMask("stair"));
         // Velocity within ±0.001 on y is used throughout as "resting on something"; the enemy only
         // jumps toward a lower bomb when both it and the bomb are at rest and the bomb is not
         // marked as on a stair.
-        if (!bomb.isstair && islow && coll1 != null && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f)
+        if (!bomb.isstair && islow && stair != null && rig.velocity.y > -0.001f && rig.velocity.y < 0.001f)
         {
-            Collider2D[] coll2 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
+            Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
             // islow comes from the larger check circle, so this one may be empty.
-            if (ischeck && coll2.Length != 0 && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
-                coll2[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
-                coll2[0].gameObject.transform.position.x < transform.position.x &&
-                coll2[0].gameObject.tag != "off")
+            if (ischeck && coll.Length != 0 && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
+                coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
+                coll[0].gameObject.transform.position.x < transform.position.x &&
+                coll[0].gameObject.tag != "off")
             {
                 StartCoroutine(leftAngleJump());
             }
 
-            if (ischeck && coll2.Length != 0 && coll2[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
-                coll2[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
-                coll2[0].gameObject.transform.position.x > transform.position.x &&
-                coll2[0].gameObject.tag != "off")
+            if (ischeck && coll.Length != 0 && coll[0].GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
+                coll[0].GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
+                coll[0].gameObject.transform.position.x > transform.position.x &&
+                coll[0].gameObject.tag != "off")
             {
                 StartCoroutine(rightAngleJump());
             }
@@ -363,27 +363,27 @@ public class GUY : MonoBehaviour
     void checkheadbomb()
     {
         RaycastHit2D hit = Physics2D.Raycast(checkpoint.position, Vector2.up, 2, LayerMask.GetMask("enemy"));
-        Collider2D coll1 = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
-        if (coll1 != null)
+        Collider2D coll = Physics2D.OverlapCircle(transform.position, 4, LayerMask.GetMask("enemy"));
+        if (coll != null)
         {
-            checkangle(coll1.gameObject);
+            checkangle(coll.gameObject);
             // Drops through a platform only when the bomb is at rest more than 1 unit below and
             // steep below the enemy (isdown, set by checkangle for angles over about 40° from
             // horizontal).
-            if (!IsStair && isdown && coll1.gameObject.GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
-                coll1.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
-                transform.position.y - coll1.gameObject.transform.position.y > 1)
+            if (!IsStair && isdown && coll.gameObject.GetComponent<Rigidbody2D>().velocity.y > -0.001f &&
+                coll.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.001f &&
+                transform.position.y - coll.gameObject.transform.position.y > 1)
             {
                 if (ischeck && sp.flipX == true)
                 {
                     ani.SetFloat("speed", 0);
-                    StartCoroutine(ignore(coll1.gameObject));
+                    StartCoroutine(ignore(coll.gameObject));
                 }
 
                 if (ischeck && sp.flipX == false)
                 {
                     ani.SetFloat("speed", 0);
-                    StartCoroutine(ignore(coll1.gameObject));
+                    StartCoroutine(ignore(coll.gameObject));
                 }
             }
         }
@@ -475,13 +475,13 @@ public class GUY : MonoBehaviour
 
     void CheckBomb()
     {
-        // Indexes coll3[0] only when isnear is true, which CheckBombDistacne sets only when
+        // Indexes coll[0] only when isnear is true, which CheckBombDistacne sets only when
         // something is inside the radius circle.
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
         if (isnear && rig.velocity.y >= -0.001f && rig.velocity.y <= 0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             warn.SetActive(true);
             ani.SetFloat("speed", 0);
@@ -530,37 +530,37 @@ public class GUY : MonoBehaviour
     /// </summary>
     public void pick()
     {
-        Collider2D[] coll1 = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
-        if (coll1.Length != 0)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, 4, LayerMask.GetMask("enemy"));
+        if (coll.Length != 0)
         {
             if (sp.flipX == true)
             {
-                coll1[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-                coll1[0].gameObject.transform.position = leftpickpoint.position;
+                coll[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                coll[0].gameObject.transform.position = leftpickpoint.position;
             }
 
             if (sp.flipX == false)
             {
-                coll1[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-                coll1[0].gameObject.transform.position = rightpickpoint.position;
+                coll[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                coll[0].gameObject.transform.position = rightpickpoint.position;
             }
         }
     }
 
     /// <summary>
     /// Called by an animation event on the throw clip. Every bomb within radius gets the throw
-    /// velocity, but only coll1[0] is switched back to Dynamic.
+    /// velocity, but only coll[0] is switched back to Dynamic.
     /// </summary>
     public void throwball()
     {
-        Collider2D[] coll1 = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        if (coll1.Length != 0)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
+        if (coll.Length != 0)
         {
-            foreach (var item in coll1)
+            foreach (var item in coll)
             {
                 if (sp.flipX == true)
                 {
-                    coll1[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+                    coll[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
                     // Example: throwdir (5, 3) facing left gives velocity (-5, 3) when the
                     // transform is unrotated.
                     item.GetComponent<Rigidbody2D>().velocity = -transform.right * throwdir.x + transform.up * throwdir.y;
@@ -569,7 +569,7 @@ public class GUY : MonoBehaviour
 
                 if (sp.flipX == false)
                 {
-                    coll1[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+                    coll[0].GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
                     item.GetComponent<Rigidbody2D>().velocity = transform.right * throwdir.x + transform.up * throwdir.y;
                     isthrow = false;
                 }
@@ -584,8 +584,8 @@ public class GUY : MonoBehaviour
     /// </summary>
     void CheckBombDistacne()
     {
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
-        foreach (var item in coll3)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));
+        foreach (var item in coll)
         {
             if (item.gameObject.tag != "off" && rig.velocity.y >= -0.001f && rig.velocity.y < 0.001f)
             {
@@ -600,7 +600,7 @@ public class GUY : MonoBehaviour
         }
 
 
-        if (coll3.Length == 0)
+        if (coll.Length == 0)
         {
             ani.SetBool("pick", false);
             ani.SetBool("throw", false);
@@ -614,11 +614,11 @@ public class GUY : MonoBehaviour
     {
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(transform.position, distance, laymask);
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, distance, laymask);
 
-        if (coll3.Length != 0)
+        if (coll.Length != 0)
         {
-            if (coll3[0].gameObject.tag == "off")
+            if (coll[0].gameObject.tag == "off")
             {
                 ani.SetFloat("speed", 0f);
                 iseat = false;
@@ -626,9 +626,9 @@ public class GUY : MonoBehaviour
 
             // A much tighter velocity window (±0.000001) than elsewhere, so the bomb must be fully
             // at rest before the walk starts.
-            if (coll3[0].gameObject.tag != "off" &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.000001f &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.000001f)
+            if (coll[0].gameObject.tag != "off" &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.000001f &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.000001f)
             {
                 if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                 {
@@ -637,7 +637,7 @@ public class GUY : MonoBehaviour
                         ani.SetFloat("speed", 1);
                         // The 0.1 dead zone means a bomb almost straight above or below leaves the
                         // enemy facing left.
-                        if (coll3[0].transform.position.x - transform.position.x > 0.1f)
+                        if (coll[0].transform.position.x - transform.position.x > 0.1f)
                         {
                             sp.flipX = false;
                         }
@@ -656,8 +656,8 @@ public class GUY : MonoBehaviour
                 ani.SetFloat("speed", 1);
                 // Moves on x only, keeping the current y, at speed units per second.
                 transform.position = Vector3.MoveTowards(transform.position,
-                    new Vector3(coll3[0].transform.position.x, transform.position.y, 0), speed * Time.deltaTime);
-                if (coll3[0].transform.position.x - transform.position.x > 0.1f)
+                    new Vector3(coll[0].transform.position.x, transform.position.y, 0), speed * Time.deltaTime);
+                if (coll[0].transform.position.x - transform.position.x > 0.1f)
                 {
                     sp.flipX = false;
                 }
@@ -681,9 +681,9 @@ public class GUY : MonoBehaviour
 
     void CheckBombVelocity()
     {
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (coll3.Length != 0 &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y == 0)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (coll.Length != 0 &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y == 0)
         {
             isvertical = true;
         }
@@ -794,15 +794,15 @@ public class GUY : MonoBehaviour
     /// </summary>
     void CheckBombHight()
     {
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (coll3.Length == 0)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (coll.Length == 0)
         {
             ishight = true;
             islow = false;
         }
         else
         {
-            foreach (var item in coll3)
+            foreach (var item in coll)
             {
                 if (Mathf.Abs(item.transform.position.y - transform.position.y) < 0.75f&&item.gameObject.tag!="off")
                 {
@@ -834,21 +834,21 @@ public class GUY : MonoBehaviour
     }
 
     /// <summary>
-    /// Indexes coll3[0] without a length check; run is only reached while isjump is true, which
+    /// Indexes coll[0] without a length check; run is only reached while isjump is true, which
     /// requires an active bomb in this circle.
     /// </summary>
     void run()
     {
-        RaycastHit2D hit3 = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D hit4 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D hitleft = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D hitright = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        checkangle(coll3[0].gameObject);
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        checkangle(coll[0].gameObject);
         // Starts running only when the bomb is at least 1.5 units away horizontally; closer bombs
         // are handled by jump/JumpOrNot.
-        if (!isforbiden && coll3[0].transform.position.x - transform.position.x >= 1.5f &&
-            coll3[0].gameObject.tag != "off" && coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (!isforbiden && coll[0].transform.position.x - transform.position.x >= 1.5f &&
+            coll[0].gameObject.tag != "off" && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -862,7 +862,7 @@ public class GUY : MonoBehaviour
         }
 
         if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") &&
-            coll3[0].transform.position.x - transform.position.x >= 1.5f && coll3[0].gameObject.tag != "off")
+            coll[0].transform.position.x - transform.position.x >= 1.5f && coll[0].gameObject.tag != "off")
         {
             speed = CurrentSpeed;
             ani.SetFloat("speed", 1f);
@@ -870,9 +870,9 @@ public class GUY : MonoBehaviour
             transform.Translate(Vector3.right * speed * Time.deltaTime);
         }
 
-        if (!isforbiden && transform.position.x - coll3[0].transform.position.x >= 1.5f &&
-            coll3[0].gameObject.tag != "off" && coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (!isforbiden && transform.position.x - coll[0].transform.position.x >= 1.5f &&
+            coll[0].gameObject.tag != "off" && coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -886,7 +886,7 @@ public class GUY : MonoBehaviour
         }
 
         if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") &&
-            transform.position.x - coll3[0].transform.position.x >= 1.5f && coll3[0].gameObject.tag != "off")
+            transform.position.x - coll[0].transform.position.x >= 1.5f && coll[0].gameObject.tag != "off")
         {
             speed = CurrentSpeed;
             ani.SetFloat("speed", 1f);
@@ -981,19 +981,19 @@ public class GUY : MonoBehaviour
     void checkplayer()
     {
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (coll3.Length != 0)
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (coll.Length != 0)
         {
             // Exact zero velocity test, unlike the ±0.001 window elsewhere. A resting bomb above
             // sets isbegin after 0.5 s; a resting bomb below while airborne clears it after 0.5 s.
             // A new coroutine starts every frame the condition holds.
-            if (coll3[0].transform.position.y > transform.position.y &&
-                coll3[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
+            if (coll[0].transform.position.y > transform.position.y &&
+                coll[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
             {
                 StartCoroutine(wait1());
             }
-            else if (coll3[0].transform.position.y < transform.position.y &&
-                     coll3[0].GetComponent<Rigidbody2D>().velocity.y == 0f &&
+            else if (coll[0].transform.position.y < transform.position.y &&
+                     coll[0].GetComponent<Rigidbody2D>().velocity.y == 0f &&
                      hit.collider == null)
             {
                 StartCoroutine(wait2());
@@ -1017,13 +1017,13 @@ public class GUY : MonoBehaviour
     {
         RaycastHit2D hit = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D hit1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         // Angle jumps only when the bomb is within 1.5 units horizontally, at rest, at most 45°
         // off vertical (isoffset), and no previous jump is within its 1 s lock (ischeck).
-        if (isoffset == true && ischeck && coll3.Length != 0 && coll3[0].gameObject.transform.position.x - transform.position.x <= 1.5f &&
-            coll3[0].gameObject.transform.position.x - transform.position.x >= 0f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset == true && ischeck && coll.Length != 0 && coll[0].gameObject.transform.position.x - transform.position.x <= 1.5f &&
+            coll[0].gameObject.transform.position.x - transform.position.x >= 0f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1035,10 +1035,10 @@ public class GUY : MonoBehaviour
             }
         }
 
-        if (isoffset == true && ischeck && coll3.Length != 0 && transform.position.x - coll3[0].gameObject.transform.position.x <= 1.5f &&
-            transform.position.x - coll3[0].gameObject.transform.position.x >= 0f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-            coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+        if (isoffset == true && ischeck && coll.Length != 0 && transform.position.x - coll[0].gameObject.transform.position.x <= 1.5f &&
+            transform.position.x - coll[0].gameObject.transform.position.x >= 0f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+            coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
         {
             if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
             {
@@ -1217,19 +1217,19 @@ public class GUY : MonoBehaviour
     void checkhightwall()
     {
         {
-            RaycastHit2D hit3 = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-            RaycastHit2D hit4 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-            Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-            if (coll3.Length != 0)
+            RaycastHit2D hitleft = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+            RaycastHit2D hitright = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+            Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+            if (coll.Length != 0)
             {
-                Debug.DrawLine(lefteye.position, hit3.point, Color.red);
-                Debug.DrawLine(righteye.position, hit4.point, Color.red);
-                if (coll3[0].transform.position.x < transform.position.x)
+                Debug.DrawLine(lefteye.position, hitleft.point, Color.red);
+                Debug.DrawLine(righteye.position, hitright.point, Color.red);
+                if (coll[0].transform.position.x < transform.position.x)
                 {
-                    if (hit3.collider != null || hit4.collider != null)
+                    if (hitleft.collider != null || hitright.collider != null)
                     {
                         if (bomb.isstair && ischeck && isjump &&
-                            !ishight && coll3[0].gameObject.tag != "off")
+                            !ishight && coll[0].gameObject.tag != "off")
                         {
                             ani.SetFloat("speed", 0);
                             speed = 0;
@@ -1241,10 +1241,10 @@ public class GUY : MonoBehaviour
                         }
                     }
                 }
-                else if (hit3.collider != null || hit4.collider != null)
+                else if (hitleft.collider != null || hitright.collider != null)
                 {
                     if (bomb.isstair && ischeck && isjump &&
-                        !ishight && coll3[0].gameObject.tag != "off")
+                        !ishight && coll[0].gameObject.tag != "off")
                     {
                         ani.SetFloat("speed", 0);
                         speed = 0;
@@ -1268,15 +1268,15 @@ public class GUY : MonoBehaviour
     /// </summary>
     void dis()
     {
-        Collider2D coll1 = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-        Collider2D coll2 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
-        Collider2D[] coll3 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (coll3.Length != 0)
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D[] coll = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        if (coll.Length != 0)
         {
-            if (coll1 != null && ischeck && bomb.isstair && isjump &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f
-                && coll3[0].gameObject.tag != "off")
+            if (leftstair != null && ischeck && bomb.isstair && isjump &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f
+                && coll[0].gameObject.tag != "off")
             {
                 sp.flipX = false;
                 ani.SetFloat("speed", 0);
@@ -1284,10 +1284,10 @@ public class GUY : MonoBehaviour
                 StartCoroutine(rightAngleJump());
             }
 
-            if (coll2 != null && ischeck && bomb.isstair && isjump &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
-                coll3[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f
-                && coll3[0].gameObject.tag != "off")
+            if (rightstair != null && ischeck && bomb.isstair && isjump &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f &&
+                coll[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f
+                && coll[0].gameObject.tag != "off")
             {
                 sp.flipX = false;
                 ani.SetFloat("speed", 0);
