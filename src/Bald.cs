@@ -184,9 +184,9 @@ public class Bald : MonoBehaviour
                 // Wall checking is switched off only when a stair is within 1.25 of the body,
                 // bomb.isstair is set, and a live enemy-layer object (tag other than "off") is
                 // within 4.
-                Collider2D col = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
-                Collider2D col1 = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
-                if (col1 != null && col != null && bomb.isstair == true &&  col1.gameObject.tag != "off")
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D coll = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
+                if (coll != null && stair != null && bomb.isstair == true &&  coll.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -197,13 +197,13 @@ public class Bald : MonoBehaviour
                 // These are small probes at the eyes. isstairnear is true only when one eye
                 // touches a stair, a live enemy-layer object is within 4, and bomb.isstair holds.
                 // That flag suppresses running here and wall jumps in FixedUpdate.
-                Collider2D col2 = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-                Collider2D col3 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
-                if (col1 != null)
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+                if (coll != null)
                 {
-                    if (col2 != null || col3 != null)
+                    if (leftstair != null || rightstair != null)
                     {
-                        if (col1.gameObject.tag != "off" && bomb.isstair == true)
+                        if (coll.gameObject.tag != "off" && bomb.isstair == true)
                         {
                             isstairnear = true;
                         }
@@ -1253,18 +1253,18 @@ void AnimationInAnytime()
     /// </summary>
     void dis()
     {
-        Collider2D coll = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-        Collider2D col0 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
         Collider2D[] cols = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (cols.Length != 0)
         {
-            if (coll != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
+            if (leftstair != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
             {
                 speed = 0f;
                 ani.SetFloat("speed", 0);
                 StartCoroutine(rightAngleJump());
             }
-            if (col0 != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
+            if (rightstair != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
             {
                 speed = 0f;
                 ani.SetFloat("speed", 0);
