@@ -392,24 +392,24 @@ public class cucumber : MonoBehaviour
     private void checkheadbomb()
     {
         // This upward ray result is not used below.
-        RaycastHit2D ht2 = Physics2D.Raycast(checkpoint.position, Vector2.up, 2f, LayerMask.GetMask("enemy"));
-        Collider2D cdd = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
-        if (cdd != null)
+        RaycastHit2D hit = Physics2D.Raycast(checkpoint.position, Vector2.up, 2f, LayerMask.GetMask("enemy"));
+        Collider2D coll = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
+        if (coll != null)
         {
-            checkangle(cdd.gameObject);
+            checkangle(coll.gameObject);
             // Drops through the floor only for a resting bomb more than 1 unit below, at a steep
             // angle (isdown), and when neither this object nor the bomb is on a stair.
-            if (!isstair && isdown && cdd.gameObject.GetComponent<Rigidbody2D>().velocity.y > -0.001f && cdd.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.001f && transform.position.y - cdd.gameObject.transform.position.y > 1f && !bomb.isstair)
+            if (!isstair && isdown && coll.gameObject.GetComponent<Rigidbody2D>().velocity.y > -0.001f && coll.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.001f && transform.position.y - coll.gameObject.transform.position.y > 1f && !bomb.isstair)
             {
                 if (ischeck && sp.flipX == true)
                 {
                     ani.SetFloat("speed", 0);
-                    StartCoroutine(ignore(cdd.gameObject));
+                    StartCoroutine(ignore(coll.gameObject));
                 }
                 if (ischeck && sp.flipX == false)
                 {       
                     ani.SetFloat("speed", 0);    
-                    StartCoroutine(ignore(cdd.gameObject));
+                    StartCoroutine(ignore(coll.gameObject));
                 }
             }
         }
@@ -441,19 +441,19 @@ public class cucumber : MonoBehaviour
     {
         // Rays of length 5 from each eye find a bomb in front; only the ray on the facing side is
         // used, flipX true meaning facing right.
-        RaycastHit2D cdd = Physics2D.Raycast(lefteye.position, -Vector2.right, 5, LayerMask.GetMask("enemy"));
-        RaycastHit2D cdd1 = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D lefteyehit = Physics2D.Raycast(lefteye.position, -Vector2.right, 5, LayerMask.GetMask("enemy"));
+        RaycastHit2D righteyehit = Physics2D.Raycast(righteye.position, Vector2.right, 5, LayerMask.GetMask("enemy"));
         Collider2D[] olist = Physics2D.OverlapCircleAll(transform.position, radius, LayerMask.GetMask("enemy"));     
                 // Starts the switch-off only when nearly stopped horizontally (velocity x at most
                 // 0.1) and the closest bomb in radius is resting.
-                if (isnear && rig.velocity.x <= 0.1f && cdd.collider != null && sp.flipX == false&&cdd.collider.gameObject.tag!="off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                if (isnear && rig.velocity.x <= 0.1f && lefteyehit.collider != null && sp.flipX == false&&lefteyehit.collider.gameObject.tag!="off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                 {
                     speed = 0;
                     ani.SetFloat("speed", 0);
                     warn.SetActive(true);
                     StartCoroutine(triger());
                 }
-                else if (isnear && rig.velocity.x <= 0.1f && cdd1.collider != null && sp.flipX == true&& cdd1.collider.gameObject.tag != "off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) 
+                else if (isnear && rig.velocity.x <= 0.1f && righteyehit.collider != null && sp.flipX == true&& righteyehit.collider.gameObject.tag != "off" && olist.Length != 0 && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && olist[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f) 
                 {
                     speed = 0;
                     ani.SetFloat("speed", 0);
@@ -876,40 +876,40 @@ public class cucumber : MonoBehaviour
     /// </summary>
     private void CheckHeadIsPlatForm() 
     {
-        RaycastHit2D cdd1 = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
-        RaycastHit2D cdd = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
-        Collider2D[] cdd2 = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        foreach (Collider2D col in cdd2)
+        RaycastHit2D lefthead = Physics2D.Raycast(left.position, left.up, jumpdistance, tilelaymask);
+        RaycastHit2D righthead = Physics2D.Raycast(right.position, right.up, jumpdistance, tilelaymask);
+        Collider2D[] olist = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        foreach (Collider2D col in olist)
         {
-            if (sp.flipX == true && cdd1.collider == null && col.gameObject.transform.position.x > transform.position.x) 
+            if (sp.flipX == true && lefthead.collider == null && col.gameObject.transform.position.x > transform.position.x) 
             {
                 isready = true;
             }
-            else if (sp.flipX == true && cdd1.collider == null && col.gameObject.transform.position.x < transform.position.x)     
+            else if (sp.flipX == true && lefthead.collider == null && col.gameObject.transform.position.x < transform.position.x)     
             {
                 isready = true;
             }
-            else if (sp.flipX == true && cdd1.collider != null && col.gameObject.transform.position.x < transform.position.x) 
+            else if (sp.flipX == true && lefthead.collider != null && col.gameObject.transform.position.x < transform.position.x) 
             {
                 isready = false;
             }
-            else if (sp.flipX == true && cdd1.collider != null && col.gameObject.transform.position.x > transform.position.x) 
+            else if (sp.flipX == true && lefthead.collider != null && col.gameObject.transform.position.x > transform.position.x) 
             {
                 isready = false;  
             }
-            if (sp.flipX == false && cdd.collider == null && col.gameObject.transform.position.x > transform.position.x) 
+            if (sp.flipX == false && righthead.collider == null && col.gameObject.transform.position.x > transform.position.x) 
             {
                 isready = true;
             }
-            else if (sp.flipX == false && cdd.collider == null && col.gameObject.transform.position.x < transform.position.x)    
+            else if (sp.flipX == false && righthead.collider == null && col.gameObject.transform.position.x < transform.position.x)    
             {
                 isready = true;
             }
-            else if (sp.flipX == false && cdd.collider != null && col.gameObject.transform.position.x < transform.position.x) 
+            else if (sp.flipX == false && righthead.collider != null && col.gameObject.transform.position.x < transform.position.x) 
             {
                 isready = false;
             }
-            else if (sp.flipX == false && cdd.collider != null && col.gameObject.transform.position.x > transform.position.x)
+            else if (sp.flipX == false && righthead.collider != null && col.gameObject.transform.position.x > transform.position.x)
             {
                 isready = false;  
             }
@@ -1142,16 +1142,16 @@ public class cucumber : MonoBehaviour
     {
         // A stair within 1.25 units ahead makes this object jump diagonally toward the side the
         // bomb is on.
-        RaycastHit2D cdd = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
-        RaycastHit2D cdd1 = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D lefteyehit = Physics2D.Raycast(lefteye.position, -Vector2.right, 1.25f, LayerMask.GetMask("stair"));
+        RaycastHit2D righteyehit = Physics2D.Raycast(righteye.position, Vector2.right, 1.25f, LayerMask.GetMask("stair"));
         Collider2D[] olist = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (olist.Length != 0)
         {
-            Debug.DrawLine(lefteye.position, cdd.point, Color.red);
-            Debug.DrawLine(righteye.position, cdd1.point, Color.red);
+            Debug.DrawLine(lefteye.position, lefteyehit.point, Color.red);
+            Debug.DrawLine(righteye.position, righteyehit.point, Color.red);
             if (olist[0].transform.position.x < transform.position.x)
             {
-                if ((cdd.collider != null || cdd1.collider != null) && bomb.isstair && ischeck && isjump && !ishight && olist[0].gameObject.tag!="off")
+                if ((lefteyehit.collider != null || righteyehit.collider != null) && bomb.isstair && ischeck && isjump && !ishight && olist[0].gameObject.tag!="off")
                 {
                     ani.SetFloat("speed", 0);
                     speed = 0;
@@ -1164,7 +1164,7 @@ public class cucumber : MonoBehaviour
             }
             else
             {
-                if ((cdd.collider != null || cdd1.collider != null) && bomb.isstair && ischeck && isjump && !ishight && olist[0].gameObject.tag!="off")
+                if ((lefteyehit.collider != null || righteyehit.collider != null) && bomb.isstair && ischeck && isjump && !ishight && olist[0].gameObject.tag!="off")
                 {
                     ani.SetFloat("speed", 0);
                     speed = 0;
