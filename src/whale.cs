@@ -354,24 +354,24 @@ public class whale : MonoBehaviour
     private void checkheadbomb()
     {
         RaycastHit2D headray = Physics2D.Raycast(checkpoint.position, Vector2.up, 2f, LayerMask.GetMask("enemy"));
-        Collider2D enemy2 = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
-        if (enemy2 != null)
+        Collider2D enemy = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
+        if (enemy != null)
         {
-            checkangle(enemy2.gameObject);
+            checkangle(enemy.gameObject);
             if (!bomb.isstair && !isstair)
             {
                 if (isdown)
                 {
                     // Both flip branches below do the same thing, so the drop happens whichever
                     // way the sprite faces.
-                    if (enemy2.gameObject.GetComponent<Rigidbody2D>().velocity.x > -0.001f && enemy2.gameObject.GetComponent<Rigidbody2D>().velocity.x < 0.001f && transform.position.y - enemy2.gameObject.transform.position.y > 1f && bomb.isrun)
+                    if (enemy.gameObject.GetComponent<Rigidbody2D>().velocity.x > -0.001f && enemy.gameObject.GetComponent<Rigidbody2D>().velocity.x < 0.001f && transform.position.y - enemy.gameObject.transform.position.y > 1f && bomb.isrun)
                     {
                         if (ischeck)
                         {
                             if (sp.flipX)
                             {
                                 ani.SetFloat("speed", 0f);
-                                StartCoroutine(ignore(enemy2.gameObject));
+                                StartCoroutine(ignore(enemy.gameObject));
                             }
                         }
 
@@ -380,7 +380,7 @@ public class whale : MonoBehaviour
                             if (!sp.flipX)
                             {
                                 ani.SetFloat("speed", 0f);
-                                StartCoroutine(ignore(enemy2.gameObject));
+                                StartCoroutine(ignore(enemy.gameObject));
                             }
                         }
                     }
@@ -694,10 +694,10 @@ public class whale : MonoBehaviour
     /// </summary>
     private void CheckBombVelocity()
     {
-        Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (PL.Length != 0)
+        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (collider2Ds.Length != 0)
         {
-            if (PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y == 0f)
+            if (collider2Ds[0].gameObject.GetComponent<Rigidbody2D>().velocity.y == 0f)
             {
                 isvertical = true;
             }
@@ -710,15 +710,15 @@ public class whale : MonoBehaviour
     /// </summary>
     private void AnimationInAnytime()
     {
-        Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (PL.Length == 0)
+        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (collider2Ds.Length == 0)
         {
             ani.SetFloat("speed", 0f);
             return;
         }
         else
         {
-            foreach (Collider2D collider2D in PL)
+            foreach (Collider2D collider2D in collider2Ds)
             {
                 if (collider2D.gameObject.tag == "off")
                 {
@@ -866,25 +866,25 @@ public class whale : MonoBehaviour
     }
 
     /// <summary>
-    /// PL[0] is read without a length check, so the caller must make sure an enemy-layer object is
+    /// enemy[0] is read without a length check, so the caller must make sure an enemy-layer object is
     /// within checkradius of point. isjump from CheckAroundIsExist only checks laymask.
     /// </summary>
     private void run()
     {
         RaycastHit2D ray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         // Updates isforbiden. A target almost straight above or below (angle over 85°) does not
         // start a run.
-        checkangle(PL[0].gameObject);
+        checkangle(enemy[0].gameObject);
         if (!isforbiden)
         {
             // Only targets at least 1.5 units away horizontally start a run; nearer ones go to
             // jump() instead.
-            if (PL[0].transform.position.x - transform.position.x >= 1.5f)
+            if (enemy[0].transform.position.x - transform.position.x >= 1.5f)
             {
-                if (PL[0].gameObject.tag != "off")
+                if (enemy[0].gameObject.tag != "off")
                 {
-                    if (PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                    if (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                     {
                         if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                         {
@@ -901,7 +901,7 @@ public class whale : MonoBehaviour
         }
         // Movement follows the Animator state "run", not the float alone, so the whale moves only
         // once the transition has finished.
-        if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") && PL[0].transform.position.x - transform.position.x >= 1.5f && PL[0].gameObject.tag != "off")
+        if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") && enemy[0].transform.position.x - transform.position.x >= 1.5f && enemy[0].gameObject.tag != "off")
         {
             speed = CurrentSpeed;
             ani.SetFloat("speed", 1f);
@@ -909,11 +909,11 @@ public class whale : MonoBehaviour
         }
         if (!isforbiden)
         {
-            if (transform.position.x - PL[0].transform.position.x >= 1.5f)
+            if (transform.position.x - enemy[0].transform.position.x >= 1.5f)
             {
-                if (PL[0].gameObject.tag != "off")
+                if (enemy[0].gameObject.tag != "off")
                 {
-                    if (PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                    if (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                     {
                         if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                         {
@@ -928,7 +928,7 @@ public class whale : MonoBehaviour
                 }
             }
         }
-        if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") && transform.position.x - PL[0].transform.position.x >= 1.5f && PL[0].gameObject.tag != "off")
+        if (ani.GetCurrentAnimatorStateInfo(0).IsName("run") && transform.position.x - enemy[0].transform.position.x >= 1.5f && enemy[0].gameObject.tag != "off")
         {
             speed = CurrentSpeed;
             ani.SetFloat("speed", 1f);
@@ -1023,19 +1023,19 @@ public class whale : MonoBehaviour
     private void checkplayer()
     {
         RaycastHit2D isGroundray = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (PL.Length != 0)
+        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (collider2Ds.Length != 0)
         {
-            if (PL[0].transform.position.y > transform.position.y)
+            if (collider2Ds[0].transform.position.y > transform.position.y)
             {
-                if (PL[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
+                if (collider2Ds[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
                 {
                     StartCoroutine(wait1());
                 }
             }
-            else if (PL[0].transform.position.y < transform.position.y)
+            else if (collider2Ds[0].transform.position.y < transform.position.y)
             {
-                if (PL[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
+                if (collider2Ds[0].GetComponent<Rigidbody2D>().velocity.y == 0f)
                 {
                     if (isGroundray.collider == null)
                     {
@@ -1067,18 +1067,18 @@ public class whale : MonoBehaviour
     {
         RaycastHit2D isGround1 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
         RaycastHit2D isGround2 = Physics2D.Raycast(groundpoint.position, -Vector2.up, groundradius, tilelaymask);
-        Collider2D[] PL = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
-        if (isoffset && PL.Length != 0)
+        Collider2D[] enemy = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
+        if (isoffset && enemy.Length != 0)
         {
             if (ischeck)
             {
                 // Covers horizontal offsets 0 to 1.5 on the right. The next block covers the left,
                 // and at exactly 0 both start.
-                if (PL[0].gameObject.transform.position.x - transform.position.x <= 1.5f && PL[0].gameObject.transform.position.x - transform.position.x >= 0f)
+                if (enemy[0].gameObject.transform.position.x - transform.position.x <= 1.5f && enemy[0].gameObject.transform.position.x - transform.position.x >= 0f)
                 {
                     if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                     {
-                        if (PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                        if (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                         {
                             if (ani.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.15f)
                             {
@@ -1091,15 +1091,15 @@ public class whale : MonoBehaviour
                 }
             }
         }
-        if (isoffset && PL.Length != 0)
+        if (isoffset && enemy.Length != 0)
         {
             if (ischeck)
             {
-                if (transform.position.x - PL[0].gameObject.transform.position.x <= 1.5f && transform.position.x - PL[0].gameObject.transform.position.x >= 0f)
+                if (transform.position.x - enemy[0].gameObject.transform.position.x <= 1.5f && transform.position.x - enemy[0].gameObject.transform.position.x >= 0f)
                 {
                     if (ani.GetCurrentAnimatorStateInfo(0).IsName("idle"))
                     {
-                        if (PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && PL[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
+                        if (enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && enemy[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f)
                         {
                             if (ani.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.15f)
                             {
@@ -1141,33 +1141,33 @@ public class whale : MonoBehaviour
     /// </summary>
     private IEnumerator jump()
     {
-        Collider2D[] L = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (L.Length != 0)
+        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (collider2Ds.Length != 0)
         {
-            // L[0] is read again after the wait; if it was destroyed in the meantime, the jump stops.
-            if (L[0].gameObject.transform.position.x - transform.position.x <= 1.5f && L[0].gameObject.transform.position.x - transform.position.x >= 0f)
+            // collider2Ds[0] is read again after the wait; if it was destroyed in the meantime, the jump stops.
+            if (collider2Ds[0].gameObject.transform.position.x - transform.position.x <= 1.5f && collider2Ds[0].gameObject.transform.position.x - transform.position.x >= 0f)
             {
                 ani.SetFloat("speed", 0f);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
-                if (L[0] == null)
+                if (collider2Ds[0] == null)
                 {
                     yield break;
                 }
-                checkangle(L[0].gameObject);
+                checkangle(collider2Ds[0].gameObject);
                 JumpOrNot();
             }
 
-            if (transform.position.x - L[0].gameObject.transform.position.x <= 1.5f && transform.position.x - L[0].gameObject.transform.position.x >= 0f)
+            if (transform.position.x - collider2Ds[0].gameObject.transform.position.x <= 1.5f && transform.position.x - collider2Ds[0].gameObject.transform.position.x >= 0f)
             {
                 ani.SetFloat("speed", 0f);
                 speed = 0;
                 yield return new WaitForSeconds(0.5f);
-                if (L[0] == null)
+                if (collider2Ds[0] == null)
                 {
                     yield break;
                 }
-                checkangle(L[0].gameObject);
+                checkangle(collider2Ds[0].gameObject);
                 JumpOrNot();
             }
         }
@@ -1282,10 +1282,10 @@ public class whale : MonoBehaviour
 
     private void checkposition()
     {
-        Collider2D[] P = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
-        if (P.Length != 0)
+        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(point.position, checkradius, laymask);
+        if (collider2Ds.Length != 0)
         {
-            if (P[0].transform.position.x - transform.position.x > 0.1f)
+            if (collider2Ds[0].transform.position.x - transform.position.x > 0.1f)
             {
                 sp.flipX = true;
             }
@@ -1405,10 +1405,10 @@ public class whale : MonoBehaviour
     /// </summary>
     private void Attack()
     {
-        Collider2D[] P1L = Physics2D.OverlapCircleAll(transform.position, attackdistance, LayerMask.GetMask("player"));
-        if (P1L.Length != 0 && !isattack)
+        Collider2D[] colls = Physics2D.OverlapCircleAll(transform.position, attackdistance, LayerMask.GetMask("player"));
+        if (colls.Length != 0 && !isattack)
         {
-            if (!Player.GetComponent<Animator>().GetBool("dead") && !player.ishudun && !player.iswudi && P1L[0].gameObject.tag == "player")
+            if (!Player.GetComponent<Animator>().GetBool("dead") && !player.ishudun && !player.iswudi && colls[0].gameObject.tag == "player")
             {
                 if (Mathf.Abs(transform.position.y - Player.gameObject.transform.position.y) < 0.5f)
                 {
