@@ -360,7 +360,7 @@ public class capatin : MonoBehaviour
         RaycastHit2D r2 = Physics2D.Raycast(leftarmcheck.position, -transform.right, radius, LayerMask.GetMask("enemy"));
         RaycastHit2D l = Physics2D.Raycast(leftarmcheck.position, leftarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
         RaycastHit2D r1 = Physics2D.Raycast(rightarmcheck.position, rightarmcheck.up, jumpradius, LayerMask.GetMask("UI"));
-        Collider2D c5 = Physics2D.OverlapCircle(groundpoint.position, groundradius, LayerMask.GetMask("enemy"));
+        Collider2D underfoot = Physics2D.OverlapCircle(groundpoint.position, groundradius, LayerMask.GetMask("enemy"));
         // A jump is considered only when both upward arm rays hit something on layer "UI", or when
         // both hit objects tagged "tile" and the backward ray finds an enemy-layer object.
         if ((r1.collider != null && l.collider != null && r.collider != null) || (r2.collider != null && r1.collider != null && r1.collider.gameObject.tag == "tile") && l.collider != null && l.collider.gameObject.tag == "tile")
@@ -369,16 +369,16 @@ public class capatin : MonoBehaviour
             if (!sp.flipX)
             {
                 Debug.DrawLine(leftarmcheck.position, l.point, Color.red);
-                if (l.collider != null && r1.collider != null && rig.velocity.y >= 0 && c5==null&& iscanjump)
+                if (l.collider != null && r1.collider != null && rig.velocity.y >= 0 && underfoot==null&& iscanjump)
                 {
                     Debug.Log("jump");
                     StartCoroutine(canmove());
                     warn.SetActive(true);
 
                 }
-                // When an enemy-layer object is under the feet (c5), the larger strongforce is
+                // When an enemy-layer object is under the feet (underfoot), the larger strongforce is
                 // used instead of jumpforce.
-                if (l.collider != null && rig.velocity.y >= 0 && c5!=null && iscanjump)
+                if (l.collider != null && rig.velocity.y >= 0 && underfoot!=null && iscanjump)
                 {
                     Debug.Log("jump");
                     StartCoroutine(strongcanmove());
@@ -390,13 +390,13 @@ public class capatin : MonoBehaviour
             else
             {
                 Debug.DrawLine(rightarmcheck.position, r.point, Color.red);
-                if (r1.collider != null && l.collider != null && rig.velocity.y >= 0 && c5==null&& iscanjump)
+                if (r1.collider != null && l.collider != null && rig.velocity.y >= 0 && underfoot==null&& iscanjump)
                 {
                     StartCoroutine(canmove());
                     warn.SetActive(true);
 
                 }
-                if (r1.collider != null && rig.velocity.y >= 0 && c5 != null && iscanjump)
+                if (r1.collider != null && rig.velocity.y >= 0 && underfoot != null && iscanjump)
                 {
                     StartCoroutine(strongcanmove());
                     warn.SetActive(true);
