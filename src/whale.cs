@@ -690,7 +690,7 @@ public class whale : MonoBehaviour
     }
 
     /// <summary>
-    /// Not called in the shown code. Sets isvertical only; nothing here clears it.
+    /// Not called in this class. Sets isvertical only; nothing here clears it.
     /// </summary>
     private void CheckBombVelocity()
     {
@@ -1175,7 +1175,7 @@ public class whale : MonoBehaviour
     }
 
     /// <summary>
-    /// Not started in the shown code. The 1 s ischeck lock, used by all jumps, keeps a new jump
+    /// Not started in this class. The 1 s ischeck lock, used by all jumps, keeps a new jump
     /// from starting before this one lands.
     /// </summary>
     private IEnumerator VerticalJump()
