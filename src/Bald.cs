@@ -106,13 +106,13 @@ public class Bald : MonoBehaviour
     public float t;
     public float angley;
     public GameObject Player;
-    private float a;
-    private float b;
-    private float c;
-    private float d;
+    private float offsetx;
+    private float offsety;
+    private float ratioxy;
+    private float ratioyx;
     private Vector2 dir;
     private Vector2 normaldir;
-    private Vector2 D;
+    private Vector2 pushdir;
     private int S=1;
     public GameObject runeffect;
     public GameObject jumpeffect;
@@ -184,9 +184,9 @@ public class Bald : MonoBehaviour
                 // Wall checking is switched off only when a stair is within 1.25 of the body,
                 // bomb.isstair is set, and a live enemy-layer object (tag other than "off") is
                 // within 4.
-                Collider2D col = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
-                Collider2D col1 = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
-                if (col1 != null && col != null && bomb.isstair == true &&  col1.gameObject.tag != "off")
+                Collider2D stair = Physics2D.OverlapCircle(transform.position, 1.25f, LayerMask.GetMask("stair"));
+                Collider2D coll = Physics2D.OverlapCircle(transform.position, 4f, LayerMask.GetMask("enemy"));
+                if (coll != null && stair != null && bomb.isstair == true &&  coll.gameObject.tag != "off")
                 {
                     ischeckwall = false;
                 }
@@ -197,13 +197,13 @@ public class Bald : MonoBehaviour
                 // These are small probes at the eyes. isstairnear is true only when one eye
                 // touches a stair, a live enemy-layer object is within 4, and bomb.isstair holds.
                 // That flag suppresses running here and wall jumps in FixedUpdate.
-                Collider2D col2 = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-                Collider2D col3 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
-                if (col1 != null)
+                Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+                Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+                if (coll != null)
                 {
-                    if (col2 != null || col3 != null)
+                    if (leftstair != null || rightstair != null)
                     {
-                        if (col1.gameObject.tag != "off" && bomb.isstair == true)
+                        if (coll.gameObject.tag != "off" && bomb.isstair == true)
                         {
                             isstairnear = true;
                         }
@@ -933,18 +933,18 @@ void AnimationInAnytime()
         }
     }
     /// <summary>
-    /// atan(a/b) gives the angle from vertical, and atan(b/a) gives the angle from horizontal. For
+    /// atan(offsetx/offsety) gives the angle from vertical, and atan(offsety/offsetx) gives the angle from horizontal. For
     /// example, with a gap of 3 across and 1 up, the angle from horizontal is about 18.4 degrees,
-    /// so isoffset is false, isturnleft is true, isdown is false and isforbiden is false. When a
-    /// equals b equals 0, both ratios are NaN, every comparison fails, and all five flags go false.
+    /// so isoffset is false, isturnleft is true, isdown is false and isforbiden is false. When offsetx
+    /// equals offsety equals 0, both ratios are NaN, every comparison fails, and all five flags go false.
     /// </summary>
     void checkangle(GameObject A)
 {
-        a = Mathf.Abs(A.transform.position.x - transform.position.x);
-        b = Mathf.Abs(A.transform.position.y - transform.position.y);
-        c = a / b;
-        d = b / a;
-        if (Mathf.Atan(c) / Mathf.PI * 180 >= 0 && Mathf.Atan(c) / Mathf.PI * 180 <= 45)
+        offsetx = Mathf.Abs(A.transform.position.x - transform.position.x);
+        offsety = Mathf.Abs(A.transform.position.y - transform.position.y);
+        ratioxy = offsetx / offsety;
+        ratioyx = offsety / offsetx;
+        if (Mathf.Atan(ratioxy) / Mathf.PI * 180 >= 0 && Mathf.Atan(ratioxy) / Mathf.PI * 180 <= 45)
         {
             isoffset = true;
         }
@@ -952,7 +952,7 @@ void AnimationInAnytime()
         {
             isoffset = false;
         }
-        if(Mathf.Atan(d) / Mathf.PI * 180 >= 50 && Mathf.Atan(d) / Mathf.PI * 180 <= 85)
+        if(Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 85)
         {
             isturn = true;
         }
@@ -960,7 +960,7 @@ void AnimationInAnytime()
         {
             isturn = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 < 50 && Mathf.Atan(d) / Mathf.PI * 180 >= 0)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 < 50 && Mathf.Atan(ratioyx) / Mathf.PI * 180 >= 0)
         {
             isturnleft = true;
         }
@@ -968,7 +968,7 @@ void AnimationInAnytime()
         {
             isturnleft = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 87.5f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 87.5f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isforbiden = true;
         }
@@ -976,7 +976,7 @@ void AnimationInAnytime()
         {
             isforbiden = false;
         }
-        if (Mathf.Atan(d) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(d) / Mathf.PI * 180 <= 90)
+        if (Mathf.Atan(ratioyx) / Mathf.PI * 180 > 40.0001f && Mathf.Atan(ratioyx) / Mathf.PI * 180 <= 90)
         {
             isdown = true;
         }
@@ -1253,18 +1253,18 @@ void AnimationInAnytime()
     /// </summary>
     void dis()
     {
-        Collider2D coll = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
-        Collider2D col0 = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D leftstair = Physics2D.OverlapCircle(lefteye.position, 0.1f, LayerMask.GetMask("stair"));
+        Collider2D rightstair = Physics2D.OverlapCircle(righteye.position, 0.1f, LayerMask.GetMask("stair"));
         Collider2D[] cols = Physics2D.OverlapCircleAll(point.position, checkradius, LayerMask.GetMask("enemy"));
         if (cols.Length != 0)
         {
-            if (coll != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
+            if (leftstair != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
             {
                 speed = 0f;
                 ani.SetFloat("speed", 0);
                 StartCoroutine(rightAngleJump());
             }
-            if (col0 != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
+            if (rightstair != null && ischeck == true && bomb.isstair == true && isjump == true && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y >= -0.001f && cols[0].gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0.001f && cols[0].gameObject.tag != "off")
             {
                 speed = 0f;
                 ani.SetFloat("speed", 0);
