@@ -632,9 +632,9 @@ void AnimationInAnytime()
     /// <summary>
     /// The result is kept in dir and normaldir as well as returned.
     /// </summary>
-    Vector2 direction(Transform a, GameObject b)
+    Vector2 direction(Transform from, GameObject target)
 {
-        dir = b.transform.position - a.position;
+        dir = target.transform.position - from.position;
         return normaldir = dir.normalized;
 }
     /// <summary>

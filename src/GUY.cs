@@ -673,9 +673,9 @@ public class GUY : MonoBehaviour
     /// <summary>
     /// Writes the raw and normalised offset into the dir and normaldir fields as a side effect.
     /// </summary>
-    Vector2 direction(Transform a, GameObject b)
+    Vector2 direction(Transform from, GameObject target)
     {
-        dir = b.transform.position - a.position;
+        dir = target.transform.position - from.position;
         return normaldir = dir.normalized;
     }
 

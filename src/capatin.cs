@@ -188,7 +188,7 @@ public class capatin : MonoBehaviour
         gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         while (alpha > 0)
         {
-            UnityEngine.Debug.Log(alpha);
+            Debug.Log(alpha);
             // Dividing deltaTime by 2 makes the fade from 1 to 0 take about two seconds.
             alpha -= Time.deltaTime / 2;
             yield return new WaitForSeconds(0);
@@ -469,7 +469,7 @@ public class capatin : MonoBehaviour
         // iscanjump stays false for 1.5 seconds, which blocks further jumps, bomb fleeing and wall
         // turning until the enemy has landed.
         iscanjump = false;
-        UnityEngine.Debug.Log("jump");
+        Debug.Log("jump");
         rig.AddForce(Vector2.up * strongforce);
         yield return new WaitForSeconds(1);
         ani.SetBool("scare", false);
@@ -690,14 +690,14 @@ public class capatin : MonoBehaviour
                     if (Mathf.Abs(transform.position.y - Player.gameObject.transform.position.y) < 0.5f)
                     {
                         
-                        UnityEngine.Debug.Log("attack");
+                        Debug.Log("attack");
                         Player.GetComponent<Animator>().SetFloat("speed", 0);
                         ani.SetBool("scare", false);
                         StartCoroutine(ti());
                        // Player movement is locked here; check() keeps it locked for the 4.5
                        // seconds that isattack stays true.
                        player.iscanmove = false;
-                        UnityEngine.Debug.Log(player.iscanmove);
+                        Debug.Log(player.iscanmove);
 
                         // Face the player so checksum pushes in the facing direction.
                         if (Player.transform.position.x > transform.position.x)
@@ -772,7 +772,7 @@ public class capatin : MonoBehaviour
                 {
                     player.iscanmove = false;
                     Player.GetComponent<Rigidbody2D>().AddForce(new Vector2(1, 0) * 45);
-                    UnityEngine.Debug.Log(explisionforce.sum);
+                    Debug.Log(explisionforce.sum);
                 }
                
             }
@@ -782,7 +782,7 @@ public class capatin : MonoBehaviour
                 {
                     player.iscanmove = false;
                     Player.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, 0) * 45);
-                    UnityEngine.Debug.Log(explisionforce.sum);
+                    Debug.Log(explisionforce.sum);
                 }
                 
                 

@@ -620,11 +620,11 @@ public class cucumber : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the unit vector from a to b and keeps both the raw and normalized vectors in fields.
+    /// Returns the unit vector from the transform to the target and keeps both the raw and normalized vectors in fields.
     /// </summary>
-    private Vector2 direction(Transform a, GameObject b)
+    private Vector2 direction(Transform from, GameObject target)
     {
-        dir = b.transform.position - a.position; 
+        dir = target.transform.position - from.position; 
         return normaldir = dir.normalized;
     }
 

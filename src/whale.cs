@@ -667,9 +667,9 @@ public class whale : MonoBehaviour
     /// <summary>
     /// Stores the raw and unit vectors in fields too. From (0,0) to (3,4) it returns (0.6,0.8).
     /// </summary>
-    private Vector2 direction(Transform a, GameObject b)
+    private Vector2 direction(Transform from, GameObject target)
     {
-        dir = b.transform.position - a.position;
+        dir = target.transform.position - from.position;
         return normaldir = dir.normalized;
     }
 
