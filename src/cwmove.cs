@@ -160,7 +160,7 @@ public class cwmove : MonoBehaviour
     {
         // Needs the first hit to carry a Rigidbody2D; a push of 30 along (1,1), about 42 in
         // magnitude.
-        bomb.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(1f, 1f) * 30);
+        bomb.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(1f, 1f) * 30, ForceMode2D.Impulse);
         yield return new WaitForSeconds(1);
         ispick = false;
         isscene7pick = true;

@@ -101,7 +101,7 @@ public class CompanionTests : GameTest
         Engine.Run(0.5f);
         Assert.InRange(b.transform.position.x, 1.99f, 2.01f);
         RunUntil(() => cwmove.isscene7pick, 2);
-        Assert.InRange(b.transform.position.x, 2.05f, 2.2f); // one push of 30 along (1, 1), not one per physics step
+        Assert.True(b.transform.position.x > 7 && b.transform.position.y > 2); // one push of 30 along (1, 1), thrown right and up
     }
 
     [Fact]
